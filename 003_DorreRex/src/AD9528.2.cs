@@ -13,12 +13,12 @@ namespace DorreRex
         /// Every command goes through this client. Each method checks Connected first and throws
         /// the same exception when it is false.
         /// </summary>
-        private zc706TcpipClient hw;
+        private Zc706TcpipClient hw;
         /// <summary>
         /// The settings start from the built-in defaults and are not read from the chip until
         /// initDeviceDataStructure is called with rw 0.
         /// </summary>
-        public AD9528(zc706TcpipClient hw)
+        public AD9528(Zc706TcpipClient hw)
         {
             this.hw = hw;
             ad9528Settings = new AD9528Settings();

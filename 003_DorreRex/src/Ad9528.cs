@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using LanlaNex;
+using static DorreRex.LanlaNex;
 
 namespace DorreRex
 {
@@ -63,7 +63,7 @@ namespace DorreRex
                 Logging.LogApi("Link.Ad9528.InitDeviceDataStructure", vcxoFrequency_Hz, refClkAFrequency_Hz, outputDeviceClock_Hz);
                 // In LogApiOnly mode the connection is never checked, so scripts can be recorded
                 // with no board attached.
-                if (dllScriptAction == DllScriptActions.LogApiOnly)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return;
             }
 
@@ -102,7 +102,7 @@ namespace DorreRex
             if (dllScriptAction != DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Ad9528.Initialize");
-                if (dllScriptAction == DllScriptActions.LogApiOnly)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return;
             }
 
@@ -135,7 +135,7 @@ namespace DorreRex
             if (dllScriptAction != DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Ad9528.ReadPllStatus");
-                if (dllScriptAction == DllScriptActions.LogApiOnly)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return (0);
             }
 
@@ -182,7 +182,7 @@ namespace DorreRex
             if (dllScriptAction != DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Ad9528.WaitForPllLock");
-                if (dllScriptAction == DllScriptActions.LogApiOnly)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return (true);
             }
 
@@ -226,7 +226,7 @@ namespace DorreRex
             {
                 // The log shows the mask with a 0x prefix, unlike the command text.
                 Logging.LogApi("Link.Ad9528.EnableClockOutputs", "0x"+ clockEnables.ToString("X"));
-                if (dllScriptAction == DllScriptActions.LogApiOnly)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return;
             }
 
@@ -261,7 +261,7 @@ namespace DorreRex
             if (dllScriptAction != DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Ad9528.RequestSysref", enableSysref);
-                if (dllScriptAction == DllScriptActions.LogApiOnly)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return;
             }
 
@@ -309,7 +309,7 @@ namespace DorreRex
             if (dllScriptAction != DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Ad9528.ResetDevice");
-                if (dllScriptAction == DllScriptActions.LogApiOnly)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return;
             }
 

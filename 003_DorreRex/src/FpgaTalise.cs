@@ -140,6 +140,7 @@ namespace DorreRex
 		public enum RxCapture {
 			Rx1DataMover = 0x1,
 			Rx2DataMover = 0x2,
+			Rx12Data = Rx1DataMover | Rx2DataMover,
 			ObsRxDataMover = 0x3,
             Rx3DataMover = 0x4,
             Rx4DataMover = 0x5,
@@ -358,7 +359,7 @@ namespace DorreRex
                 Logging.LogApi("Link.FpgaTalise.ResetFpgaIp", "FpgaTalise.FpgaResets." + resetMask.ToString());
                 // GenerateOnly records the call and returns without sending; ExecuteOnly sends
                 // without logging; any other mode does both.
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -388,7 +389,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.ResetFpgaRegisters");
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -417,7 +418,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.ResetTxData");
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -449,7 +450,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.SetupExtTrigPinDir", "FpgaTalise.FpgaTriggerDirection." + rxPinDirection, "FpgaTalise.FpgaTriggerDirection." + txPinDirection);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -484,7 +485,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.SetupTxExtTrigPin", "FpgaTalise.FpgaTriggerDirection." + txPinDirection, "FpgaTalise.FpgaExtTriggerSource." + txExtTriggerSource);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -518,7 +519,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.SetupRxExtTrigPin", "FpgaTalise.FpgaTriggerDirection." + rxPinDirection, "FpgaTalise.FpgaExtTriggerSource." + rxExtTriggerSource);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -551,7 +552,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.SetupNcoFreqDiv", ncoFreqDivider);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -592,7 +593,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.SetupTxPatternGen", "FpgaTalise.TxBuffer." + txBuf, "FpgaTalise.Pattern." + txPattern);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -634,7 +635,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.SetupRxPatternGen", "FpgaTalise.RxBuffer." + rxBuf, "FpgaTalise.Pattern." + rxPattern);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -673,7 +674,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.StopTxData");
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -705,7 +706,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.StartTxData");
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -736,7 +737,7 @@ namespace DorreRex
 			if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
 			{
 				Logging.LogApi("Link.FpgaTalise.EnableTxDataPaths", "FpgaTalise.TxDataPath." + txDataPathMask);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
 					return;
             }
 
@@ -782,7 +783,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.SetRxCaptureSamples", rxBuffer, num16bitSamples, nPrime);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -869,7 +870,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.SetRxTrigger", "FpgaTalise.RxTrigger."+ rxTrig);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -901,7 +902,7 @@ namespace DorreRex
 			if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
 			{
 				Logging.LogApi("Link.FpgaTalise.EnableRxDataPaths", "FpgaTalise.RxDataPath." + rxDataPathMask);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
 					return;
             }
 
@@ -932,7 +933,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.EnableRxDataPaths", "0x" + rxDataPathMask.ToString("X"));
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -963,7 +964,7 @@ namespace DorreRex
 			if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
 			{
 				Logging.LogApi("Link.FpgaTalise.CaptureRxData");
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
 					return;
             }
 
@@ -995,7 +996,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
 			{
 				Logging.LogApi("Link.FpgaTalise.WaitRxCapture", waitTimeMs);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
 					return;
             }
 
@@ -1033,7 +1034,7 @@ namespace DorreRex
 			if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
 			{
 				Logging.LogApi("Link.FpgaTalise.SetTxTransmitSamples", "FpgaTalise.TxBuffer." + txBuffer, num16bitSamples);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
 					return;
             }
 
@@ -1085,7 +1086,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.SetTxTransmitMode", mode);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -1124,7 +1125,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.SetTxTrigger", "FpgaTalise.TxTrigger."+txTrig);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -1413,7 +1414,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.SetupJesd204bDeframer", "FpgaTalise.FpgaDeframerSelect." + deframer, rw, L, scr, F, K, S, M, subClassV, disableErrorReporting, supportLaneSync, sysrefAlways, "FpgaTalise.FpgaDeframerDataType." + dataType, bufferDelay, laneXbar, lanesEnabled);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -1487,7 +1488,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.EnableJesd204bDeframer", "FpgaTalise.FpgaDeframerSelect." + enable);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -1637,7 +1638,7 @@ namespace DorreRex
             {
                 Logging.LogApi("Link.FpgaTalise.SetupJesd204bFramer", "FpgaTalise.FpgaFramerSelect."+framer, rw, DID, BID, LID, L, scr, F, K, M, N, CS, NP, S, CF,
                     HD, JESDV, subClassV, FCHK, multiFrames, supportLaneSync, sysrefAlways, laneXbar, lanesEnabled);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -1729,7 +1730,7 @@ namespace DorreRex
 			if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
 			{
                 Logging.LogApi("Link.FpgaTalise.EnableJesd204bFramer", "FpgaTalise.FpgaFramerSelect." + framer);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
 					return;
             }
 
@@ -1781,7 +1782,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.SetupJesd204bSerializer", rw, amplitude, postCursor, preCursor, polarity);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -1893,7 +1894,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.SetupJesd204bClocks", "0x" + rw.ToString("X"), "0x" + useInternalSysref.ToString("X"), "0x" + internSysrefDiv.ToString("X"));
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -1938,7 +1939,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.RequestSysref");
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -1969,7 +1970,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.RebootFpga");
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -2001,7 +2002,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.ShutdownFpga");
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -2140,7 +2141,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.SetupFpgaGtxQpll", rw, band, M, N);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -2441,7 +2442,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.SetupFpgaMmcm", M, clk0, clk1, clk2, clk3, clk4, clk5, clk6, D);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -2501,7 +2502,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.SetupRxConvXbar", "FpgaTalise.FpgaRxConvXbarSelect." + convXbarSelect, "0x" + convXbarValue.ToString("X"));
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -2534,7 +2535,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.SetupTxConvXbar", "FpgaTalise.FpgaFramerSelect." + framer, "0x" + convXbarValue.ToString("X"));
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -2567,7 +2568,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.SetupJesd204bOversampler", "FpgaTalise.FpgaDeframerSelect." + deframer, "FpgaTalise.FpgaSampleDecimation." + decimation);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -2632,7 +2633,7 @@ namespace DorreRex
                      txIqRate_kHz, txM, txLanesEnabled, txK, txScrambling, txNp , oRxIqRate_kHz, obsRxM, obsRxLanesEnabled, obsRxK, obsRxScrambling,
                      obsRxS, obsRxNp, "FpgaTalise.FpgaFramerSelect." + txFramer, "FpgaTalise.FpgaDeframerSelect." + rxDeframer, 
                      "FpgaTalise.FpgaDeframerSelect." + obsRxDeframer, rxRealIf);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
                 
                 // Switches to ExecuteOnly so the many nested calls below are not each logged; only
@@ -3061,7 +3062,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.SetupLedMode", "0x" + ledMode.ToString("X"));
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -3099,7 +3100,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.SetLedTime", "0x" + ledTime.ToString("X"));
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -3138,7 +3139,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.SetLedBlink", "0x" + ledBlink.ToString("X"));
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -3177,7 +3178,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.EnableVga", "FpgaTalise.FpgaVgaSelect." + vgaSel);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -3207,7 +3208,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.I2cInit", i2cDeviceIndex);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -3238,7 +3239,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.I2cSelect", i2cDeviceIndex);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -3270,7 +3271,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.I2cWrite", addr, data);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -3301,7 +3302,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.I2cRead", addr);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -3335,7 +3336,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.I2cShutdown", i2cDeviceIndex);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -3366,7 +3367,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.Si5324Configure", ConfigFileName);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -3632,7 +3633,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.ReadFpgaVersion");
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return 0;
             }
 
@@ -3669,7 +3670,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.ReadSyncbStatus");
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return 0;
             }
 
@@ -3705,7 +3706,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.ReadPrbsErrorCount");
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return new uint[4];
             }
 
@@ -3754,7 +3755,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.ReadPrbsCounters_ind", "0x" + counterSelect.ToString("X"));
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -3819,7 +3820,7 @@ namespace DorreRex
                     if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
                     {
                         Logging.LogApi("Link.FpgaTalise.InitTdd_us", rw, timingArray.Length);
-                        if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                        if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                             return;
                     }
 
@@ -3870,7 +3871,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.EnableTdd");
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -3900,7 +3901,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.DisableTdd");
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -3930,7 +3931,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.ResetTxRamIndex", enableTxDataPaths);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -3976,7 +3977,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.AssertTddEnables", "0x" + fpgaTddEnables.ToString("X"));
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -4007,7 +4008,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.SetupFpgaGpio", "0x" + gpioConfig.ToString("X"), "0x" + gpioDirection.ToString("X"));
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -4045,7 +4046,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.SetFpgaTddGpio", "FpgaTddGpioConfig()");
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -4078,7 +4079,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.SetupFpgaGpio", "FpgaTalise.GpioFeatures."+configSetting, "0x" + gpioDirection.ToString("X"));
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -4116,7 +4117,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.WriteFpgaGpio", wrData);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -4155,7 +4156,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.ReadDrp", "FpgaTalise.DrpChannel." + DrpChannel, "0x" + address.ToString("X"));
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return 0;
             }
 
@@ -4215,7 +4216,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.WriteDrp", "FpgaTalise.DrpChannel."+ DrpChannel, "0x" + address.ToString("X"), "0x" + data.ToString("X"));
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -4288,7 +4289,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.ReadFpgaGpio");
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return 0;
             }
 
@@ -4319,7 +4320,7 @@ namespace DorreRex
             {
                 Logging.LogApi("Link.FpgaTalise.SetupFpgaORxGpio", "FpgaTalise.ORxGpioSelect."+ GpioOrxTrig, 
                     "FpgaTalise.ORxGpioSelect."+GpioOrxMode_0, "FpgaTalise.ORxGpioSelect."+GpioOrxMode_1, "FpgaTalise.ORxGpioSelect."+GpioOrxMode_2);
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return;
             }
 
@@ -4357,7 +4358,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.FpgaTalise.ReadRefClockFrequency");
-                if (dllScriptAction == LanlaNex.DllScriptActions.GenerateOnly)  //Generate Mode, no transmit
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
                     return 0;
             }
 

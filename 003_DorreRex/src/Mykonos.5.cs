@@ -397,7 +397,7 @@ namespace DorreRex
                 }
 
                 // Write hex byte array
-                hw.WriteHex(armFile);
+                hw.WriteBinary(armFile);
                 // Programming can take far longer than a normal reply, so the receive timeout is
                 // raised to 15 s just for the final ack and then restored to the caller's value.
                 int timeout = hw.ReceiveTimeout;
@@ -461,7 +461,7 @@ namespace DorreRex
                 }
 
                 // Write hex byte array
-                hw.WriteHex(armFile);
+                hw.WriteBinary(armFile);
                 int timeout = hw.ReceiveTimeout;
                 hw.ReceiveTimeout = 15000;
                 resp = hw.Read();
@@ -673,7 +673,7 @@ namespace DorreRex
 
                 // The payload follows only after the command reply has been checked for "ERROR".
                 // The count sent here must equal the numBytes announced in the command.
-                hw.WriteHex(dataBytes);
+                hw.WriteBinary(dataBytes);
                 resp = hw.Read();
                 if (resp != ack)
                 {
@@ -716,7 +716,7 @@ namespace DorreRex
                 }
 
                 // Exactly byteCount bytes are sent after the command has been accepted.
-                hw.WriteHex(data);
+                hw.WriteBinary(data);
                 resp = hw.Read();
                 if (resp != ack)
                 {
@@ -767,7 +767,7 @@ namespace DorreRex
                 hw.ReceiveTimeout = 30000;
                 // data is replaced by the array returned from ReadHex, so the caller does not need
                 // to pre-size it.
-                data = hw.ReadHex(numBytes);
+                data = hw.ReadBinary(numBytes);
 
                 // A trailing ack follows the data. Reading it keeps the stream aligned for the
                 // next command, even though the data has already been stored.
@@ -803,7 +803,7 @@ namespace DorreRex
                 hw.ReceiveTimeout = 30000;
                 // Reads exactly byteCount bytes into a freshly assigned array, then expects the
                 // ack after them.
-                data = hw.ReadHex(byteCount);
+                data = hw.ReadBinary(byteCount);
 
                 resp = hw.Read();
                 if (resp != ack)

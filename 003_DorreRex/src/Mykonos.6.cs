@@ -960,7 +960,7 @@ namespace DorreRex
 
         // The payload goes out as hex after the handshake. The final ack may take a while, so the
         // receive timeout is raised to 15 s just for that read.
-        hw.WriteHex(modelBytes);
+        hw.WriteBinary(modelBytes);
 
         int orig = hw.ReceiveTimeout;
         hw.ReceiveTimeout = 15000;
@@ -1022,7 +1022,7 @@ namespace DorreRex
 
         // The trailing status line is read under a 15 s timeout but is not checked against ack.
         // Only the byte count is validated.
-        modelBytes = hw.ReadHex(numBytes);
+        modelBytes = hw.ReadBinary(numBytes);
         int orig = hw.ReceiveTimeout;
         hw.ReceiveTimeout = 15000;
         RESP = hw.Read();

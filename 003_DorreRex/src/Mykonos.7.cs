@@ -496,7 +496,7 @@ namespace DorreRex
                     // The formatter structure goes as hex only after the server acks the bare
                     // command; the closing Read then carries the final status, so the three steps
                     // must stay in this order.
-                    hw.WriteHex(floatFrmt.serialize());
+                    hw.WriteBinary(floatFrmt.serialize());
                     // The timeout is saved and written back unchanged, so this Read uses whatever
                     // ReceiveTimeout was already set.
                     int timeout = hw.ReceiveTimeout;
@@ -534,7 +534,7 @@ namespace DorreRex
                 byte[] frmt = new byte[size];
 
                 /* Receive the formatter structure */
-                frmt = hw.ReadHex(size);
+                frmt = hw.ReadBinary(size);
                 // deserialize fills the caller's object in place, so the caller must pass a
                 // constructed instance rather than expect a new one.
                 floatFrmt.deserialize(frmt);
@@ -658,7 +658,7 @@ namespace DorreRex
 
                     // Same handshake as the formatter write: ack to the command, then the hex
                     // structure, then one status line.
-                    hw.WriteHex(gainComp.serialize());
+                    hw.WriteBinary(gainComp.serialize());
                     int timeout = hw.ReceiveTimeout;
                     resp = hw.Read();
                     hw.ReceiveTimeout = timeout;
@@ -694,7 +694,7 @@ namespace DorreRex
                 byte[] frmt = new byte[size];
 
                 /* Receive the gain compensation structure */
-                frmt = hw.ReadHex(size);
+                frmt = hw.ReadBinary(size);
                 gainComp.deserialize(frmt);
                 int timeout = hw.ReceiveTimeout;
                 // Unlike the formatter read, this status read keeps the current ReceiveTimeout.
@@ -725,7 +725,7 @@ namespace DorreRex
 
                     // Sent only after the command is acked; the server then answers once with the
                     // final status.
-                    hw.WriteHex(gainComp.serialize());
+                    hw.WriteBinary(gainComp.serialize());
                     int timeout = hw.ReceiveTimeout;
                     resp = hw.Read();
                     hw.ReceiveTimeout = timeout;
@@ -763,7 +763,7 @@ namespace DorreRex
                 byte[] frmt = new byte[size];
 
                 /* Receive the gain compensation structure */
-                frmt = hw.ReadHex(size);
+                frmt = hw.ReadBinary(size);
                 // The caller's instance is filled in place.
                 gainComp.deserialize(frmt);
                 int timeout = hw.ReceiveTimeout;

@@ -833,12 +833,6 @@ namespace DorreRex
             else { throw new InvalidOperationException("No Hardware Connection"); }
         }
 
-        /// <summary>
-        /// A single instance is created when the type initializes and is held for the lifetime of
-        /// the process.
-        /// </summary>
-        private static readonly Mykonos _instance = new Mykonos();
-
         #region Enumerations
         public enum BUILD_TYPE
         {
@@ -970,7 +964,14 @@ namespace DorreRex
             TX,
             RX,
             ORX,
-            SNIFFER
+            SNIFFER,
+            INVALID
+        }
+
+        public enum DIRECTION
+        {
+            READ = 0,
+            WRITE = 1
         }
 
         public enum FIR

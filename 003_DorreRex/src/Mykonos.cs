@@ -19,7 +19,7 @@ namespace DorreRex
         /// The shared network client. Every API call checks its Connected flag first and throws
         /// InvalidOperationException when there is no link.
         /// </summary>
-        private zc706TcpipClient hw;
+        private Zc706TcpipClient hw;
         public static Mykonos Instance { get { return _instance; } }
         public Dbg Debug;
 
@@ -32,7 +32,7 @@ namespace DorreRex
 
         private Mykonos()
         {
-            hw = zc706TcpipClient.Instance;
+            hw = Zc706TcpipClient.Instance;
             Debug = Dbg.Instance;
         }
 
@@ -57,9 +57,9 @@ namespace DorreRex
                 {
                     filyName = fileName;                    // which filter we are using...
                     lines2process = File.ReadAllLines(filyName).Length; // the number of lines in the filter file
-                    // TX1 and TX2 use the TX markers. RX, ORX and SNIFFER use the RX markers. Any
+                    // TX uses the TX markers. RX, ORX and SNIFFER use the RX markers. Any
                     // other name falls back to the TX markers.
-                    if (name == FILTERNAME.TX1 || name == FILTERNAME.TX2) // if we want to use TX filter
+                    if (name == FILTERNAME.TX) // if we want to use TX filter
                     {
                         str2 = "TXFIR_GAIN";
                         str = "TXFIR";  // these strings will help us parse through the *.m file and find the values we need for the fucntion call

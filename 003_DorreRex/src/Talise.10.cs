@@ -1,4 +1,4 @@
-using LanlaNex;
+using static DorreRex.LanlaNex;
 using System;
 using System.Linq;
 

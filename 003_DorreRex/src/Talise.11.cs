@@ -893,7 +893,7 @@ namespace DorreRex
                 Logging.LogApi("Link.Talise.GetPaProtectionCfg", new object[]{
              "Talise.TxPaProtectCfg." + txPaProtectCfg
          });
-                if (this.dllScriptAction == LanlaNex.DllScriptActions.ParseOnly)
+                if (this.dllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                     return;
             }
 
@@ -935,7 +935,7 @@ namespace DorreRex
                 Logging.LogApi("Link.Talise.EnablePaProtection", new object[]{
              enableTxAttenCtrl.ToString()
          });
-                if (this.dllScriptAction == LanlaNex.DllScriptActions.ParseOnly)
+                if (this.dllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                     return;
             }
 
@@ -974,7 +974,7 @@ namespace DorreRex
                 Logging.LogApi("Link.Talise.GetTxSamplePower", new object[]{
              "Talise.TxChannel." + txChannel, channelPower.ToString()
          });
-                if (this.dllScriptAction == LanlaNex.DllScriptActions.ParseOnly)
+                if (this.dllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                     return;
             }
 
@@ -1035,7 +1035,7 @@ namespace DorreRex
                 Logging.LogApi("Link.Talise.GetPaProtectErrorFlags", new object[]{
              errorFlags.ToString()
          });
-                if (this.dllScriptAction == LanlaNex.DllScriptActions.ParseOnly)
+                if (this.dllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                     return;
             }
 
@@ -1071,7 +1071,7 @@ namespace DorreRex
 
                 Logging.LogApi("Link.Talise.ClearPaProtectErrorFlags", new object[]{
          });
-                if (this.dllScriptAction == LanlaNex.DllScriptActions.ParseOnly)
+                if (this.dllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                     return;
             }
 

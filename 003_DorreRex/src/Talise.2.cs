@@ -1,4 +1,4 @@
-using LanlaNex;
+using static DorreRex.LanlaNex;
 using System;
 using System.Linq;
 using System.Text;
@@ -14,7 +14,7 @@ namespace DorreRex
             // In ExecuteOnly mode nothing is logged. In GenerateOnly mode the call is logged as a
             // script line and returns before any hardware access.
             if (dllScriptAction != DllScriptActions.ExecuteOnly   ) Logging.LogApi("Link.Talise.InitTxProfiles", rw, txDacDiv, txFirInterpolation, thb1Interpolation, thb2Interpolation, thb3Interpolation, txInt5Interpolation, txInputRate_kHz, primarySigBw_Hz, rfBandwidth_Hz, txDac3dBCorner_kHz, txBbf3dBCorner_kHz, loopBackAdcProfile);
-            if (dllScriptAction == DllScriptActions.GenerateOnly) return;
+            if (dllScriptAction == DllScriptActions.LogOnly) return;
 
             if (hw.Connected)
             {
@@ -90,7 +90,7 @@ namespace DorreRex
             ref UInt32 rxOutputRate_kHz, ref UInt32 rfBandwidth_Hz, ref UInt32 rxBbf3dBCorner_kHz, ref UInt16[] rxAdcProfile, ref RxDdcMode rxDdcMode)
         {
             if (dllScriptAction != DllScriptActions.ExecuteOnly   ) Logging.LogApi("Link.Talise.InitRxProfiles", rw, rxFirDecimation, rxDec5Decimation, rhb1Decimation, rxOutputRate_kHz, rfBandwidth_Hz, rxBbf3dBCorner_kHz, rxAdcProfile, "Talise.RxDdcMode." + rxDdcMode);
-            if (dllScriptAction == DllScriptActions.GenerateOnly) return;
+            if (dllScriptAction == DllScriptActions.LogOnly) return;
 
             if (hw.Connected)
             {
@@ -163,7 +163,7 @@ namespace DorreRex
             ref UInt16[] orxBandPassAdcProfile, ref OrxDdcMode orxDdcMode, ref Int16[] orxMergeFilter)
         {
             if (dllScriptAction != DllScriptActions.ExecuteOnly   ) Logging.LogApi("Link.Talise.InitObsProfiles", rw, rxFirDecimation, rxDec5Decimation, rhb1Decimation, orxOutputRate_kHz, rfBandwidth_Hz, rxBbf3dBCorner_kHz, orxLowPassAdcProfile, orxBandPassAdcProfile, "Talise.OrxDdcMode." + orxDdcMode, orxMergeFilter);
-            if (dllScriptAction == DllScriptActions.GenerateOnly) return;
+            if (dllScriptAction == DllScriptActions.LogOnly) return;
 
             if (hw.Connected)
             {
@@ -304,7 +304,7 @@ namespace DorreRex
         public void GetRxGainRange(out GainMode rxGainMode, out byte rx1MaxGainIndex, out byte rx1MinGainIndex, out byte rx2MaxGainIndex, out byte rx2MinGainIndex)
         {
             if (dllScriptAction != DllScriptActions.ExecuteOnly   ) Logging.LogApi("Link.Talise.GetRxGainRange", 0);
-            if (dllScriptAction == DllScriptActions.GenerateOnly)
+            if (dllScriptAction == DllScriptActions.LogOnly)
             {
                 rxGainMode = GainMode.Mgc;
                 rx1MaxGainIndex = 0;
@@ -339,7 +339,7 @@ namespace DorreRex
         public void GetObsRxGainRange(out byte orx1MaxGainIndex, out byte orx1MinGainIndex, out byte orx2MaxGainIndex, out byte orx2MinGainIndex)
         {
             if (dllScriptAction != DllScriptActions.ExecuteOnly   ) Logging.LogApi("Link.Talise.GetObsRxGainRange", 1);
-            if (dllScriptAction == DllScriptActions.GenerateOnly)
+            if (dllScriptAction == DllScriptActions.LogOnly)
             {
                 orx1MaxGainIndex = 0;
                 orx1MinGainIndex = 0;
@@ -370,7 +370,7 @@ namespace DorreRex
             // Reads are neither logged nor skipped in GenerateOnly mode, so a read always goes to
             // hardware. InitJesd204bFramer depends on this when it reads back the channel routing.
             if ((rw == 1) && (dllScriptAction != DllScriptActions.ExecuteOnly)) Logging.LogApi("Link.Talise.InitRxSettings", rw, "Talise.RxChannel." + rxChannels, "Talise.FramerSelect." + framerSelect);
-            if ((rw == 1) && (dllScriptAction == DllScriptActions.GenerateOnly)) return;
+            if ((rw == 1) && (dllScriptAction == DllScriptActions.LogOnly)) return;
 
             if (hw.Connected)
             {
@@ -407,7 +407,7 @@ namespace DorreRex
             // As with the other settings calls, only writes are logged or suppressed in
             // GenerateOnly mode, and reads always hit hardware.
             if ((rw == 1) && (dllScriptAction != DllScriptActions.ExecuteOnly)) Logging.LogApi("Link.Talise.InitTxSettings", rw, "Talise.TxAttenStepSize." + txStepSize, "Talise.TxChannel." + txChannels, tx1Atten_mdB, tx2Atten_mdB, "Talise.DeframerSelect." + deframerSelect, "Talise.TxDataIfPllUnlock." + disTxDataOnPllUnlock);
-            if ((rw == 1) && (dllScriptAction == DllScriptActions.GenerateOnly)) return;
+            if ((rw == 1) && (dllScriptAction == DllScriptActions.LogOnly)) return;
 
             if (hw.Connected)
             {
@@ -443,7 +443,7 @@ namespace DorreRex
         public void InitObsRxSettings(Byte rw, ref ObsRxChannel obsRxChannelsMask, ref ObsRxLoSource obsRxLoSource, ref FramerSelect framerSelect)
         {
             if ((rw == 1) && (dllScriptAction != DllScriptActions.ExecuteOnly)) Logging.LogApi("Link.Talise.InitObsRxSettings", rw, "Talise.ObsRxChannel." + obsRxChannelsMask, "Talise.ObsRxLoSource." + obsRxLoSource, "Talise.FramerSelect." + framerSelect);
-            if ((rw == 1) && (dllScriptAction == DllScriptActions.GenerateOnly)) return;
+            if ((rw == 1) && (dllScriptAction == DllScriptActions.LogOnly)) return;
 
             if (hw.Connected)
             {
@@ -480,7 +480,7 @@ namespace DorreRex
             ref byte syncbOutSelect, ref byte Np, ref byte syncbOutLvdsMode, ref byte syncbOutLvdsPnInvert, ref byte syncbOutCmosSlewRate, ref byte syncbOutCmosDriveLevel, ref byte enableManualLaneXbar)
         {
             if (dllScriptAction != DllScriptActions.ExecuteOnly   ) Logging.LogApi("Link.Talise.InitJesd204bDeframer", rw, "Talise.DeframerSelect." + deframerSelect, deviceID, lane0ID, bankID, M, K, scramble, externalSysref, deserializerLanesEnabled, deserializerLaneCrossbar, lmfcOffset, newSysrefOnRelink, syncbOutSelect, Np, syncbOutLvdsMode, syncbOutLvdsPnInvert, syncbOutCmosSlewRate, syncbOutCmosDriveLevel, enableManualLaneXbar);
-            if (dllScriptAction == DllScriptActions.GenerateOnly) return;
+            if (dllScriptAction == DllScriptActions.LogOnly) return;
             if (hw.Connected)
             {
                 string parms = "0,0";  // default for read does not matter
@@ -544,7 +544,7 @@ namespace DorreRex
             ref byte syncbInLvdsMode, ref byte syncbInLvdsPnInvert, ref byte enableManualLaneXbar)
         {
             if (dllScriptAction != DllScriptActions.ExecuteOnly   ) Logging.LogApi("Link.Talise.InitJesd204bFramer", rw, "Talise.FramerSelect." + framerSelect, bankId, deviceId, lane0Id, M, K, F, Np, scramble, externalSysref, serializerLanesEnabled, serializerLaneCrossbar, lmfcOffset, newSysrefOnRelink, syncbInSelect, overSample, syncbInLvdsMode, syncbInLvdsPnInvert, enableManualLaneXbar);
-            if (dllScriptAction == DllScriptActions.GenerateOnly) return;
+            if (dllScriptAction == DllScriptActions.LogOnly) return;
 
             if (hw.Connected)
             {

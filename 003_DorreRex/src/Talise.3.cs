@@ -47,7 +47,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {  
                 Logging.LogApi("Link.Talise.InitSysrefConfiguration", rw, sysrefLvdsMode, sysrefLvdsPnInvert);
-                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnlyNoExecute)
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                     return;
             }
                     
@@ -91,7 +91,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.InitSpiSettings", rw, "TaliseSpiSettings." + spiSettings);
-                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnlyNoExecute)
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                     return;
             }
 
@@ -136,7 +136,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.InitClearProfiles");
-                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnlyNoExecute)
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                     return;
             }
 
@@ -176,7 +176,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.VerifyProfiles");
-                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnlyNoExecute)
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                     return;
             }
 
@@ -205,7 +205,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.InitRfPllUseExternalLo", rw, enable);
-                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnlyNoExecute)
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                     return;
             }
 
@@ -242,7 +242,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.InitRfPllEnablePhaseSync", 1, "Talise.RfPllMcs." + rfPllPhaseSyncMode);
-                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnlyNoExecute)
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                     return;
             }
 
@@ -289,7 +289,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.InitClocks", rw, deviceClock_kHz, clkPllVcoFrequency_kHz, ClkPllVcoDiv, "Talise.HsDiv." + clkPllHsDiv);
-                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnlyNoExecute)
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                     return;
             }
 
@@ -359,7 +359,7 @@ namespace DorreRex
             {
                 Logging.LogApi("Link.Talise.InitJesd204bSerDes", rw, serAmplitude, serPreEmphasis, serInvertLanePolarity,
                     desInvertLanePolarity, desEqSetting);
-                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnlyNoExecute)
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                     return;
             }
             
@@ -423,7 +423,7 @@ namespace DorreRex
                 Logging.LogApi("Link.Talise.InitRxNcoShiftCfg", rw, bandAInputBandwidth_kHz, bandAInputCenterFreq_kHz,
                                 bandANco1Freq_kHz, bandANco2Freq_kHz, bandBInputBandwidth_kHz, 
                                 bandBInputCenterFreq_kHz, bandBNco1Freq_kHz, bandBNco2Freq_kHz);
-                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnlyNoExecute)
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                     return;
             }
             
@@ -491,7 +491,7 @@ namespace DorreRex
             if(dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.InitAgcPeakRegisters");
-                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnlyNoExecute)
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                     return;
             }
        
@@ -538,7 +538,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.InitAgcCtrlRegisters");
-                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnlyNoExecute)
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                     return;
             }
             
@@ -584,7 +584,7 @@ namespace DorreRex
             if(dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.InitAgcPowerRegisters");
-                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnlyNoExecute)
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                     return;
             }
            
@@ -631,7 +631,7 @@ namespace DorreRex
             if(dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.InitArm");
-                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnlyNoExecute)
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                     return;
             }
 
@@ -658,7 +658,7 @@ namespace DorreRex
             if(dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.WriteArmProfile");
-                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnlyNoExecute)
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                     return;
             }
             
@@ -704,7 +704,7 @@ namespace DorreRex
                 if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
                 {
                     Logging.LogApi("Link.Talise.LoadArm", "\"" + escPathName + "\"");
-                    if (dllScriptAction == LanlaNex.DllScriptActions.LogOnlyNoExecute)
+                    if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                         return;
                 }     
 
@@ -764,7 +764,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.ReadArmMem", address, numBytes, autoIncrement);
-                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnlyNoExecute)
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                     return;
             } 
 
@@ -825,7 +825,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.WriteArmMem", address, numBytes);
-                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnlyNoExecute)
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                     return;
             } 
 
@@ -889,7 +889,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.WriteArmConfig", objectId, byteOffset, data, byteCount);
-                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnlyNoExecute)
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                     return;
             }
 
@@ -951,7 +951,7 @@ namespace DorreRex
             if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.ReadArmConfig", objectId, byteOffset, byteCount);
-                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnlyNoExecute)
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                     return;
             }
 

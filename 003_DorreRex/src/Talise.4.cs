@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using LanlaNex;
+using static DorreRex.LanlaNex;
 
 namespace DorreRex
 {
@@ -24,7 +24,7 @@ namespace DorreRex
       if (dllScriptAction != DllScriptActions.ExecuteOnly)
       {
         Logging.LogApi("Link.Talise.ReadArmCmdStatus");
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           return;
         }
@@ -64,7 +64,7 @@ namespace DorreRex
       if (dllScriptAction != DllScriptActions.ExecuteOnly)
       {
         Logging.LogApi("Link.Talise.ReadArmCmdStatByte", opCode);
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           return;
         }
@@ -111,7 +111,7 @@ namespace DorreRex
       if (dllScriptAction != DllScriptActions.ExecuteOnly)
       {
         Logging.LogApi("Link.Talise.WaitArmCmdStatus", opCode, timeOut_ms, waitInterval_us);
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           return;
         }
@@ -200,7 +200,7 @@ namespace DorreRex
         // The whole assembled argument string is logged as one value, not as separate opcode and
         // data arguments.
         Logging.LogApi("Link.Talise.SendArmCommand", dataArg);
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           return;
         }
@@ -231,7 +231,7 @@ namespace DorreRex
       if (dllScriptAction != DllScriptActions.ExecuteOnly)
       {
         Logging.LogApi("Link.Talise.GetArmVersion");
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           // SwTest is a one-shot value passed to the next server call. Every path below clears it,
           // including the RecordOnly return, so it never carries over into a later call.
@@ -293,7 +293,7 @@ namespace DorreRex
       if (dllScriptAction != DllScriptActions.ExecuteOnly)
       {
         Logging.LogApi("Link.Talise.VerifyArmChecksum");
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           // In RecordOnly mode nothing is checked and true is returned, so callers cannot tell a
           // recorded call from a passing checksum.
@@ -337,7 +337,7 @@ namespace DorreRex
         // The mask is logged in hex for readability but sent in decimal below; 0x1F logs as "0x1F"
         // and goes out as "31".
         Logging.LogApi("Link.Talise.RunInitCals", "0x" + calMask.ToString("X"));
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           return;
         }
@@ -384,7 +384,7 @@ namespace DorreRex
       {
         // The incoming errorFlag is logged even though it only serves as an output.
         Logging.LogApi("Link.Talise.WaitInitCals", timeoutMs, errorFlag);
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           return;
         }
@@ -450,7 +450,7 @@ namespace DorreRex
       if (dllScriptAction != DllScriptActions.ExecuteOnly)
       {
         Logging.LogApi("Link.Talise.CheckInitCalComplete");
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           return;
         }
@@ -504,7 +504,7 @@ namespace DorreRex
         // The logged value is the caller's input. The real completed mask is only known after the
         // query.
         Logging.LogApi("Link.Talise.AbortInitCals", calsCompleted);
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           return;
         }
@@ -602,7 +602,7 @@ namespace DorreRex
       if (dllScriptAction != DllScriptActions.ExecuteOnly)
       {
         Logging.LogApi("Link.Talise.GetInitCalStatus");
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           return;
         }
@@ -663,7 +663,7 @@ namespace DorreRex
       if (dllScriptAction != DllScriptActions.ExecuteOnly)
       {
         Logging.LogApi("Link.Talise.EnableTrackingCals", trackingCalEnableMask);
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           return;
         }
@@ -704,7 +704,7 @@ namespace DorreRex
       if (dllScriptAction != DllScriptActions.ExecuteOnly)
       {
         Logging.LogApi("Link.Talise.GetEnabledTrackingCals");
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           return;
         }
@@ -754,7 +754,7 @@ namespace DorreRex
       if (dllScriptAction != DllScriptActions.ExecuteOnly)
       {
         Logging.LogApi("Link.Talise.GetPendingTrackingCals");
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           return;
         }
@@ -809,7 +809,7 @@ namespace DorreRex
         // The enum is logged with a "Talise.TrackingCalMask." prefix so a replayed script names
         // the enum member; it is sent to the server as its numeric value.
         Logging.LogApi("Link.Talise.RescheduleTrackingCal", "Talise.TrackingCalMask."+trackingCal);
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           return;
         }
@@ -846,7 +846,7 @@ namespace DorreRex
       if (dllScriptAction != DllScriptActions.ExecuteOnly)
       {
         Logging.LogApi("Link.Talise.GetTxLolStatus", "Talise.TxChannel."+txChannels);
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           // In RecordOnly mode the out parameter still has to be assigned, so an empty status
           // object is returned.
@@ -890,7 +890,7 @@ namespace DorreRex
       if (dllScriptAction != DllScriptActions.ExecuteOnly)
       {
         Logging.LogApi("Link.Talise.GetTxQecStatus", "Talise.TxChannel."+txChannels);
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           txQecStatus = new TxQecStatus();
           return;
@@ -932,7 +932,7 @@ namespace DorreRex
       if (dllScriptAction != DllScriptActions.ExecuteOnly)
       {
         Logging.LogApi("Link.Talise.GetRxQecStatus", "Talise.RxChannel."+rxChannels);
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           rxQecStatus = new RxQecStatus();
           return;
@@ -973,7 +973,7 @@ namespace DorreRex
       if (dllScriptAction != DllScriptActions.ExecuteOnly)
       {
         Logging.LogApi("Link.Talise.GetOrxQecStatus", "Talise.ObsRxChannel."+orxChannels);
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           orxQecStatus = new OrxQecStatus();
           return;
@@ -1013,7 +1013,7 @@ namespace DorreRex
       if (dllScriptAction != DllScriptActions.ExecuteOnly)
       {
         Logging.LogApi("Link.Talise.GetRxHd2Status", "Talise.RxChannel."+rxChannels);
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           // RecordOnly leaves the caller's struct unchanged because it is passed by ref, not out.
           return;
@@ -1069,7 +1069,7 @@ namespace DorreRex
       if (dllScriptAction != DllScriptActions.ExecuteOnly)
       {
         Logging.LogApi("Link.Talise.WaitForEvent", "Talise.WaitEvent."+waitEvent, timeout_us);
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           return;
         }
@@ -1114,7 +1114,7 @@ namespace DorreRex
       if (dllScriptAction != DllScriptActions.ExecuteOnly)
       {
         Logging.LogApi("Link.Talise.ReadEventStatus", waitEvent);
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           return;
         }
@@ -1156,7 +1156,7 @@ namespace DorreRex
       if (dllScriptAction != DllScriptActions.ExecuteOnly)
       {
         Logging.LogApi("Link.Talise.ResetExtTxLolChannel", "Talise.TxChannel."+channelSelect);
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           return;
         }
@@ -1208,7 +1208,7 @@ namespace DorreRex
       if (dllScriptAction != DllScriptActions.ExecuteOnly)
       {
         Logging.LogApi("Link.Talise.SetRxHd2Config", "Talise.RxHd2Config."+hd2CalConfig);
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           return;
         }
@@ -1248,7 +1248,7 @@ namespace DorreRex
         // The config's current string form is logged even though the object is only an output
         // here.
         Logging.LogApi("Link.Talise.GetRxHd2Config", "Talise.RxHd2Config."+hd2CalConfig);
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           return;
         }
@@ -1294,7 +1294,7 @@ namespace DorreRex
       if (dllScriptAction != DllScriptActions.ExecuteOnly)
       {
         Logging.LogApi("Link.Talise.SetAllTrackCalState", calSubsetMask, resumeCalMask);
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           return;
         }
@@ -1330,7 +1330,7 @@ namespace DorreRex
       if (dllScriptAction != DllScriptActions.ExecuteOnly)
       {
         Logging.LogApi("Link.Talise.GetAllTrackCalState", resumeCalMask);
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           return;
         }
@@ -1367,7 +1367,7 @@ namespace DorreRex
       if (dllScriptAction != DllScriptActions.ExecuteOnly)
       {
         Logging.LogApi("Link.Talise.SetDigDcOffsetMShift", "Talise.DcOffsetChannels."+channel, mShift);
-        if (dllScriptAction == DllScriptActions.RecordOnly)
+        if (dllScriptAction == DllScriptActions.LogOnly)
         {
           return;
         }

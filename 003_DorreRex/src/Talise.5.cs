@@ -4,7 +4,7 @@ namespace DorreRex
     using System.Linq;
     using System.Collections.Generic;
     using System.Numerics;
-    using LanlaNex;
+    using static DorreRex.LanlaNex;
 
     public sealed partial class Talise
     {

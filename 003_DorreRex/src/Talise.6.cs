@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using LanlaNex;
+using static DorreRex.LanlaNex;
 
 namespace DorreRex
 {
@@ -19,7 +19,7 @@ namespace DorreRex
                 // The current value of the ref argument is logged, not the value read back,
                 // because nothing has been read yet.
                 Logging.LogApi("Link.Talise.GetAuxAdcPinModeGpio", "DorreRex.GpioSel." + pinModeGpio);
-                if (dllScriptAction == DllScriptActions.NoAction)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return;
             }
             if (hw.Connected)
@@ -51,7 +51,7 @@ namespace DorreRex
             if (dllScriptAction != DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.StartAuxAdc", "Talise.AuxAdcConfig." + auxAdcConfig);
-                if (dllScriptAction == DllScriptActions.NoAction)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return;
             }
 
@@ -86,7 +86,7 @@ namespace DorreRex
             if (dllScriptAction != DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.ReadAuxAdc");
-                if (dllScriptAction == DllScriptActions.NoAction)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                 {
                     // Clearing SwTest here keeps the one-shot rule even when no command is sent.
                     SwTest = (uint)0;
@@ -126,7 +126,7 @@ namespace DorreRex
                 // The pin set is logged through its ToString form, and that same text is what the
                 // server receives.
                 Logging.LogApi("Link.Talise.SetParallelRxAttnCtrlPins", "Talise.RxChannel." + rxChannel, "RxGainCtrlPin." + rxParallelAttnCtrlPin);
-                if (dllScriptAction == DllScriptActions.NoAction)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return;
             }
             if (hw.Connected)
@@ -155,7 +155,7 @@ namespace DorreRex
             if (dllScriptAction != DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.GetParallelRxAttnCtrlPins", "Talise.RxChannel." + rxChannel);
-                if (dllScriptAction == DllScriptActions.NoAction)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return;
             }
             if (hw.Connected)
@@ -393,7 +393,7 @@ namespace DorreRex
             if (dllScriptAction != DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.DumpArmMemory", binaryFilename);
-                if (dllScriptAction == DllScriptActions.NoAction)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return;
             }
 
@@ -536,7 +536,7 @@ namespace DorreRex
             if (dllScriptAction != DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.SetupSerializers");
-                if (dllScriptAction == DllScriptActions.NoAction)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return;
             }
 
@@ -565,7 +565,7 @@ namespace DorreRex
             if (dllScriptAction != DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.SetupDeserializers");
-                if (dllScriptAction == DllScriptActions.NoAction)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return;
             }
 
@@ -594,7 +594,7 @@ namespace DorreRex
             if (dllScriptAction != DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.SetupJesd204bFramer", "Talise.FramerSelect." + framerSelect);
-                if (dllScriptAction == DllScriptActions.NoAction)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return;
             }
 
@@ -623,7 +623,7 @@ namespace DorreRex
             if (dllScriptAction != DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.SetupJesd204bDeframer", "Talise.DeframerSelect." + deframerSelect);
-                if (dllScriptAction == DllScriptActions.NoAction)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                 {
                     SwTest = (uint)0;
                     return;
@@ -656,7 +656,7 @@ namespace DorreRex
             if (dllScriptAction != DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.EnableFramerLink", "Talise.FramerSelect." + framerSel, enable);
-                if (dllScriptAction == DllScriptActions.NoAction)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return;
             }
 
@@ -682,7 +682,7 @@ namespace DorreRex
             if (dllScriptAction != DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.EnableDeframerLink", "Talise.DeframerSelect." + deframerSel, enable);
-                if (dllScriptAction == DllScriptActions.NoAction)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return;
             }
 
@@ -708,7 +708,7 @@ namespace DorreRex
             if (dllScriptAction != DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.EnableSysrefToFramer", "Talise.FramerSelect." + framerSel, enable);
-                if (dllScriptAction == DllScriptActions.NoAction)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return;
             }
 
@@ -734,7 +734,7 @@ namespace DorreRex
             if (dllScriptAction != DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.EnableSysrefToDeframer", "Talise.DeframerSelect." + deframerSel, enable);
-                if (dllScriptAction == DllScriptActions.NoAction)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return;
             }
 
@@ -760,7 +760,7 @@ namespace DorreRex
             if (dllScriptAction != DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.ReadFramerStatus", "Talise.FramerSelect." + framerSel);
-                if (dllScriptAction == DllScriptActions.NoAction)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return (byte)0;
             }
 
@@ -788,7 +788,7 @@ namespace DorreRex
             if (dllScriptAction != DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.ReadDeframerStatus", "Talise.DeframerSelect." + deframerSelect);
-                if (dllScriptAction == DllScriptActions.NoAction)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return (ushort)0;
             }
 
@@ -818,7 +818,7 @@ namespace DorreRex
             if (dllScriptAction != DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.SetupDacSampleXbar", "Talise.TxChannel." + channelSel, "DacSampleXbar." + dacXbar);
-                if (dllScriptAction == DllScriptActions.NoAction)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return;
             }
             if (hw.Connected)
@@ -845,7 +845,7 @@ namespace DorreRex
             if (dllScriptAction != DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.SetupAdcSampleXbar", "Talise.FramerSelect." + framerSel, "AdcSampleXbar." + adcXbar);
-                if (dllScriptAction == DllScriptActions.NoAction)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return;
             }
             if (hw.Connected)
@@ -876,7 +876,7 @@ namespace DorreRex
             if (dllScriptAction != DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.EnableFramerTestData", "Talise.FramerSelect." + framerSelect, "Talise.FramerDataSource." + testDataSource, "Talise.FramerInjectPoint." + injectPoint);
-                if (dllScriptAction == DllScriptActions.NoAction)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return;
             }
 
@@ -902,7 +902,7 @@ namespace DorreRex
             if (dllScriptAction != DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.InjectFramerTestDataError", "Talise.FramerSelect." + framerSelect);
-                if (dllScriptAction == DllScriptActions.NoAction)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return;
             }
 
@@ -928,7 +928,7 @@ namespace DorreRex
             if (dllScriptAction != DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.EnableDeframerPrbsChecker", "Talise.DeframerPrbsOrder." + polyOrder, "Talise.DeframerPrbsCheckLocation." + prbsCheckLocation);
-                if (dllScriptAction == DllScriptActions.NoAction)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return;
             }
 
@@ -953,7 +953,7 @@ namespace DorreRex
             if (dllScriptAction != DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.ClearDeframerPrbsCounters");
-                if (dllScriptAction == DllScriptActions.NoAction)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return;
             }
 
@@ -981,7 +981,7 @@ namespace DorreRex
             if (dllScriptAction != DllScriptActions.ExecuteOnly)
             {
                 Logging.LogApi("Link.Talise.ReadDeframerPrbsCounters", lane);
-                if (dllScriptAction == DllScriptActions.NoAction)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                     return;
             }
 

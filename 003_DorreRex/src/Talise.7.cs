@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using LanlaNex;
+using static DorreRex.LanlaNex;
 using System.IO;
 using System.Text.RegularExpressions;
 
@@ -50,7 +50,7 @@ namespace DorreRex
             {
                 Logging.LogApi("Link.Talise.GetDfrmIlasMismatch", "Talise.DeframerSelect." + deframerSel);
             }
-            if (dllScriptAction != DllScriptActions.GenerateOnly)
+            if (dllScriptAction != DllScriptActions.LogOnly)
             {
                 // Any query needs a live server connection; without one the method throws instead
                 // of returning stale values.
@@ -150,7 +150,7 @@ namespace DorreRex
             {
                 Logging.LogApi("Link.Talise.SetDfrmIrqMask", "Talise.DeframerSelect." + deframerSelect, irqMask);
             }
-            if (dllScriptAction != DllScriptActions.GenerateOnly)
+            if (dllScriptAction != DllScriptActions.LogOnly)
             {
                 if (hw.Connected)
                 {
@@ -181,7 +181,7 @@ namespace DorreRex
             {
                 Logging.LogApi("Link.Talise.ClearDfrmIrq", "Talise.DeframerSelect." + deframerSelect);
             }
-            if (dllScriptAction != DllScriptActions.GenerateOnly)
+            if (dllScriptAction != DllScriptActions.LogOnly)
             {
                 if (hw.Connected)
                 {
@@ -215,7 +215,7 @@ namespace DorreRex
                 // value read back.
                 Logging.LogApi("Link.Talise.GetDfrmIrqMask", "Talise.DeframerSelect." + deframerSelect, irqMask);
             }
-            if (dllScriptAction != DllScriptActions.GenerateOnly)
+            if (dllScriptAction != DllScriptActions.LogOnly)
             {
                 if (hw.Connected)
                 {
@@ -252,7 +252,7 @@ namespace DorreRex
             {
                 Logging.LogApi("Link.Talise.FramerSyncbToggle", "Talise.FramerSelect." + framerSelect);
             }
-            if (dllScriptAction != DllScriptActions.GenerateOnly)
+            if (dllScriptAction != DllScriptActions.LogOnly)
             {
                 if (hw.Connected)
                 {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using LanlaNex;
+using static DorreRex.LanlaNex;
 using System.Linq;
 using System.Globalization;
 

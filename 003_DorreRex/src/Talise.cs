@@ -1,4 +1,4 @@
-using LanlaNex;
+using static DorreRex.LanlaNex;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,7 +24,7 @@ namespace DorreRex
         /// DoNotExecuteOrLogScriptValues logs the call and then returns before touching the
         /// hardware, leaving any ref outputs unchanged.
         /// </summary>
-        public DllScriptActions dllScriptAction = DllScriptActions.ExecuteAndLog;
+        public DllScriptActions dllScriptAction = DllScriptActions.LogExecute;
 
         /*!
          * \brief Resets the device so that it has a known valid state
@@ -50,7 +50,7 @@ namespace DorreRex
                 Logging.LogApi( "Link.Talise.ResetDevice" );
             }
             // some things have to be reset
-            if( dllScriptAction == DllScriptActions.DoNotExecuteOrLogScriptValues)
+            if( dllScriptAction == DllScriptActions.LogOnly)
             {
                 return;
             }
@@ -109,7 +109,7 @@ namespace DorreRex
                 Logging.LogApi( "Link.Talise.Initialize" );
             }
             // some things have to be reset
-            if( dllScriptAction == DllScriptActions.DoNotExecuteOrLogScriptValues)
+            if( dllScriptAction == DllScriptActions.LogOnly)
             {
                 return;
             }
@@ -155,7 +155,7 @@ namespace DorreRex
                 Logging.LogApi( "Link.Talise.Shutdown" );
             }
             // some things have to be reset
-            if( dllScriptAction == DllScriptActions.DoNotExecuteOrLogScriptValues)
+            if( dllScriptAction == DllScriptActions.LogOnly)
             {
                 return;
             }
@@ -202,7 +202,7 @@ namespace DorreRex
                     "Link.Talise.GetMultiChipSyncStatus");
             }
             // some things have to be reset
-            if( dllScriptAction == DllScriptActions.DoNotExecuteOrLogScriptValues)
+            if( dllScriptAction == DllScriptActions.LogOnly)
             {
                 return;
             }
@@ -255,7 +255,7 @@ namespace DorreRex
                                 "0x" + mcsStatus.ToString("X"));
             }
             // some things have to be reset
-            if( dllScriptAction == DllScriptActions.DoNotExecuteOrLogScriptValues)
+            if( dllScriptAction == DllScriptActions.LogOnly)
             {
                 return;
             }
@@ -306,7 +306,7 @@ namespace DorreRex
             }
 
             // some things have to be reset
-            if( dllScriptAction == DllScriptActions.DoNotExecuteOrLogScriptValues)
+            if( dllScriptAction == DllScriptActions.LogOnly)
             {
                 return;
             }
@@ -360,7 +360,7 @@ namespace DorreRex
                 Logging.LogApi("Link.Talise.SerializerReset" );
             }
             // some things have to be reset
-            if( dllScriptAction == DllScriptActions.DoNotExecuteOrLogScriptValues)
+            if( dllScriptAction == DllScriptActions.LogOnly)
             {
                 return;
             }
@@ -409,7 +409,7 @@ namespace DorreRex
                                 fileName);
             }
             // should we continue with this function
-            if( dllScriptAction == DllScriptActions.DoNotExecuteOrLogScriptValues)
+            if( dllScriptAction == DllScriptActions.LogOnly)
             {
                 return;
             }
@@ -507,7 +507,7 @@ namespace DorreRex
                 Logging.LogApi("Link.Talise.SetSpiSettings");
             }
             // abort the function if needed, after connection tests
-            if( dllScriptAction == DllScriptActions.DoNotExecuteOrLogScriptValues)
+            if( dllScriptAction == DllScriptActions.LogOnly)
             {
                 return;
             }
@@ -549,7 +549,7 @@ namespace DorreRex
                 Logging.LogApi("Link.Talise.VerifySpiReadWrite");
             }
             // abort the function if needed, after connection tests
-            if( dllScriptAction == DllScriptActions.DoNotExecuteOrLogScriptValues)
+            if( dllScriptAction == DllScriptActions.LogOnly)
             {
                 return;
             }
@@ -591,7 +591,7 @@ namespace DorreRex
                 Logging.LogApi("Link.Talise.InitDigitalClocks");
             }
             // abort the function if needed, after connection tests
-            if( dllScriptAction == DllScriptActions.DoNotExecuteOrLogScriptValues)
+            if( dllScriptAction == DllScriptActions.LogOnly)
             {
                 return;
             }
@@ -632,7 +632,7 @@ namespace DorreRex
                 Logging.LogApi("Link.Talise.GetApiVersion");
             }
             // abort the function if needed, after connection tests
-            if( dllScriptAction == DllScriptActions.DoNotExecuteOrLogScriptValues)
+            if( dllScriptAction == DllScriptActions.LogOnly)
             {
                 return;
             }
@@ -690,7 +690,7 @@ namespace DorreRex
                 Logging.LogApi("Link.Talise.GetDeviceRev");
             }
             // abort the function if needed, after connection tests
-            if( dllScriptAction == DllScriptActions.DoNotExecuteOrLogScriptValues)
+            if( dllScriptAction == DllScriptActions.LogOnly)
             {
                 return;
             }
@@ -741,7 +741,7 @@ namespace DorreRex
                 Logging.LogApi("Link.Talise.GetProductId");
             }
             // abort the function if needed, after connection tests
-            if( dllScriptAction == DllScriptActions.DoNotExecuteOrLogScriptValues)
+            if( dllScriptAction == DllScriptActions.LogOnly)
             {
                 return;
             }
@@ -785,7 +785,7 @@ namespace DorreRex
             }
 
             // should we continue with this function
-            if( dllScriptAction == DllScriptActions.DoNotExecuteOrLogScriptValues)
+            if( dllScriptAction == DllScriptActions.LogOnly)
             {
                 return;
             }
@@ -823,7 +823,7 @@ namespace DorreRex
                 Logging.LogApi("Link.Talise.GetAgcCtrlRegisters");
             }
 
-            if( dllScriptAction == DllScriptActions.DoNotExecuteOrLogScriptValues)
+            if( dllScriptAction == DllScriptActions.LogOnly)
             {
                 return;
             }
@@ -893,7 +893,7 @@ namespace DorreRex
                 Logging.LogApi("Link.Talise.GetAgcPeakRegisters");
             }
 
-            if( dllScriptAction == DllScriptActions.DoNotExecuteOrLogScriptValues)
+            if( dllScriptAction == DllScriptActions.LogOnly)
             {
                 return;
             }
@@ -959,7 +959,7 @@ namespace DorreRex
                 Logging.LogApi("Link.Talise.GetAgcPowerRegisters");
             }
 
-            if( dllScriptAction == DllScriptActions.DoNotExecuteOrLogScriptValues)
+            if( dllScriptAction == DllScriptActions.LogOnly)
             {
                 return;
             }
@@ -1071,7 +1071,7 @@ namespace DorreRex
             }
 
             // should we continue with this function
-            if (dllScriptAction == DllScriptActions.DoNotExecuteOrLogScriptValues)
+            if (dllScriptAction == DllScriptActions.LogOnly)
             {
                 return;
             }
@@ -1110,7 +1110,7 @@ namespace DorreRex
             }
 
             // should we continue with this function
-            if (dllScriptAction == DllScriptActions.DoNotExecuteOrLogScriptValues)
+            if (dllScriptAction == DllScriptActions.LogOnly)
             {
                 return;
             }
@@ -1145,7 +1145,7 @@ namespace DorreRex
             }
 
             // should we continue with this function
-            if (dllScriptAction == DllScriptActions.DoNotExecuteOrLogScriptValues)
+            if (dllScriptAction == DllScriptActions.LogOnly)
             {
                 // In the no-execute mode the empty string is returned instead of a message.
                 return string.Empty;
@@ -1187,7 +1187,7 @@ namespace DorreRex
             }
 
             // should we continue with this function
-            if (dllScriptAction == DllScriptActions.DoNotExecuteOrLogScriptValues)
+            if (dllScriptAction == DllScriptActions.LogOnly)
             {
                 return;
             }
@@ -1235,7 +1235,7 @@ namespace DorreRex
             }
 
             // should we continue with this function
-            if (dllScriptAction == DllScriptActions.DoNotExecuteOrLogScriptValues)
+            if (dllScriptAction == DllScriptActions.LogOnly)
             {
                 return;
             }
@@ -1305,7 +1305,7 @@ namespace DorreRex
                                 "Talise.FilterName." + name,
                                 "\"" + fileNameEsc + "\"");
                 // should we continue with this function
-                if (dllScriptAction == DllScriptActions.DoNotExecuteOrLogScriptValues)
+                if (dllScriptAction == DllScriptActions.LogOnly)
                 {
                     return string.Empty;
                 }

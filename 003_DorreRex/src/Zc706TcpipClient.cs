@@ -88,12 +88,12 @@ namespace DorreRex
 
             // Waits at most 5000 ms for the connect. On success the receive timeout is also set to
             // 5000 ms, so every later Receive throws SocketException after 5 s without data.
-            bool success = result.AsyncWaitHandle.WaitOne(5000, true);
+            bool success = result.AsyncWaitHandle.WaitOne(5000, true) && Client.Connected;
 
             if (!success)
             {
-                // On timeout the stored address and port stay as they were.
-                return false; // timed out
+                // On timeout or a refused connection the stored address and port stay as they were.
+                return false;
             }
             else
             {

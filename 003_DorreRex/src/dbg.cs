@@ -17,7 +17,7 @@ namespace DorreRex
         /// </summary>
         private static readonly Dbg _instance = new Dbg();
 
-        private zc706TcpipClient hw;
+        private Zc706TcpipClient hw;
         /// <summary>
         /// Set and write commands count as successful only when the reply is exactly this string,
         /// including the trailing newline. Any other text, even "OK" without the newline, makes
@@ -320,7 +320,7 @@ namespace DorreRex
         private MykDeframerStatus MykDeframerStat = new MykDeframerStatus(); 
         private Dbg()
         {
-           hw = zc706TcpipClient.Instance;
+           hw = Zc706TcpipClient.Instance;
         }
 
         /// <summary>
@@ -677,7 +677,7 @@ namespace DorreRex
                 }
 
                 byte[] readbackArray = new byte[bytesToRead];
-                readbackArray = hw.ReadHex(bytesToRead);
+                readbackArray = hw.ReadBinary(bytesToRead);
 
 
                 // The payload must contain at least 6 bytes for deserialize to succeed. JesdCore
