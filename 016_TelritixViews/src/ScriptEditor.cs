@@ -143,7 +143,7 @@ namespace Telritix.Views
             TemplateScripting templateIP = new TemplateScripting(Application.StartupPath + "/templates/tpl_MYK_py.txt");
 
             templateIP.SubstituteSymbol("$MAIN$", "");
-            templateIP.SubstituteSymbol("$VERSION$", GUIVersions.Instance.VersionStmt);
+            templateIP.SubstituteSymbol("$VERSION$", AutoUpdate.Instance.VersionStmt);
 
             string strRALDARENComDLL = Application.StartupPath + @"\DorreRex.dll";
 

@@ -114,27 +114,27 @@ namespace TaliseApiCommands
             // Only UserProgramDevice with a connected board drives the hardware directly.
             if (replaceText.ProgramDevice == PlaceHolder.UserInstruction.UserCreateMatlabScript)
             {
-                link.DllScriptAction = LanlaNex.DllScriptActions.createMatlabScript;
+                link.DllScriptAction = LanlaNex.DllScriptActions.LogOnly;
             }
             else if(replaceText.ProgramDevice == PlaceHolder.UserInstruction.UserCreatePythonScript)
             {
-                link.DllScriptAction = LanlaNex.DllScriptActions.createMatlabScript;
+                link.DllScriptAction = LanlaNex.DllScriptActions.LogOnly;
                 API_PythonStartOfFile(address, portNum);
             }
             else if (replaceText.ProgramDevice == PlaceHolder.UserInstruction.UserInitScript)
             {
                 replaceText.clearStrings();
-                link.DllScriptAction = LanlaNex.DllScriptActions.createMatlabScript;
+                link.DllScriptAction = LanlaNex.DllScriptActions.LogOnly;
             }
             else if (replaceText.ProgramDevice == PlaceHolder.UserInstruction.UserProgramDevice)
             {
                 if (link.hw.Connected == true)
                 {
-                    link.DllScriptAction = LanlaNex.DllScriptActions.dllDoNotIgnore;
+                    link.DllScriptAction = LanlaNex.DllScriptActions.LogExecute;
                 }
                 else
                 {
-                    link.DllScriptAction = LanlaNex.DllScriptActions.createMatlabScript;
+                    link.DllScriptAction = LanlaNex.DllScriptActions.LogOnly;
                 }
                 // Both the Python and device modes start the recorded file with the Python
                 // prelude, which connects to the board.
@@ -156,11 +156,11 @@ namespace TaliseApiCommands
             // otherwise recorded.
             if (link.hw.Connected == true)
             {
-                link.DllScriptAction = LanlaNex.DllScriptActions.dllDoNotIgnore;
+                link.DllScriptAction = LanlaNex.DllScriptActions.LogExecute;
             }
             else
             {
-                link.DllScriptAction = LanlaNex.DllScriptActions.createMatlabScript;
+                link.DllScriptAction = LanlaNex.DllScriptActions.LogOnly;
             }
         }
         public void API_AddHeader(String header)
@@ -222,7 +222,7 @@ namespace TaliseApiCommands
             {
                 API_SetSpiChannel();
                 API_ResetFpgaRegisters();
-                API_ResetFpgaIp(FpgaTalise.FpgaResets.ClearResets);
+                API_ResetFpgaIp(FpgaTalise.FpgaResets.ClearAllRst);
                 API_InitClearProfiles();
             }
             catch (Exception e)
@@ -381,12 +381,12 @@ namespace TaliseApiCommands
 
                 if (replaceText.ProgramDevice == Telritix.Generic.PlaceHolder.UserInstruction.UserInitScript)
                 {
-                    if (deframerId == Talise.DeframerSelect.TalDeframerA)
+                    if (deframerId == Talise.DeframerSelect.DeframerA)
                     {
                         replaceText.ReplaceInitTaliseStructures += "        /* Deframer A settings */\n";
                         replaceText.ReplaceInitTaliseStructures += "        .deframerA = \n        {\n";
                     }
-                    else if (deframerId == Talise.DeframerSelect.TalDeframerB)
+                    else if (deframerId == Talise.DeframerSelect.DeframerB)
                     {
                         replaceText.ReplaceInitTaliseStructures += "        /* Deframer B settings */\n";
                         replaceText.ReplaceInitTaliseStructures += "        .deframerB = \n        {\n";
@@ -432,12 +432,12 @@ namespace TaliseApiCommands
             {
                 if (replaceText.ProgramDevice == Telritix.Generic.PlaceHolder.UserInstruction.UserInitScript)
                 {
-                    if (framerId == Talise.FramerSelect.TalFramerA)
+                    if (framerId == Talise.FramerSelect.FramerA)
                     {
                         replaceText.ReplaceInitTaliseStructures += "        /* Framer A settings */\n";
                         replaceText.ReplaceInitTaliseStructures += "        .framerA = \n        {\n";
                     }
-                    else if (framerId == Talise.FramerSelect.TalFramerB)
+                    else if (framerId == Talise.FramerSelect.FramerB)
                     {
                         replaceText.ReplaceInitTaliseStructures += "        /* Framer B settings */\n";
                         replaceText.ReplaceInitTaliseStructures += "        .framerB = \n        {\n";
@@ -692,9 +692,9 @@ namespace TaliseApiCommands
             {
                 API_ReceiveTimeOut(0);
                 API_InitArmGpioStructure();
-                API_ResetFpgaIp(FpgaTalise.FpgaResets.ResetAll);
+                API_ResetFpgaIp(FpgaTalise.FpgaResets.MasterRst);
                 API_Sleep(500);
-                API_ResetFpgaIp(FpgaTalise.FpgaResets.ClearResets);
+                API_ResetFpgaIp(FpgaTalise.FpgaResets.ClearAllRst);
                 API_SetupJesd204(deviceClock_kHz, rxIqRate_kHz, framerAM, rxLanes, rxK, framerAScrambling, rxS, rxFramerNp,
                                 txIqRate_kHz, txM, txLanes, deframerAK, deframerAScrambling, txFramerNp,
                                 obsRxIqRate_kHz, obsFramerM, obsLanes, framerBK, framerBScrambling, obsRxS, obsFramerNp,
@@ -1242,7 +1242,7 @@ namespace TaliseApiCommands
                 }
                 else
                 {
-                    link.FpgaTalise.SetupJesd204bOversampler(FpgaTalise.FpgaDeframerSelect.FpgaObsRxDeFramer, decimateValue);
+                    link.FpgaTalise.SetupJesd204bOversampler(FpgaTalise.FpgaDeframerSelect.DeframerB, decimateValue);
                 }
             }
             catch (Exception e)
@@ -1689,19 +1689,19 @@ namespace TaliseApiCommands
                     // sample transfers are not written into the generated script. The saved action
                     // is restored after the call.
                     LanlaNex.DllScriptActions cache = link.DllScriptAction;
-                    if (link.DllScriptAction == LanlaNex.DllScriptActions.dllParseOnly)
+                    if (link.DllScriptAction == LanlaNex.DllScriptActions.ExecuteOnly)
                     {
-                        cache = LanlaNex.DllScriptActions.dllParseOnly;
+                        cache = LanlaNex.DllScriptActions.ExecuteOnly;
                     }
-                    else if (link.DllScriptAction == LanlaNex.DllScriptActions.dllDoNotIgnore)
+                    else if (link.DllScriptAction == LanlaNex.DllScriptActions.LogExecute)
                     {
-                        cache = LanlaNex.DllScriptActions.dllDoNotIgnore;
+                        cache = LanlaNex.DllScriptActions.LogExecute;
                     }
-                    else if (link.DllScriptAction == LanlaNex.DllScriptActions.createMatlabScript)
+                    else if (link.DllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                     {
-                        cache = LanlaNex.DllScriptActions.createMatlabScript;
+                        cache = LanlaNex.DllScriptActions.LogOnly;
                     }
-                    link.DllScriptAction = LanlaNex.DllScriptActions.dllParseOnly;
+                    link.DllScriptAction = LanlaNex.DllScriptActions.ExecuteOnly;
                     performRxCapture = link.PerformRxCapture((UInt16)captureChMask, fpgaTrigger, captureTime_ms, (uint)maxSamples);
                     link.DllScriptAction = cache;
                 }
@@ -1740,19 +1740,19 @@ namespace TaliseApiCommands
                 lock (apiLock)
                 {
                     LanlaNex.DllScriptActions cache = link.DllScriptAction;
-                    if (link.DllScriptAction == LanlaNex.DllScriptActions.dllParseOnly)
+                    if (link.DllScriptAction == LanlaNex.DllScriptActions.ExecuteOnly)
                     {
-                        cache = LanlaNex.DllScriptActions.dllParseOnly;
+                        cache = LanlaNex.DllScriptActions.ExecuteOnly;
                     }
-                    else if (link.DllScriptAction == LanlaNex.DllScriptActions.dllDoNotIgnore)
+                    else if (link.DllScriptAction == LanlaNex.DllScriptActions.LogExecute)
                     {
-                        cache = LanlaNex.DllScriptActions.dllDoNotIgnore;
+                        cache = LanlaNex.DllScriptActions.LogExecute;
                     }
-                    else if (link.DllScriptAction == LanlaNex.DllScriptActions.createMatlabScript)
+                    else if (link.DllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                     {
-                        cache = LanlaNex.DllScriptActions.createMatlabScript;
+                        cache = LanlaNex.DllScriptActions.LogOnly;
                     }
-                    link.DllScriptAction = LanlaNex.DllScriptActions.dllParseOnly;
+                    link.DllScriptAction = LanlaNex.DllScriptActions.ExecuteOnly;
                     readDataBlock0 = link.ReadRam(rxChannel, 0x00, numSamples);
                     link.DllScriptAction = cache;
                 }
@@ -1840,20 +1840,20 @@ namespace TaliseApiCommands
                     // This has the same save/parse-only/restore pattern as the capture. It keeps
                     // the RAM contents out of any script being recorded, and the receive timeout
                     // is lifted for the transfer.
-                    LanlaNex.DllScriptActions cache = LanlaNex.DllScriptActions.dllDoNotIgnore;
-                    if (link.DllScriptAction == LanlaNex.DllScriptActions.dllParseOnly)
+                    LanlaNex.DllScriptActions cache = LanlaNex.DllScriptActions.LogExecute;
+                    if (link.DllScriptAction == LanlaNex.DllScriptActions.ExecuteOnly)
                     {
-                        cache = LanlaNex.DllScriptActions.dllParseOnly;
+                        cache = LanlaNex.DllScriptActions.ExecuteOnly;
                     }
-                    else if (link.DllScriptAction == LanlaNex.DllScriptActions.dllDoNotIgnore)
+                    else if (link.DllScriptAction == LanlaNex.DllScriptActions.LogExecute)
                     {
-                        cache = LanlaNex.DllScriptActions.dllDoNotIgnore;
+                        cache = LanlaNex.DllScriptActions.LogExecute;
                     }
-                    else if (link.DllScriptAction == LanlaNex.DllScriptActions.createMatlabScript)
+                    else if (link.DllScriptAction == LanlaNex.DllScriptActions.LogOnly)
                     {
-                        cache = LanlaNex.DllScriptActions.createMatlabScript;
+                        cache = LanlaNex.DllScriptActions.LogOnly;
                     }
-                    link.DllScriptAction = LanlaNex.DllScriptActions.dllParseOnly;
+                    link.DllScriptAction = LanlaNex.DllScriptActions.ExecuteOnly;
                     API_ReceiveTimeOut(0);
                     link.WriteRam(txChannel, 0x00, txTempData);
                     API_ReceiveTimeOut(3000);
@@ -1925,10 +1925,10 @@ namespace TaliseApiCommands
         {
             try
             {
-                Talise.DacFullScale gain = Talise.DacFullScale.Disable;
+                Talise.DacFullScale gain = Talise.DacFullScale.DacFs0dB;
                 if (enable == true)
                 {
-                    gain = Talise.DacFullScale.Val31p7mA;
+                    gain = Talise.DacFullScale.DacFs3dB;
                 }
                 if (replaceText.ProgramDevice == Telritix.Generic.PlaceHolder.UserInstruction.UserInitScript)
                 {
@@ -2025,47 +2025,47 @@ namespace TaliseApiCommands
                 // The FPGA framer is disabled and the FPGA IP is reset before the chosen framer is
                 // enabled. Each chip deframer is then toggled 0→1, and SYSREF is enabled last.
                 // Unknown selections fall back to A.
-                API_EnableJesd204bFramer(FpgaTalise.FpgaFramerSelect.FpgaFramerNone);
-                API_ResetFpgaIp(FpgaTalise.FpgaResets.ResetAll);
-                API_ResetFpgaIp(FpgaTalise.FpgaResets.ClearResets);
+                API_EnableJesd204bFramer(FpgaTalise.FpgaFramerSelect.DisableAll);
+                API_ResetFpgaIp(FpgaTalise.FpgaResets.MasterRst);
+                API_ResetFpgaIp(FpgaTalise.FpgaResets.ClearAllRst);
                 switch (framer)
                 {
-                    case FpgaTalise.FpgaFramerSelect.FpgaFramerA:
-                        API_EnableJesd204bFramer(FpgaTalise.FpgaFramerSelect.FpgaFramerA);
+                    case FpgaTalise.FpgaFramerSelect.FramerA:
+                        API_EnableJesd204bFramer(FpgaTalise.FpgaFramerSelect.FramerA);
                         break;
-                    case FpgaTalise.FpgaFramerSelect.FpgaFramerB:
-                        API_EnableJesd204bFramer(FpgaTalise.FpgaFramerSelect.FpgaFramerB);
+                    case FpgaTalise.FpgaFramerSelect.FramerB:
+                        API_EnableJesd204bFramer(FpgaTalise.FpgaFramerSelect.FramerB);
                         break;
-                    case FpgaTalise.FpgaFramerSelect.FpgaObsRxFramer:
-                        API_EnableJesd204bFramer(FpgaTalise.FpgaFramerSelect.FpgaObsRxFramer);
+                    case FpgaTalise.FpgaFramerSelect.FramerAandB:
+                        API_EnableJesd204bFramer(FpgaTalise.FpgaFramerSelect.FramerAandB);
                         break;
                     default:
-                        API_EnableJesd204bFramer(FpgaTalise.FpgaFramerSelect.FpgaFramerA);
+                        API_EnableJesd204bFramer(FpgaTalise.FpgaFramerSelect.FramerA);
                         break;
                 }
                 switch (deframer)
                 {
-                    case Talise.DeframerSelect.TalDeframerA:
-                        API_EnableDeframerLink(Talise.DeframerSelect.TalDeframerA, 0x00);
-                        API_EnableDeframerLink(Talise.DeframerSelect.TalDeframerA, 0x01);
-                        API_EnableSysRefToDeframer(Talise.DeframerSelect.TalDeframerA, 0x01);
+                    case Talise.DeframerSelect.DeframerA:
+                        API_EnableDeframerLink(Talise.DeframerSelect.DeframerA, 0x00);
+                        API_EnableDeframerLink(Talise.DeframerSelect.DeframerA, 0x01);
+                        API_EnableSysRefToDeframer(Talise.DeframerSelect.DeframerA, 0x01);
                         break;
-                    case Talise.DeframerSelect.TalDeframerB:
-                        API_EnableDeframerLink(Talise.DeframerSelect.TalDeframerB, 0x00);
-                        API_EnableDeframerLink(Talise.DeframerSelect.TalDeframerB, 0x01);
-                        API_EnableSysRefToDeframer(Talise.DeframerSelect.TalDeframerB, 0x01);
+                    case Talise.DeframerSelect.DeframerB:
+                        API_EnableDeframerLink(Talise.DeframerSelect.DeframerB, 0x00);
+                        API_EnableDeframerLink(Talise.DeframerSelect.DeframerB, 0x01);
+                        API_EnableSysRefToDeframer(Talise.DeframerSelect.DeframerB, 0x01);
                         break;
-                    case Talise.DeframerSelect.TalDeframerAandB:
-                        API_EnableDeframerLink(Talise.DeframerSelect.TalDeframerA, 0x00);
-                        API_EnableDeframerLink(Talise.DeframerSelect.TalDeframerA, 0x01);
-                        API_EnableDeframerLink(Talise.DeframerSelect.TalDeframerB, 0x00);
-                        API_EnableDeframerLink(Talise.DeframerSelect.TalDeframerB, 0x01);
-                        API_EnableSysRefToDeframer(Talise.DeframerSelect.TalDeframerAandB, 0x01);
+                    case Talise.DeframerSelect.DeframerAandB:
+                        API_EnableDeframerLink(Talise.DeframerSelect.DeframerA, 0x00);
+                        API_EnableDeframerLink(Talise.DeframerSelect.DeframerA, 0x01);
+                        API_EnableDeframerLink(Talise.DeframerSelect.DeframerB, 0x00);
+                        API_EnableDeframerLink(Talise.DeframerSelect.DeframerB, 0x01);
+                        API_EnableSysRefToDeframer(Talise.DeframerSelect.DeframerAandB, 0x01);
                         break;
                     default:
-                        API_EnableDeframerLink(Talise.DeframerSelect.TalDeframerA, 0x00);
-                        API_EnableDeframerLink(Talise.DeframerSelect.TalDeframerA, 0x01);
-                        API_EnableSysRefToDeframer(Talise.DeframerSelect.TalDeframerA, 0x01);
+                        API_EnableDeframerLink(Talise.DeframerSelect.DeframerA, 0x00);
+                        API_EnableDeframerLink(Talise.DeframerSelect.DeframerA, 0x01);
+                        API_EnableSysRefToDeframer(Talise.DeframerSelect.DeframerA, 0x01);
                         break;
                 }
                 API_ReceiveTimeOut(3000);
@@ -2081,7 +2081,7 @@ namespace TaliseApiCommands
             {
                 UInt16 DeframerStatus;
                 DeframerStatus = API_ReadDeframerStatus(deframerSel);
-                if (link.DllScriptAction != LanlaNex.DllScriptActions.createMatlabScript)
+                if (link.DllScriptAction != LanlaNex.DllScriptActions.LogOnly)
                 {
                     // A link counts as up when the masked status equals 0x86. Bit 3 is masked out,
                     // so 0x8E also passes.
@@ -2135,49 +2135,49 @@ namespace TaliseApiCommands
                 API_ReceiveTimeOut(0);
                 // Both chip framers are put on PRBS test data after the scrambler, and the FPGA IP
                 // is soft-reset before the link is brought up.
-                API_EnableJesd204bDeframer(FpgaTalise.FpgaDeframerSelect.FpgaDeframerNone);
-                API_EnableFramerTestData(Talise.FramerSelect.TalFramerA, Talise.FramerDataSource.PrbsData, Talise.FramerInjectPoint.AfterScrambler);
-                API_EnableFramerTestData(Talise.FramerSelect.TalFramerB, Talise.FramerDataSource.PrbsData, Talise.FramerInjectPoint.AfterScrambler);
-                API_ResetFpgaIp(FpgaTalise.FpgaResets.ClearResets);
-                API_ResetFpgaIp(FpgaTalise.FpgaResets.SoftReset);
-                API_ResetFpgaIp(FpgaTalise.FpgaResets.ClearResets);
+                API_EnableJesd204bDeframer(FpgaTalise.FpgaDeframerSelect.DisableAll);
+                API_EnableFramerTestData(Talise.FramerSelect.FramerA, Talise.FramerDataSource.FtdPrbs7, Talise.FramerInjectPoint.FtdSerializer);
+                API_EnableFramerTestData(Talise.FramerSelect.FramerB, Talise.FramerDataSource.FtdPrbs7, Talise.FramerInjectPoint.FtdSerializer);
+                API_ResetFpgaIp(FpgaTalise.FpgaResets.ClearAllRst);
+                API_ResetFpgaIp(FpgaTalise.FpgaResets.RxJesdRst);
+                API_ResetFpgaIp(FpgaTalise.FpgaResets.ClearAllRst);
                 switch (deframer)
                 {
-                    case FpgaTalise.FpgaDeframerSelect.FpgaDeframerA:
-                        API_EnableJesd204bDeframer(FpgaTalise.FpgaDeframerSelect.FpgaDeframerA);
+                    case FpgaTalise.FpgaDeframerSelect.DeframerA:
+                        API_EnableJesd204bDeframer(FpgaTalise.FpgaDeframerSelect.DeframerA);
                         break;
-                    case FpgaTalise.FpgaDeframerSelect.FpgaDeframerB:
-                        API_EnableJesd204bDeframer(FpgaTalise.FpgaDeframerSelect.FpgaDeframerB);
+                    case FpgaTalise.FpgaDeframerSelect.DeframerB:
+                        API_EnableJesd204bDeframer(FpgaTalise.FpgaDeframerSelect.DeframerB);
                         break;
-                    case FpgaTalise.FpgaDeframerSelect.FpgaObsRxDeFramer:
-                        API_EnableJesd204bDeframer(FpgaTalise.FpgaDeframerSelect.FpgaObsRxDeFramer);
+                    case FpgaTalise.FpgaDeframerSelect.DeframerAandB:
+                        API_EnableJesd204bDeframer(FpgaTalise.FpgaDeframerSelect.DeframerAandB);
                         break;
                     default:
-                        API_EnableJesd204bDeframer(FpgaTalise.FpgaDeframerSelect.FpgaDeframerA);
+                        API_EnableJesd204bDeframer(FpgaTalise.FpgaDeframerSelect.DeframerA);
                         break;
                 }
 
                 switch (framer)
                 {
-                    case Talise.FramerSelect.TalFramerA:
-                        API_EnableFramerLink(Talise.FramerSelect.TalFramerA, 0x00);
-                        API_EnableFramerLink(Talise.FramerSelect.TalFramerA, 0x01);
-                        API_EnableSysRefToFramer(Talise.FramerSelect.TalFramerA, 0x01);
+                    case Talise.FramerSelect.FramerA:
+                        API_EnableFramerLink(Talise.FramerSelect.FramerA, 0x00);
+                        API_EnableFramerLink(Talise.FramerSelect.FramerA, 0x01);
+                        API_EnableSysRefToFramer(Talise.FramerSelect.FramerA, 0x01);
                         break;
-                    case Talise.FramerSelect.TalFramerB:
-                        API_EnableFramerLink(Talise.FramerSelect.TalFramerB, 0x00);
-                        API_EnableFramerLink(Talise.FramerSelect.TalFramerB, 0x01);
-                        API_EnableSysRefToFramer(Talise.FramerSelect.TalFramerB, 0x01);
+                    case Talise.FramerSelect.FramerB:
+                        API_EnableFramerLink(Talise.FramerSelect.FramerB, 0x00);
+                        API_EnableFramerLink(Talise.FramerSelect.FramerB, 0x01);
+                        API_EnableSysRefToFramer(Talise.FramerSelect.FramerB, 0x01);
                         break;
-                    case Talise.FramerSelect.TalFramerOrx:
-                        API_EnableFramerLink(Talise.FramerSelect.TalFramerOrx, 0x00);
-                        API_EnableFramerLink(Talise.FramerSelect.TalFramerOrx, 0x01);
-                        API_EnableSysRefToFramer(Talise.FramerSelect.TalFramerOrx, 0x01);
+                    case Talise.FramerSelect.FramerAandB:
+                        API_EnableFramerLink(Talise.FramerSelect.FramerAandB, 0x00);
+                        API_EnableFramerLink(Talise.FramerSelect.FramerAandB, 0x01);
+                        API_EnableSysRefToFramer(Talise.FramerSelect.FramerAandB, 0x01);
                         break;
                     default:
-                        API_EnableFramerLink(Talise.FramerSelect.TalFramerA, 0x00);
-                        API_EnableFramerLink(Talise.FramerSelect.TalFramerA, 0x01);
-                        API_EnableSysRefToFramer(Talise.FramerSelect.TalFramerA, 0x01);
+                        API_EnableFramerLink(Talise.FramerSelect.FramerA, 0x00);
+                        API_EnableFramerLink(Talise.FramerSelect.FramerA, 0x01);
+                        API_EnableSysRefToFramer(Talise.FramerSelect.FramerA, 0x01);
                         break;
                 }
                 API_ReceiveTimeOut(3000);
@@ -2209,32 +2209,32 @@ namespace TaliseApiCommands
                     // null string skips the framer check entirely.
                     if (framer == "FramerA")
                     {
-                        readFramerStatus(Talise.FramerSelect.TalFramerA);
+                        readFramerStatus(Talise.FramerSelect.FramerA);
                     }
                     else if (framer == "FramerB")
                     {
-                        readFramerStatus(Talise.FramerSelect.TalFramerB);
+                        readFramerStatus(Talise.FramerSelect.FramerB);
                     }
                     else
                     {
-                        readFramerStatus(Talise.FramerSelect.TalFramerA);
-                        readFramerStatus(Talise.FramerSelect.TalFramerB);
+                        readFramerStatus(Talise.FramerSelect.FramerA);
+                        readFramerStatus(Talise.FramerSelect.FramerB);
                     }
                 }
                 if (deframer != null)
                 {
                     if (deframer == "DeframerA")
                     {
-                        readDeframerStatus(Talise.DeframerSelect.TalDeframerA);
+                        readDeframerStatus(Talise.DeframerSelect.DeframerA);
                     }
                     else if (deframer == "DeframerB")
                     {
-                        readDeframerStatus(Talise.DeframerSelect.TalDeframerB);
+                        readDeframerStatus(Talise.DeframerSelect.DeframerB);
                     }
                     else
                     {
-                        readDeframerStatus(Talise.DeframerSelect.TalDeframerA);
-                        readDeframerStatus(Talise.DeframerSelect.TalDeframerB);
+                        readDeframerStatus(Talise.DeframerSelect.DeframerA);
+                        readDeframerStatus(Talise.DeframerSelect.DeframerB);
                     }
                 }
             }
@@ -2253,7 +2253,7 @@ namespace TaliseApiCommands
 
                 Byte FramerStatus;
                 FramerStatus = API_ReadFramerStatus(framerSel);
-                if (link.DllScriptAction != LanlaNex.DllScriptActions.createMatlabScript)
+                if (link.DllScriptAction != LanlaNex.DllScriptActions.LogOnly)
                 {
                     // A receive link counts as up when the low three status bits are 0x05. The
                     // upper bits are ignored, so both 0x05 and 0xFD pass.
@@ -2544,7 +2544,7 @@ namespace TaliseApiCommands
         public TaliseProfileData.DeviceInfo API_readCustomProfileChannelsInfo(String fileName)
         {
             TaliseProfileData.DeviceInfo devInfo = new TaliseProfileData.DeviceInfo();
-            devInfo.deviceName = TaliseProfileData.DeviceID.DEVICE_TX;
+            devInfo.deviceName = TaliseProfileData.DeviceID.Tx_Only_9378_2;
             try
             {
                 if (fileName != String.Empty)
@@ -3102,15 +3102,15 @@ namespace TaliseApiCommands
             {
                 // Deframer A maps DAC I/Q to serdes 0/1; any other value maps them to serdes 4/5.
                 // The same crossbar is applied to both Tx channels.
-                if (talDeframer == Talise.DeframerSelect.TalDeframerA)
+                if (talDeframer == Talise.DeframerSelect.DeframerA)
                 {
-                    dacCrossbarSel.dacChanI = DacSampleXbar.DacSampleXbarSelect.Serdes0;
-                    dacCrossbarSel.dacChanQ = DacSampleXbar.DacSampleXbarSelect.Serdes1;
+                    dacCrossbarSel.dacChanI = DacSampleXbar.DacSampleXbarSelect.DeframerAOut0;
+                    dacCrossbarSel.dacChanQ = DacSampleXbar.DacSampleXbarSelect.DeframerAOut1;
                 }
                 else
                 {
-                    dacCrossbarSel.dacChanI = DacSampleXbar.DacSampleXbarSelect.Serdes4;
-                    dacCrossbarSel.dacChanQ = DacSampleXbar.DacSampleXbarSelect.Serdes5;
+                    dacCrossbarSel.dacChanI = DacSampleXbar.DacSampleXbarSelect.DeframerBOut0;
+                    dacCrossbarSel.dacChanQ = DacSampleXbar.DacSampleXbarSelect.DeframerBOut1;
                 }
                 link.Talise.SetupDacSampleXbar(Talise.TxChannel.Tx1, dacCrossbarSel);
                 link.Talise.SetupDacSampleXbar(Talise.TxChannel.Tx2, dacCrossbarSel);
@@ -3439,7 +3439,7 @@ namespace TaliseApiCommands
                         //Check ARM Version.
                         if (IsFhmSupportedInArmVersion())
                     {
-                                FhmConfig.FhmGpioPin = GpioSel.Gpio_Unused;
+                                FhmConfig.FhmGpioPin = GpioSel.TAL_GPIO_INVALID;
                                 FhmConfig.FhmMinFreq_MHz = 255;
                                 FhmConfig.FhmMaxFreq_MHz = 6000;
                                 FhmMode.FhmEnable = 0x01;
@@ -3448,9 +3448,9 @@ namespace TaliseApiCommands
                                 // the mode structure. The hop loop below therefore starts at index
                                 // 1, and the list must hold at least one entry.
                                 FhmMode.FhmInitFrequency_Hz = HopFrequencyList[0];
-                                FhmMode.FhmTriggerMode = Talise.FhmTriggerMode.FREQ_HOP_MODE_SPI;
+                                FhmMode.FhmTriggerMode = Talise.FhmTriggerMode.FhmNonGpioMode;
 
-                                FhmMode.FhmExitMode = Talise.FhmExitMode.UNIFORM_GAIN;
+                                FhmMode.FhmExitMode = Talise.FhmExitMode.FhmQuickExit;
 
                                 // The order is required: the radio goes off before the hop config
                                 // is written and the cals are run, and back on before the mode is
@@ -3518,7 +3518,7 @@ namespace TaliseApiCommands
                                 PrintConsoleFHMStatus();
 
                                 FhmMode.FhmEnable = 0x00;
-                                FhmMode.FhmExitMode = Talise.FhmExitMode.UNIFORM_GAIN;
+                                FhmMode.FhmExitMode = Talise.FhmExitMode.FhmQuickExit;
                                 lock (apiLock)
                                 {
                                     // Disable FHM Mode
@@ -3565,7 +3565,7 @@ namespace TaliseApiCommands
                                 // In GPIO mode each hop command is only staged. The PLL changes
                                 // frequency on the pin trigger, so the read-back below waits for
                                 // the previous list entry rather than the one just sent.
-                                FhmMode.FhmTriggerMode = Talise.FhmTriggerMode.FREQ_HOP_MODE_GPIO;
+                                FhmMode.FhmTriggerMode = Talise.FhmTriggerMode.FhmGpioMode;
                                 FhmMode.FhmExitMode = 0x00;
                                 
                                 Console.WriteLine("Setting FHM Config with FhmGpioPin = " + FhmConfig1.FhmGpioPin + " FhmMinFreq = " + FhmConfig1.FhmMinFreq_MHz + "MHz FhmMaxFreq = " + FhmConfig1.FhmMaxFreq_MHz + "MHz");
@@ -3663,7 +3663,7 @@ namespace TaliseApiCommands
 
                                 // The FHM GPIO pin is released after hopping, and the radio must
                                 // be off while this config is rewritten.
-                                FhmConfig1.FhmGpioPin = GpioSel.Gpio_Unused;
+                                FhmConfig1.FhmGpioPin = GpioSel.TAL_GPIO_INVALID;
 
                                 Console.WriteLine("Attempting to unassign FHM GPIO Pin");
 
@@ -4201,14 +4201,14 @@ namespace TaliseApiCommands
                     replaceText.ReplaceInitTaliseStructures += "        .txAttenStepSize = " + DorreRex.Enums.ToApiEnum(txStepSize) + ",            /* Tx Attenuation step size */\n";
                     replaceText.ReplaceInitTaliseStructures += "        .tx1Atten_mdB = " + tx1Atten_mdB.ToString() + ",                            /* Initial Tx1 Attenuation */\n";
                     replaceText.ReplaceInitTaliseStructures += "        .tx2Atten_mdB = " + tx2Atten_mdB.ToString() + ",                            /* Initial Tx2 Attenuation */\n";
-                    replaceText.ReplaceInitTaliseStructures += "        .disTxDataIfPllUnlock = " + DorreRex.Enums.ToApiEnum(Talise.TxDataIfPllUnlock.DifPllUnlockEnableTx) + "    /* Options to disable the transmit data when the RFPLL unlocks. */\n";
+                    replaceText.ReplaceInitTaliseStructures += "        .disTxDataIfPllUnlock = " + DorreRex.Enums.ToApiEnum(Talise.TxDataIfPllUnlock.TxNotDisabled) + "    /* Options to disable the transmit data when the RFPLL unlocks. */\n";
                     replaceText.ReplaceInitTaliseStructures += "    },\n\n";
                 }
                 else
                 {
                     lock (apiLock)
                     {
-                        link.Talise.InitTxSettings(txStepSize, txChannels, tx1Atten_mdB, tx2Atten_mdB, deframerId, Talise.TxDataIfPllUnlock.DifPllUnlockEnableTx);
+                        link.Talise.InitTxSettings(txStepSize, txChannels, tx1Atten_mdB, tx2Atten_mdB, deframerId, Talise.TxDataIfPllUnlock.TxNotDisabled);
                     }
                 }
             }
@@ -4428,13 +4428,13 @@ namespace TaliseApiCommands
                             // In every mode this returns the fixed range 0xC3..0xFF. No board read
                             // is involved.
                             API_GetObsRxGainRange(ref orx1MaxGain, ref orx1MinGain, ref orx2MaxGain, ref orx2MinGain);
-                            link.Talise.GetObsRxGain(Talise.ObsRxChannel.Orx1, ref curOrx1GainIdx);
+                            link.Talise.GetObsRxGain(Talise.ObsRxChannel.ObsRx1, ref curOrx1GainIdx);
                             // An index below the minimum is treated as unread and replaced with
                             // the maximum gain. This keeps the emitted orx gain index inside the
                             // range written just below.
                             if (curOrx1GainIdx < orx1MinGain)
                                 curOrx1GainIdx = orx1MaxGain;
-                            link.Talise.GetObsRxGain(Talise.ObsRxChannel.Orx2, ref curOrx2GainIdx);
+                            link.Talise.GetObsRxGain(Talise.ObsRxChannel.ObsRx2, ref curOrx2GainIdx);
                             if (curOrx2GainIdx < orx2MinGain)
                                 curOrx2GainIdx = orx2MaxGain;
                         }

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
 using System.Reflection;
-using AD9371_API;
 using System.IO;
 using System.Text;
 using DataClass;

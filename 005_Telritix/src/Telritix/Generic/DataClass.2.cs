@@ -175,7 +175,7 @@ namespace Telritix.Generic
         /// Filled from the running GUI version when an instance is built; a deserialized file
         /// overwrites it with the saved value.
         /// </summary>
-        public String Version = GUIVersions.Instance.VersionStmt;
+        public String Version = AutoUpdate.Instance.VersionStmt;
     }
 
     /// <summary>

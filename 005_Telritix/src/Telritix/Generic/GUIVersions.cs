@@ -12,7 +12,7 @@ namespace Telritix.Generic
     /// Singleton that collects the GUI, DLL, command server, FPGA and ARM versions, along with
     /// board identity read from the eval board.
     /// </summary>
-    public class GUIVersions
+    public class AutoUpdate
     {
         const string PCB_MISREADING = "";
         //Logger for logging
@@ -28,10 +28,6 @@ namespace Telritix.Generic
         string _appDllVersion = "";
         string _appCmdServerVersion = "";
         string _appFpgaVersion = "";
-        /// <summary>
-        /// defaultStr is a static field declared after _instance. Static initialisers run in text
-        /// order, so when _instance is built here, defaultStr is still null.
-        /// </summary>
         string _appArmVersion = defaultStr;
         const string AD9371 = "AD9371";
         const string AD9375 = "AD9375";
@@ -41,12 +37,12 @@ namespace Telritix.Generic
 
 
 
-        static readonly GUIVersions _instance = new GUIVersions();
+        static readonly AutoUpdate _instance = new AutoUpdate();
 
-        static string defaultStr = "No Connection";
+        const string defaultStr = "No Connection";
 
 
-        public GUIVersions()
+        public AutoUpdate()
         {
         
             
@@ -118,7 +114,7 @@ namespace Telritix.Generic
         }
         public string GetDllSrvVersion()
         {
-                return MykonosAPI.Instance.version();
+                return DorreRex.LanlaNex.Instance.Version();
         }
 
         private string GetDllVersion()
@@ -168,13 +164,41 @@ namespace Telritix.Generic
 
         public string AppArmVersion
         {
-            get{ return GetARMVersion();}
+            get{ return _appArmVersion;}
+            set{ _appArmVersion = value;}
+        }
+
+        /// <summary>
+        /// Build type text Api.API_GetArmVersion adds after the ARM version the board reports;
+        /// Talise.GetArmVersion() already ends with "Build type = ...", so nothing more is added.
+        /// </summary>
+        public string getArmVersion()
+        {
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// The stream processor image carries no version that the board or DorreRex reports.
+        /// </summary>
+        public string AppStreamVersion { get; set; } = "Unknown";
+
+        public string getStreamVersion()
+        {
+            return AppStreamVersion;
+        }
+
+        /// <summary>
+        /// Opens the product site, where the GUI, FPGA and ARM updates are published.
+        /// </summary>
+        public void checkForUpdate()
+        {
+            Process.Start("http://www.vendor.example/radioverse");
         }
 
         private string GetARMVersion()
         {
             string retVal = defaultStr;
-            if (MykonosAPI.Instance.IsBoardConnected)
+            if (DorreRex.LanlaNex.Instance.hw.Connected)
             {
                 try
                 {
@@ -182,7 +206,9 @@ namespace Telritix.Generic
                     byte ver2 = 0; ;
                     byte ver3 = 0;
 
-                    MykonosAPI.Instance.Mykonos.getArmVersion(ref ver1, ref ver2, ref ver3);
+                    var info = new DorreRex.Talise.TaliseArmVersionInfo();
+                    DorreRex.LanlaNex.Instance.Talise.GetArmVersion(ref info);
+                    ver1 = info.MajorVer; ver2 = info.MinorVer; ver3 = info.RcVer;
                     retVal = ver1.ToString() + "." + ver2.ToString() + "." + ver3.ToString();
                     // An ARM that reports 0.0.0 is treated as not programmed. Errors keep the
                     // default string.
@@ -341,7 +367,7 @@ namespace Telritix.Generic
             private set;
         }
 
-        public static GUIVersions Instance
+        public static AutoUpdate Instance
         {
             get
             {
@@ -367,7 +393,7 @@ namespace Telritix.Generic
         public void ReadEvalBrdEprom()
         {
 
-            string s = DorreRex.LanlaNex.Instance.getPcbDescript();
+            string s = DorreRex.LanlaNex.Instance.GetPcbDescript();
             // A description mentioning EEPROM gives an empty product name. The setter then throws
             // on Substring, which makes TryReadEvalBrdEprom return false.
             if (s.Contains("EEPROM"))
@@ -391,7 +417,7 @@ namespace Telritix.Generic
 
             try
             {
-                string pcbFile = DorreRex.LanlaNex.Instance.getPcbName();
+                string pcbFile = DorreRex.LanlaNex.Instance.GetPcbName();
                 PcbInternalName = pcbFile.Split(':')[1];
                 // The revision is taken from the internal name only while it is still unset.
                 // Example: "XYZ-B01A" gives "B01".
@@ -404,7 +430,7 @@ namespace Telritix.Generic
             {
             }
 
-            PcbInfo = MykonosAPI.Instance.getPcbInfo();
+            PcbInfo = DorreRex.LanlaNex.Instance.GetPcbInfo();
             try
             {
                 // Fields are separated by ';' and written as key:value. Index 1 is skipped. Each
@@ -444,13 +470,13 @@ namespace Telritix.Generic
         public void ReadZinqVersion()
         {
             // The FPGA version is stored as uppercase hex with no prefix.
-            string version = MykonosAPI.Instance.FpgaMykonos.readFpgaVersion().ToString("X");
+            string version = DorreRex.LanlaNex.Instance.FpgaTalise.ReadFpgaVersion().ToString("X");
             AppFpgaVersion = version;
         }
 
         public string ReadCmdSrvVersion()
         {
-            string tmp = MykonosAPI.Instance.version();
+            string tmp = DorreRex.LanlaNex.Instance.Version();
             AppCmdSrvVersion = tmp;
             return tmp;
         }
