@@ -512,7 +512,8 @@ namespace DorreRex
                     // vanished or could not be created.
                     if (!fi.Exists)
                         throw new System.IO.FileLoadException(String.Format(@"The configuration file {0} does not exist", fi));
-                    //-- tell log4net this config file exists
+                    //-- tell log4net this config file exists; its log files go to Logging.LogPath
+                    log4net.GlobalContext.Properties["LogPath"] = Logging.LogPath;
                     log4net.Config.XmlConfigurator.Configure(fi);
                 }
             }
