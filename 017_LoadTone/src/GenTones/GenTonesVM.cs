@@ -1,5 +1,5 @@
 using System.ComponentModel;
-using System.Windows.Controls;
+using LoadTone;
 using System.Windows.Input;
 using com.telritix.ToneGenerator;
 

@@ -31,8 +31,8 @@ namespace Telritix.Com.LoadSignal
             _fileName = string.Empty;
             _scalingRequired = false;
             _scalingValue = 0;
-            _interfaceRes = TRxEnums.TransmissionResolutionEnum.Unset;
-            _dacRes = TRxEnums.DacResolutionEnum.Unset;
+            _interfaceRes = TRxEnums.TransmissionResolutionEnum.NOT_SET;
+            _dacRes = TRxEnums.DacResolutionEnum.NOT_SET;
         }
         #endregion
 
@@ -145,11 +145,11 @@ namespace Telritix.Com.LoadSignal
             {
                 throw new Exception("File does not exist");
             }
-            if (InterfaceRes == TRxEnums.TransmissionResolutionEnum.Unset)
+            if (InterfaceRes == TRxEnums.TransmissionResolutionEnum.NOT_SET)
             {
                 throw new Exception("The InterfaceResolution must be set. Please set this value before calling OpenFile");
             }
-            if (DacRes == TRxEnums.DacResolutionEnum.Unset)
+            if (DacRes == TRxEnums.DacResolutionEnum.NOT_SET)
             {
                 throw new Exception("The Dac Resolution must be set. Please set this value before calling OpenFile");
             }

@@ -13,7 +13,7 @@ namespace com.telritix.ToneGenerator
         /// <summary>
         /// VSA is the default until a dialog is confirmed.
         /// </summary>
-        private TRxEnums.FileOptionEnum _txFileSaveOpt = TRxEnums.FileOptionEnum.VSA;
+        private TRxEnums.FileOptionEnum _txFileSaveOpt = TRxEnums.FileOptionEnum.AddHeader;
         #endregion
 
         #region Public Properties

@@ -135,6 +135,11 @@ namespace com.telritix.ToneGenerator
             }
         }
 
+        /// <summary>
+        /// The save dialog; when null a new WPF DialogService is shown for each save.
+        /// </summary>
+        public IDialogService SaveDialog { get; set; }
+
         public static List<IQDataPoint> IQPoint
         {
             get { return _iqPoint; }
@@ -264,9 +269,9 @@ namespace com.telritix.ToneGenerator
                 signal.NumTxChannels = NumTransmitters;
                 // The rate is converted from MHz to Hz. For example, 491.52 becomes 491,520,000.
                 signal.TxSamplingRate = _txIqRate * 1e6;
-                signal.InterfaceRes = TRxEnums.TransmissionResolutionEnum.IQ16BitData;
-                signal.DacRes = TRxEnums.DacResolutionEnum.ad9165;
-                signal.ArrayFactor = TRxEnums.ArraySizeEnum.RecArray100D;
+                signal.InterfaceRes = TRxEnums.TransmissionResolutionEnum.SIXTEEN_BIT;
+                signal.DacRes = TRxEnums.DacResolutionEnum.FOURTEEN_BIT;
+                signal.ArrayFactor = TRxEnums.ArraySizeEnum.ONE_HUNDRED;
 
 
                 // Must run before the per-channel lists are added. The lists are appended in
@@ -323,8 +328,8 @@ namespace com.telritix.ToneGenerator
                     loadSignal.ScalingValue = LoadTones[txChannel].ScaleValue;
 
 
-                    loadSignal.DacRes = TRxEnums.DacResolutionEnum.ad9165;
-                    loadSignal.InterfaceRes = TRxEnums.TransmissionResolutionEnum.IQ16BitData;
+                    loadSignal.DacRes = TRxEnums.DacResolutionEnum.FOURTEEN_BIT;
+                    loadSignal.InterfaceRes = TRxEnums.TransmissionResolutionEnum.SIXTEEN_BIT;
 
                     loadSignal.OpenFile();
 
@@ -344,7 +349,7 @@ namespace com.telritix.ToneGenerator
         }
         private void SaveFile(List<IQDataPoint> iqData)
         {
-            DialogService saveDlg = new DialogService();
+            IDialogService saveDlg = SaveDialog ?? new DialogService();
             // The filter order, VSA then tab then comma, gives FilterIndex values 1, 2 and 3.
             string filename = saveDlg.GetSaveFileDialog("Choose Location To Save File",
                 "VSA Format|*.txt|No Header(Tab delimited)|*.txt|No Header(Comma delimited)|*.txt");
@@ -363,7 +368,7 @@ namespace com.telritix.ToneGenerator
                     // any channel.
                     if (filename != string.Empty)
                     {
-                        if (saveDlg.TxFileSaveOption == TRxEnums.FileOptionEnum.VSA)
+                        if (saveDlg.TxFileSaveOption == TRxEnums.FileOptionEnum.AddHeader)
                         {
                             AddHeader(sbBuilder);
                             // VSA uses the same " , " delimiter as the comma option and adds the
@@ -371,7 +376,7 @@ namespace com.telritix.ToneGenerator
                             delimiter = " , ";
 
                         }
-                        else if (saveDlg.TxFileSaveOption == TRxEnums.FileOptionEnum.NoHeaderComma)
+                        else if (saveDlg.TxFileSaveOption == TRxEnums.FileOptionEnum.NoHeader_CommaDelimited)
                         {
                             delimiter = " , ";
                         }
