@@ -30,7 +30,7 @@ namespace Telritix.Generic
 
         public string PyLibPath
         {
-            get { return DataClass.Properties.Settings.Default.PythonLibPath; }
+            get { return global::DataClass.Properties.Settings.Default.PythonLibPath; }
         }
 
         /// <summary>
@@ -42,8 +42,8 @@ namespace Telritix.Generic
             using (OptionsWindow window = new OptionsWindow(PyLibPath))
             {
                 if (window.ShowDialog(owner) != DialogResult.OK) return;
-                DataClass.Properties.Settings.Default.PythonLibPath = window.PyLibPath;
-                DataClass.Properties.Settings.Default.Save();
+                global::DataClass.Properties.Settings.Default.PythonLibPath = window.PyLibPath;
+                global::DataClass.Properties.Settings.Default.Save();
             }
             if (StatusUpdated != null) StatusUpdated(this, EventArgs.Empty);
             if (ApplyConfigDelegate != null) ApplyConfigDelegate();

@@ -1,0 +1,76 @@
+using System;
+using DorreRex;
+using Xunit;
+
+namespace Tests
+{
+    [Collection("board")]
+    public class DorreRexTests
+    {
+        readonly BoardFixture board;
+        readonly LanlaNex link = LanlaNex.Instance;
+
+        public DorreRexTests(BoardFixture board)
+        {
+            this.board = board;
+            if (!link.hw.Connected) board.Connect();
+            link.DllScriptAction = LanlaNex.DllScriptActions.LogExecute;
+        }
+
+        [Fact]
+        public void IdentifiesTheBoard()
+        {
+            Assert.NotEqual("", link.Identify());
+            Assert.NotEqual("", link.Version());
+        }
+
+        [Fact]
+        public void RegisterWritesReadBack()
+        {
+            link.SpiWrite(0x0123, 0x5A);
+            Assert.Equal(0x5A, link.SpiRead(0x0123));
+            link.FpgaWrite(0x4C, 0x12345678);
+            Assert.Equal(0x12345678u, link.FpgaRead(0x4C));
+        }
+
+        [Fact]
+        public void ApiFunctionReturnsValues()
+        {
+            Assert.Matches(@"^\d+\.\d+\.\d+\.\d+$", link.Talise.GetApiVersion());
+        }
+
+        [Fact]
+        public void RamWriteReadsBackBinaryData()
+        {
+            short[] data = { 1, -2, 300, -32768, 32767, 0, 7, -7 };
+            link.WriteRam(FpgaTalise.FpgaChannel.Tx1, 16, data);
+            Assert.Equal(data, link.ReadRam(FpgaTalise.FpgaChannel.Tx1, 16, data.Length));
+        }
+
+        [Fact]
+        public void ErrorReplyRaisesTheClientsException()
+        {
+            Assert.Throws<InvalidRespException>(() => link.ReadRam((FpgaTalise.FpgaChannel)9, 0, 8));
+        }
+
+        [Fact]
+        public void LogOnlyModeSendsNothing()
+        {
+            link.SpiWrite(0x0124, 0x11);
+            link.DllScriptAction = LanlaNex.DllScriptActions.LogOnly;
+            link.SpiWrite(0x0124, 0x22);
+            Assert.Equal(0, link.SpiRead(0x0124));
+            link.DllScriptAction = LanlaNex.DllScriptActions.LogExecute;
+            Assert.Equal(0x11, link.SpiRead(0x0124));
+        }
+
+        [Fact]
+        public void ConnectingWhereNothingListensFails()
+        {
+            var client = LanlaNex.Instance.hw;
+            Assert.False(client.Connect("127.0.0.1", BoardFixture.FreePort()));
+            Assert.False(client.Connected);
+            board.Connect();
+        }
+    }
+}
