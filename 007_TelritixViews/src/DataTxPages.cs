@@ -10,12 +10,8 @@ using System.Threading;
 using System.ComponentModel;
 using TaliseApiCommands;
 using Telritix.Generic;
-using Telritix.TES.API;
 using System.ComponentModel.Composition;
-using Telritix.TES.Plugin;
 
-using DataClass.EventParameters;
-using WaveformCreator;
 using Telritix.AxisParam;
 using TxSweep;
 using DataGridViewNumericUpDownElements;
