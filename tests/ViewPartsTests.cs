@@ -50,7 +50,7 @@ namespace Telritix.Tests
             foreach (WindowConstants type in Enum.GetValues(typeof(WindowConstants)))
             {
                 double[] w = Signal.GetWindowArray(64, type);
-                Assert.Equal(w, w.Reverse(), new Close());
+                Assert.Equal(w, Enumerable.Reverse(w), new Close());
                 Assert.True(w.Max() <= 1.0 + 1e-12 && w[0] < w[31], type.ToString());
             }
         }
