@@ -7,7 +7,6 @@ using System.Threading;
 using System.Windows.Forms;
 using Telritix.Generic;
 using Telritix.LogWindow;
-using Telritix.Revision;
 using log4net.Config;
 #endregion
 
@@ -27,6 +26,7 @@ namespace CIFR_Tool
         public static void Main(string[] args)
         {
             Log LogErrors = Log.Instance;
+            log4net.GlobalContext.Properties["LogPath"] = DorreRex.Logging.LogPath;
             XmlConfigurator.Configure();
             int i = 0;
             // First of all detect the number of modules plus the initially items

@@ -93,8 +93,8 @@ namespace CIFR_Tool
                 int version_Major = Environment.OSVersion.Version.Major;
                 int version_Minor = Environment.OSVersion.Version.Minor;
                 // Major and minor are tested separately, so 6.2 and 6.3 pass and 6.1 does not.
-                // Only then is the device-removal watcher started.
-                if ((version_Major >= 6) && (version_Minor >= 2))
+                // Only then, and only on Windows (WMI), is the device-removal watcher started.
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT && (version_Major >= 6) && (version_Minor >= 2))
                 {
                     // In Win32_DeviceChangeEvent, EventType 3 is device removal. Matching events
                     // raise watcher_EventRemoved on a WMI thread, not on the UI thread.
@@ -168,8 +168,8 @@ namespace CIFR_Tool
             {
                 if (m_views != null) m_views.CleanUp();
 
-                ViewsMEFHandler.Instance.GetViewFromTransceiverViews("Receive Data").StopPlotting();
-                ViewsMEFHandler.Instance.GetViewFromTransceiverViews("Transmit Data").StopPlotting();
+                ViewsMEFHandler.Instance.GetViewFromTransceiverViews("Receive Data").StopPlotting(null);
+                ViewsMEFHandler.Instance.GetViewFromTransceiverViews("Transmit Data").StopPlotting(null);
 
                 // Blocks the calling thread until ThreadRunningStatus returns true for Receive
                 // Data, Transmit Data and Config together. There is no wait or timeout between
@@ -263,7 +263,7 @@ namespace CIFR_Tool
                                 new System.Drawing.Size(tabMain.Width, tabMain.Height - 25);
                             UserControl devSetup =
                                 (UserControl)
-                                    Telritix.Views.ViewsMEFHandler.Instance.GetViewFromConfigViews("Iron Python Script");
+                                    Telritix.Views.ViewsMEFHandler.Instance.GetViewFromOtherViews("Iron Python Script");
                             if (devSetup != null)
                                 devSetup.Size = new System.Drawing.Size(tabMain.Width, tabMain.Height - 25);
                         }
@@ -386,13 +386,13 @@ namespace CIFR_Tool
                     Views views = m_viewsTabs.Values.ElementAt(index);
                     if (views.m_pages.Text == "Config")
                     {
-                        ((IViewsInterface) ViewsMEFHandler.Instance.GetViewFromConfigViews("Config")).Update();
+                        ((IViewsInterface) ViewsMEFHandler.Instance.GetViewFromConfigViews("Config")).Update(null);
                     }
                     else if (views.m_pages.Text == "Iron Python Script")
                     {
                         if (TaliseVariables.IronPython)
-                            ((IViewsInterface) ViewsMEFHandler.Instance.GetViewFromConfigViews("Iron Python Script")).
-                                Update();
+                            ((IViewsInterface) ViewsMEFHandler.Instance.GetViewFromOtherViews("Iron Python Script")).
+                                Update(null);
                     }
                     else views.m_pages.Enabled = false;
                 }
@@ -560,7 +560,7 @@ namespace CIFR_Tool
                 Views views = m_viewsTabs.Values.ElementAt(index);
                 if (views.m_pages.Text == "Config")
                 {
-                    ((IViewsInterface)Telritix.Views.ViewsMEFHandler.Instance.GetViewFromConfigViews("Config")).Update();
+                    ((IViewsInterface)Telritix.Views.ViewsMEFHandler.Instance.GetViewFromConfigViews("Config")).Update(null);
                 }
                 else views.m_pages.Enabled = false;
             }
@@ -744,7 +744,7 @@ namespace CIFR_Tool
                 if (TaliseVariables.IronPython)
                 {
                     m_viewsTabs["Iron Python Script"].m_panels.Size = new System.Drawing.Size(tabMain.Width, tabMain.Height - 25);
-                    UserControl devSetup = (UserControl)Telritix.Views.ViewsMEFHandler.Instance.GetViewFromConfigViews("Iron Python Script");
+                    UserControl devSetup = (UserControl)Telritix.Views.ViewsMEFHandler.Instance.GetViewFromOtherViews("Iron Python Script");
                     if (devSetup != null)
                         devSetup.Size = new System.Drawing.Size(tabMain.Width, tabMain.Height - 25);
                 }
@@ -1045,9 +1045,9 @@ namespace CIFR_Tool
         /// </summary>
         private void fTPSiteToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            ViewsMEFHandler.Instance.GetViewFromTransceiverViews("Receive Data").StopPlotting();
-            ViewsMEFHandler.Instance.GetViewFromTransceiverViews("Transmit Data").StopPlotting();
-            ViewsMEFHandler.Instance.GetViewFromTransceiverViews("ObsRx Data").StopPlotting();
+            ViewsMEFHandler.Instance.GetViewFromTransceiverViews("Receive Data").StopPlotting(null);
+            ViewsMEFHandler.Instance.GetViewFromTransceiverViews("Transmit Data").StopPlotting(null);
+            ViewsMEFHandler.Instance.GetViewFromTransceiverViews("ObsRx Data").StopPlotting(null);
 
             AutoUpdate.Instance.checkForUpdate();
         }
@@ -1243,12 +1243,12 @@ namespace CIFR_Tool
                     Views views = m_viewsTabs.Values.ElementAt(index);
                     if (views.m_pages.Text == "Config")
                     {
-                        ((IViewsInterface)ViewsMEFHandler.Instance.GetViewFromConfigViews("Config")).Update();
+                        ((IViewsInterface)ViewsMEFHandler.Instance.GetViewFromConfigViews("Config")).Update(null);
                     }
                     else if (views.m_pages.Text == "Iron Python Script")
                     {
                         if (TaliseVariables.IronPython)
-                            ((IViewsInterface)ViewsMEFHandler.Instance.GetViewFromOtherViews("Iron Python Script")).Update();
+                            ((IViewsInterface)ViewsMEFHandler.Instance.GetViewFromOtherViews("Iron Python Script")).Update(null);
                     }
                     else views.m_pages.Enabled = false;
                 }
@@ -1363,9 +1363,9 @@ namespace CIFR_Tool
 
         private void platformFilesToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            ViewsMEFHandler.Instance.GetViewFromTransceiverViews("Receive Data").StopPlotting();
-            ViewsMEFHandler.Instance.GetViewFromTransceiverViews("Transmit Data").StopPlotting();
-            ViewsMEFHandler.Instance.GetViewFromTransceiverViews("ObsRx Data").StopPlotting();
+            ViewsMEFHandler.Instance.GetViewFromTransceiverViews("Receive Data").StopPlotting(null);
+            ViewsMEFHandler.Instance.GetViewFromTransceiverViews("Transmit Data").StopPlotting(null);
+            ViewsMEFHandler.Instance.GetViewFromTransceiverViews("ObsRx Data").StopPlotting(null);
 
             // The zip is looked up next to the executable, while the help files are looked up from
             // the current working directory.
@@ -1522,8 +1522,8 @@ namespace CIFR_Tool
                 {
                     // Board found, check to see if our device is here.
                     myCmdSrvInstance.Identify();
-                    // Set after Identify; a failed connect sets SCRIPT_MODE instead.
-                    myCmdSrvInstance.DllScriptAction = LanlaNex.DllScriptActions.LOG_RECORD_MODE;
+                    // Set after Identify; a failed connect sets LogOnly (script mode) instead.
+                    myCmdSrvInstance.DllScriptAction = LanlaNex.DllScriptActions.LogExecute;
                     GuiVersions.Instance.ReadEvalBrdEprom(myCmdSrvInstance);
                     boardInfo = myCmdSrvInstance.GetPcbInfo();
                     if (boardInfo.Contains("Telritix Devices"))
@@ -1608,7 +1608,7 @@ namespace CIFR_Tool
                     loadGUISetup.Enabled = true;
                     talLoadCustomProfile.Enabled = true;
                     
-                    myCmdSrvInstance.DllScriptAction = LanlaNex.DllScriptActions.SCRIPT_MODE;
+                    myCmdSrvInstance.DllScriptAction = LanlaNex.DllScriptActions.LogOnly;
 
                 }
 
@@ -1736,9 +1736,9 @@ namespace CIFR_Tool
             ofd.Title = "Load Custom Profile";
 
             // Plotting is stopped before the profile is applied.
-            ViewsMEFHandler.Instance.GetViewFromTransceiverViews("Receive Data").StopPlotting();
-            ViewsMEFHandler.Instance.GetViewFromTransceiverViews("Transmit Data").StopPlotting();
-            ViewsMEFHandler.Instance.GetViewFromTransceiverViews("ObsRx Data").StopPlotting();
+            ViewsMEFHandler.Instance.GetViewFromTransceiverViews("Receive Data").StopPlotting(null);
+            ViewsMEFHandler.Instance.GetViewFromTransceiverViews("Transmit Data").StopPlotting(null);
+            ViewsMEFHandler.Instance.GetViewFromTransceiverViews("ObsRx Data").StopPlotting(null);
 
             DialogResult res = ofd.ShowDialog();
             string fileToReadFrom = ofd.FileName;
@@ -1767,9 +1767,9 @@ namespace CIFR_Tool
 
         private void talClearCustomProfile_Click(object sender, EventArgs e)
         {
-            ViewsMEFHandler.Instance.GetViewFromTransceiverViews("Receive Data").StopPlotting();
-            ViewsMEFHandler.Instance.GetViewFromTransceiverViews("Transmit Data").StopPlotting();
-            ViewsMEFHandler.Instance.GetViewFromTransceiverViews("ObsRx Data").StopPlotting();
+            ViewsMEFHandler.Instance.GetViewFromTransceiverViews("Receive Data").StopPlotting(null);
+            ViewsMEFHandler.Instance.GetViewFromTransceiverViews("Transmit Data").StopPlotting(null);
+            ViewsMEFHandler.Instance.GetViewFromTransceiverViews("ObsRx Data").StopPlotting(null);
 
             talLoadCustomProfile.Enabled = true;
             talClearCustomProfile.Enabled = false;
