@@ -8,7 +8,6 @@ using Telritix.Generic;
 using Telritix.Generic.Windows;
 using System.Xml.Serialization;
 using System.ComponentModel.Composition;
-using Telritix.Mykonos;
 
 namespace Telritix.Views
 {
@@ -57,7 +56,7 @@ namespace Telritix.Views
 
         public ViewType GetViewType
         {
-            get { return ViewType.OtherView; }
+            get { return ViewType.OTHER; }
         }
 
         public string GetName
@@ -96,6 +95,8 @@ namespace Telritix.Views
 
         public void UpdatePlayEnabled(bool enable) { }
 
+        public void LockDisplay(bool screenEnabled) { }
+
         public bool CreateView(Form owner, Panel panel)
         {
             // Any failure while building the view only clears the ironPython flag. The method
@@ -104,7 +105,7 @@ namespace Telritix.Views
             {
 
                 InitializeComponent();
-                MykonosVariables.ironPython = true;
+                MykonosVariables.IronPython = true;
 
                 panel.Controls.Add(this);
                 tabbedScriptEditor1.IronPythonLocation = m_option.PyLibPath;
@@ -113,7 +114,7 @@ namespace Telritix.Views
             }
             catch (System.Exception)
             {
-                MykonosVariables.ironPython = false;
+                MykonosVariables.IronPython = false;
             }
 
             return true;
@@ -157,7 +158,7 @@ namespace Telritix.Views
 
             // $IP_ADDRESS$ and $PORT_NUM$ are substituted only when a view named "Config" is
             // loaded; without one, this method does not substitute them.
-            IViewsInterface view = ViewsMEFHandler.Instance.GetViewFromLoadedViews("Config");
+            IViewsInterface view = ViewsMEFHandler.Instance.GetViewFromConfigViews("Config");
             if (view != null)
             {
                 ipAddress = view.TCP_Address;

@@ -9,7 +9,6 @@ using Telritix.Generic;
 using Telritix.Generic.Windows;
 using System.Xml.Serialization;
 using System.ComponentModel.Composition;
-using Telritix.Mykonos;
 
 namespace Telritix.Views
 {

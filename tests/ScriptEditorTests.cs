@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using IronPythonWindow;
+using Telritix.Views;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The Iron Python Script view (016 + 012), driven through its menu items.</summary>
+    [Collection("board")]
+    public class ScriptEditorTests
+    {
+        readonly BoardFixture board;
+        readonly IronPythonControlWindow window;
+        readonly TabControl tabs;
+
+        public ScriptEditorTests(BoardFixture board)
+        {
+            this.board = board;
+            var view = new ScriptEditor();
+            view.CreateView(new Form(), new Panel());
+            view.Update(null);
+            window = All(view).OfType<IronPythonControlWindow>().Single();
+            tabs = All(window).OfType<TabControl>().Single();
+        }
+
+        static IEnumerable<Control> All(Control c) =>
+            c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k)));
+
+        void Click(string text) =>
+            All(window).OfType<MenuStrip>().Single().Items.OfType<ToolStripMenuItem>()
+                .SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Text == text).PerformClick();
+
+        NewInputWindow.InputWindow Tab => ((ExtendedTabPage)tabs.SelectedTab).UserControl;
+
+        /// <summary>Answers the next file dialog (Mono's own form) with this file.</summary>
+        static void Answer(string file)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (dialog == null) return;
+                timer.Stop();
+                All(dialog).Single(c => c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                All(dialog).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void NewFillsTheTemplateAndRunTalksToTheBoard()
+        {
+            Click("New");
+            string text = Tab.pythonInput.Text;
+            Assert.Contains("clr.AddReferenceToFileAndPath(\"" + Application.StartupPath + "\\\\DorreRex.dll\")", text);
+            // The address and port are the Config view's, when one is loaded.
+            IViewsInterface config = ViewsMEFHandler.Instance.GetViewFromConfigViews("Config");
+            string ip = "ip = \"" + (config?.TCP_Address ?? "$IP_ADDRESS$") + "\"";
+            string port = "port = " + (config?.PortNum.ToString() ?? "$PORT_NUM$");
+            Assert.Contains(ip, text);
+            Assert.Contains(port, text);
+
+            Tab.pythonInput.Text = text.Replace(ip, "ip = \"127.0.0.1\"").Replace(port, "port = " + board.Port);
+            Click("Run");
+            Assert.Contains("Telritix Devices", Tab.pythonOutput.Text);
+            Assert.Contains("cmd_server", Tab.pythonOutput.Text);
+        }
+
+        [Fact]
+        public void RunShowsASyntaxError()
+        {
+            Click("New");
+            Tab.pythonInput.Text = "print('open'\n";
+            Click("Run");
+            Assert.Contains("SyntaxError", Tab.pythonOutput.Text);
+        }
+
+        [Fact]
+        public void SaveWritesAndLoadReadsIntoANewTab()
+        {
+            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PythonScripts", Guid.NewGuid() + ".py");
+            Click("New");
+            Tab.pythonInput.Text = "print('saved')\n";
+            Answer(file);
+            Click("Save");
+            Assert.Equal("print('saved')\n", File.ReadAllText(file));
+
+            Answer(file);
+            Click("Load");
+            File.Delete(file);
+            Assert.Equal(2, tabs.TabCount);
+            Assert.Equal(Path.GetFileName(file), tabs.SelectedTab.Text);
+            Assert.Equal("print('saved')\n", Tab.pythonInput.Text);
+        }
+
+        [Fact]
+        public void CloseClosesTheTab()
+        {
+            Click("New");
+            Click("New");
+            Click("Close");
+            Assert.Equal(1, tabs.TabCount);
+            Click("Close");
+            Assert.Equal(0, tabs.TabCount);
+            Assert.False(tabs.Visible);
+        }
+    }
+}
