@@ -321,7 +321,7 @@ namespace Telritix.Views
         {
             get
             {
-                return ViewType.TransmitData;
+                return ViewType.ANALYSIS;
             }
         }
 
@@ -408,21 +408,21 @@ namespace Telritix.Views
                 {
                     if (dataTxResults1.TxChanl_value.Equals("1"))//if only Tx channel 1 is selected
                     {
-                        apiCalls.API_PowerUpRxTx(RxOrxChannel.OFF, TxChannel.TX1);
+                        apiCalls.API_PowerUpRxTx(RxOrxChannel.RxOff, TxChannel.Tx1);
                     }
                     else
                         if (dataTxResults1.TxChanl_value.Equals("2"))//if only Tx channel 2 is selected
                         {
-                            apiCalls.API_PowerUpRxTx(RxOrxChannel.OFF, TxChannel.TX2);
+                            apiCalls.API_PowerUpRxTx(RxOrxChannel.RxOff, TxChannel.Tx2);
                         }
                         else
                         {
-                            apiCalls.API_PowerUpRxTx(RxOrxChannel.OFF, TxChannel.BOTH);
+                            apiCalls.API_PowerUpRxTx(RxOrxChannel.RxOff, TxChannel.Tx1Tx2);
                         }//if both channels selected
                 }
                 else
                 {
-                    apiCalls.API_PowerUpRxTx(RxOrxChannel.OFF, TxChannel.OFF);//if stop button is pressed, power down both channels
+                    apiCalls.API_PowerUpRxTx(RxOrxChannel.RxOff, TxChannel.TxOff);//if stop button is pressed, power down both channels
                 }
                 //To set Up TxTriggerOptions
                 if (TaliseVariables.TddEnabled)
@@ -1268,7 +1268,7 @@ namespace Telritix.Views
                         apiCalls.API_StopTxData();
                         // Transmission is stopped and every data path is disabled before the
                         // trigger is set. Only after that does the worker write new buffers.
-                        apiCalls.API_EnableTxDataPaths(FpgaTalise.TxDataPath.OFF);
+                        apiCalls.API_EnableTxDataPaths(FpgaTalise.TxDataPath.Disable);
                         //Update tx triggers
                         apiCalls.API_SetTxTrigger(txTriggerOption);
                         SetGraphProperties();
@@ -1401,12 +1401,12 @@ namespace Telritix.Views
                     apiCalls.API_StopTxData();
 
                     //Check which Rx and Tx Channels are selected
-                    RxOrxChannel rxChnl = RxOrxChannel.OFF;
-                    TxChannel txChnl = TxChannel.OFF;
+                    RxOrxChannel rxChnl = RxOrxChannel.RxOff;
+                    TxChannel txChnl = TxChannel.TxOff;
                     // Reads back the current Rx/ORx enable, so that only Tx is powered down and
                     // the receive side keeps its state.
                     apiCalls.API_GetEnableRxTx(ref rxChnl, ref txChnl);
-                    apiCalls.API_PowerUpRxTx(rxChnl, TxChannel.OFF);
+                    apiCalls.API_PowerUpRxTx(rxChnl, TxChannel.TxOff);
                     if ((taliseVariables.Txch & 1) == 1)
                     {
                         toolStripBtnLoadSignalSettingsTx1.Enabled = true;
@@ -1428,7 +1428,7 @@ namespace Telritix.Views
                
                     // Kept in its own try, so the data paths are turned off even when the block
                     // above failed.
-                    apiCalls.API_EnableTxDataPaths(FpgaTalise.TxDataPath.OFF);
+                    apiCalls.API_EnableTxDataPaths(FpgaTalise.TxDataPath.Disable);
                 }
                 catch (Exception ex)
                 {
@@ -1494,10 +1494,10 @@ namespace Telritix.Views
                                 // enabling the path run as one sequence under txLock. UI-thread
                                 // code holding the same lock therefore cannot slip hardware calls
                                 // between them.
-                                apiCalls.API_WriteRAM(FpgaTalise.FpgaChannel.TX1, txarray);
-                                apiCalls.API_SetTxSamples(FpgaTalise.TxBuffer.TX1, maxFrameSize * 2);
+                                apiCalls.API_WriteRAM(FpgaTalise.FpgaChannel.Tx1, txarray);
+                                apiCalls.API_SetTxSamples(FpgaTalise.TxBuffer.Tx1DataMover, maxFrameSize * 2);
                                 apiCalls.API_SetTxTransmitMode(1);
-                                apiCalls.API_EnableTxDataPaths(FpgaTalise.TxDataPath.FPGA_TXDMA_TX1_EN    );
+                                apiCalls.API_EnableTxDataPaths(FpgaTalise.TxDataPath.Tx1    );
                             }
                         }
                         else
@@ -1508,10 +1508,10 @@ namespace Telritix.Views
                                 short[] txarray = tx2Data.ToArray();
                                 lock (txLock)
                                 {
-                                    apiCalls.API_WriteRAM(FpgaTalise.FpgaChannel.TX2, txarray);
-                                    apiCalls.API_SetTxSamples(FpgaTalise.TxBuffer.TX2, maxFrameSize * 2);
+                                    apiCalls.API_WriteRAM(FpgaTalise.FpgaChannel.Tx2, txarray);
+                                    apiCalls.API_SetTxSamples(FpgaTalise.TxBuffer.Tx2DataMover, maxFrameSize * 2);
                                     apiCalls.API_SetTxTransmitMode(1);
-                                    apiCalls.API_EnableTxDataPaths(FpgaTalise.TxDataPath.FPGA_TXDMA_TX2_EN    );
+                                    apiCalls.API_EnableTxDataPaths(FpgaTalise.TxDataPath.Tx2    );
                                 }
                             }
                             else
@@ -1533,14 +1533,14 @@ namespace Telritix.Views
                                     short[] dataArray2 = tx2Data.ToArray();
                                     lock (txLock)
                                     {
-                                        apiCalls.API_WriteRAM(FpgaTalise.FpgaChannel.TX1, dataArray1);
-                                        apiCalls.API_WriteRAM(FpgaTalise.FpgaChannel.TX2, dataArray2);
+                                        apiCalls.API_WriteRAM(FpgaTalise.FpgaChannel.Tx1, dataArray1);
+                                        apiCalls.API_WriteRAM(FpgaTalise.FpgaChannel.Tx2, dataArray2);
                                         // numSamplesTx1 equals maxFrameSize after GenerateSignal,
                                         // so both buffers are given the same length.
-                                        apiCalls.API_SetTxSamples(FpgaTalise.TxBuffer.TX1, numSamplesTx1 * 2);
-                                        apiCalls.API_SetTxSamples(FpgaTalise.TxBuffer.TX2, maxFrameSize * 2);
+                                        apiCalls.API_SetTxSamples(FpgaTalise.TxBuffer.Tx1DataMover, numSamplesTx1 * 2);
+                                        apiCalls.API_SetTxSamples(FpgaTalise.TxBuffer.Tx2DataMover, maxFrameSize * 2);
                                         apiCalls.API_SetTxTransmitMode(1);
-                                        apiCalls.API_EnableTxDataPaths(FpgaTalise.TxDataPath.FPGA_TXDMA_TX1TX2_EN);
+                                        apiCalls.API_EnableTxDataPaths(FpgaTalise.TxDataPath.Tx1Tx2);
                                     }
                                 }
                         // Data is started only after every selected path has its buffer, length
@@ -1639,10 +1639,10 @@ namespace Telritix.Views
                                 }
                                 lock (txLock)//thread
                                 {
-                                    apiCalls.API_WriteRAM(FpgaTalise.FpgaChannel.TX1, txarray);
-                                    apiCalls.API_SetTxSamples(FpgaTalise.TxBuffer.TX1, txarray.Length);
+                                    apiCalls.API_WriteRAM(FpgaTalise.FpgaChannel.Tx1, txarray);
+                                    apiCalls.API_SetTxSamples(FpgaTalise.TxBuffer.Tx1DataMover, txarray.Length);
                                     apiCalls.API_SetTxTransmitMode(1);
-                                    apiCalls.API_EnableTxDataPaths(FpgaTalise.TxDataPath.FPGA_TXDMA_TX1_EN    );
+                                    apiCalls.API_EnableTxDataPaths(FpgaTalise.TxDataPath.Tx1    );
                                 }
                             }
                             else
@@ -1669,10 +1669,10 @@ namespace Telritix.Views
                                     }
                                     lock (txLock)//thread
                                     {
-                                        apiCalls.API_WriteRAM(FpgaTalise.FpgaChannel.TX2, txarray);
-                                        apiCalls.API_SetTxSamples(FpgaTalise.TxBuffer.TX2, txarray.Length);
+                                        apiCalls.API_WriteRAM(FpgaTalise.FpgaChannel.Tx2, txarray);
+                                        apiCalls.API_SetTxSamples(FpgaTalise.TxBuffer.Tx2DataMover, txarray.Length);
                                         apiCalls.API_SetTxTransmitMode(1);
-                                        apiCalls.API_EnableTxDataPaths(FpgaTalise.TxDataPath.FPGA_TXDMA_TX2_EN    );
+                                        apiCalls.API_EnableTxDataPaths(FpgaTalise.TxDataPath.Tx2    );
                                     }
                                 }
                                 else
@@ -1733,27 +1733,27 @@ namespace Telritix.Views
                                             if (tx1DataFilename == null)//to load fake array
                                             {
                                                 short[] fakearray = new short[10];
-                                                apiCalls.API_WriteRAM(FpgaTalise.FpgaChannel.TX1, fakearray);
-                                                apiCalls.API_SetTxSamples(FpgaTalise.TxBuffer.TX1, fakearray.Length);
+                                                apiCalls.API_WriteRAM(FpgaTalise.FpgaChannel.Tx1, fakearray);
+                                                apiCalls.API_SetTxSamples(FpgaTalise.TxBuffer.Tx1DataMover, fakearray.Length);
                                             }
                                             else
                                             {
-                                                apiCalls.API_WriteRAM(FpgaTalise.FpgaChannel.TX1, txarray1);
-                                                apiCalls.API_SetTxSamples(FpgaTalise.TxBuffer.TX1, txarray1.Length);
+                                                apiCalls.API_WriteRAM(FpgaTalise.FpgaChannel.Tx1, txarray1);
+                                                apiCalls.API_SetTxSamples(FpgaTalise.TxBuffer.Tx1DataMover, txarray1.Length);
                                             }
                                             if (tx2DataFilename == null)//to load fake array
                                             {
                                                 short[] fakearray = new short[10];
-                                                apiCalls.API_WriteRAM(FpgaTalise.FpgaChannel.TX2, fakearray);
-                                                apiCalls.API_SetTxSamples(FpgaTalise.TxBuffer.TX2, fakearray.Length);
+                                                apiCalls.API_WriteRAM(FpgaTalise.FpgaChannel.Tx2, fakearray);
+                                                apiCalls.API_SetTxSamples(FpgaTalise.TxBuffer.Tx2DataMover, fakearray.Length);
                                             }
                                             else
                                             {
-                                                apiCalls.API_WriteRAM(FpgaTalise.FpgaChannel.TX2, txarray2);
-                                                apiCalls.API_SetTxSamples(FpgaTalise.TxBuffer.TX2, txarray2.Length);
+                                                apiCalls.API_WriteRAM(FpgaTalise.FpgaChannel.Tx2, txarray2);
+                                                apiCalls.API_SetTxSamples(FpgaTalise.TxBuffer.Tx2DataMover, txarray2.Length);
                                             }
                                             apiCalls.API_SetTxTransmitMode(1);
-                                            apiCalls.API_EnableTxDataPaths(FpgaTalise.TxDataPath.FPGA_TXDMA_TX1TX2_EN);
+                                            apiCalls.API_EnableTxDataPaths(FpgaTalise.TxDataPath.Tx1Tx2);
                                         }
                                     }
                             apiCalls.API_StartTxData();
@@ -2603,7 +2603,7 @@ namespace Telritix.Views
                 // currentFreq is the fixed tone frequency minus the start frequency.
                 currentFreq = txSweepDialogBox1.FrequencyStatic - Convert.ToDouble(txSweepDialogBox1.FrequencyStart);//currentFreq is just the existing frequency - initial start frequency
                 loFreq = Convert.ToInt64(txSweepDialogBox1.FrequencyStart) * 1000000;//convert to Hz
-                apiCalls.API_SetRFPLLFrequencyHelper(PllName.TX_LO1, (ulong)loFreq, true, false);
+                apiCalls.API_SetRFPLLFrequencyHelper(PllName.RfPll, (ulong)loFreq, true, false);
 
             }
             else//RF is being swept
@@ -2658,9 +2658,9 @@ namespace Telritix.Views
                         myTxTempData[i] = txSweepDialogBox1.ToneData[0].Tx1Data[i];
                     }
                     // The FPGA is told 98304 shorts, the full length of myTxTempData.
-                    apiCalls.API_WriteRAM(FpgaTalise.FpgaChannel.TX1, myTxTempData);
-                    apiCalls.API_SetTxSamples(FpgaTalise.TxBuffer.TX1, 98304);
-                    apiCalls.API_EnableTxDataPaths(FpgaTalise.TxDataPath.FPGA_TXDMA_TX1_EN);
+                    apiCalls.API_WriteRAM(FpgaTalise.FpgaChannel.Tx1, myTxTempData);
+                    apiCalls.API_SetTxSamples(FpgaTalise.TxBuffer.Tx1DataMover, 98304);
+                    apiCalls.API_EnableTxDataPaths(FpgaTalise.TxDataPath.Tx1);
                     apiCalls.API_SetTxTransmitMode(1);
                     // Transmission is started from the second pass on. The first pass only sets up
                     // the analyser.
@@ -2748,7 +2748,7 @@ namespace Telritix.Views
                             // Steps the LO by Increment MHz and retunes the PLL before the next
                             // pass.
                             loFreq += (txSweepDialogBox1.Increment * 1000000);
-                            apiCalls.API_SetRFPLLFrequencyHelper(PllName.TX_LO1, (ulong)loFreq, true, false);
+                            apiCalls.API_SetRFPLLFrequencyHelper(PllName.RfPll, (ulong)loFreq, true, false);
                             currentFreq -= txSweepDialogBox1.Increment * 100;
                             // The sweep ends when the LO reaches the stop frequency.
                             if (loFreq == (txSweepDialogBox1.FrequencyStop * 1e6))
@@ -2839,9 +2839,9 @@ namespace Telritix.Views
             xyPane.IsFontsScaled = false;
             xyLine = xyPane.AddCurve(string.Empty, (IPointList)null, Color.Blue, SymbolType.None);
             xy1Line = xyPane.AddCurve(string.Empty, (IPointList)null, Color.Red, SymbolType.None);
-            xyLine.Symbol.Fill = new Fill(Color.White, true);
+            xyLine.Symbol.Fill = new Fill(Color.White);
             xyLine.Symbol.Size = 9f;
-            xy1Line.Symbol.Fill = new Fill(Color.White, true);
+            xy1Line.Symbol.Fill = new Fill(Color.White);
             xy1Line.Symbol.Size = 9f;
             xyPane.YAxisList[0].MajorTic.IsOpposite = false;
             xyPane.YAxisList[0].MinorTic.IsOpposite = false;
