@@ -23,10 +23,10 @@ namespace Telritix.Views
 
         #region Plugin
         /// <summary>
-        /// Appended directly to the entry assembly's directory path, so "." turns "C:\App" into
-        /// "C:\App.", which Windows resolves to the same folder.
+        /// Appended directly to the entry assembly's directory path: "/." names that same folder
+        /// on Windows ("C:\App/.") and on Linux ("/app/.").
         /// </summary>
-        private const string m_plugins = @"."; //Populate Plugin Pathway
+        private const string m_plugins = @"/."; //Populate Plugin Pathway
         /// <summary>
         /// Created during type initialization, so plugin discovery runs the first time anything
         /// touches ViewsMEFHandler, not at application start.

@@ -102,9 +102,9 @@ namespace DataRxPage {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("-10000.00")]
-        public string ADC_Code_Min {
+        public decimal ADC_Code_Min {
             get {
-                return ((string)(this["ADC_Code_Min"]));
+                return ((decimal)(this["ADC_Code_Min"]));
             }
             set {
                 this["ADC_Code_Min"] = value;

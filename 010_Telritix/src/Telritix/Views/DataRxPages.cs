@@ -14,7 +14,7 @@ using DorreRex;
 using TaliseApiCommands;
 using RaldarenMathLibrary;
 using DotNETRoutines;
-using Telritix.RxSweep;
+using RxSweep;
 using Analysis;
 
 using DataRxPage.Properties;
@@ -272,7 +272,7 @@ namespace Telritix.Views
 
         public Telritix.Views.ViewType GetViewType
         {
-            get { return ViewType.TRANSRECEIVE; }
+            get { return ViewType.ANALYSIS; }
         }
 
         public string GetName
@@ -330,24 +330,24 @@ namespace Telritix.Views
                 {
                     if (dataRxResults1.RxChanl_value == "1")
                     {
-                        apiCalls.API_PowerUpRxTx(DorreRex.Talise.RxOrxChannel.RX1, txChannel);
+                        apiCalls.API_PowerUpRxTx(DorreRex.Talise.RxOrxChannel.Rx1, txChannel);
                     }
                     else if (dataRxResults1.RxChanl_value == "2")
                     {
-                        apiCalls.API_PowerUpRxTx(DorreRex.Talise.RxOrxChannel.RX2, txChannel);
+                        apiCalls.API_PowerUpRxTx(DorreRex.Talise.RxOrxChannel.Rx2, txChannel);
                     }
                     else if (dataRxResults1.RxChanl_value == "1 & 2")
                     {
-                        apiCalls.API_PowerUpRxTx(DorreRex.Talise.RxOrxChannel.RX1_RX2, txChannel);
+                        apiCalls.API_PowerUpRxTx(DorreRex.Talise.RxOrxChannel.Rx1Rx2, txChannel);
                     }
                     else
                     {
-                        apiCalls.API_PowerUpRxTx(DorreRex.Talise.RxOrxChannel.NONE, txChannel);
+                        apiCalls.API_PowerUpRxTx(DorreRex.Talise.RxOrxChannel.RxOff, txChannel);
                     }
                 }
                 else
                 {
-                    apiCalls.API_PowerUpRxTx(DorreRex.Talise.RxOrxChannel.NONE, txChannel);
+                    apiCalls.API_PowerUpRxTx(DorreRex.Talise.RxOrxChannel.RxOff, txChannel);
                 }
                 // TDD mode forces the TDD pulse trigger; otherwise it is IMMEDIATE.
                 // ReceiveTriggerType turns the text into the trigger that is sent.
@@ -453,7 +453,7 @@ namespace Telritix.Views
 
         public void stopTxRx()
         {
-            apiCalls.API_EnableRxDataPaths(FpgaTalise.RxDataPath.DISABLE);
+            apiCalls.API_EnableRxDataPaths(FpgaTalise.RxDataPath.Disable);
         }
         //---------------------------------------------------------------
 
@@ -683,15 +683,15 @@ namespace Telritix.Views
 
                     mStopThread = false;
                     apiCalls.API_RadioOn();
-                    apiCalls.API_EnableRxDataPaths(FpgaTalise.RxDataPath.DISABLE);
-                    apiCalls.API_SetRxCaptures(FpgaTalise.RxCapture.RX1, (uint)(dataRxResults1.sampCount * 2));
-                    apiCalls.API_SetRxCaptures(FpgaTalise.RxCapture.RX2, (uint)(dataRxResults1.sampCount * 2));
+                    apiCalls.API_EnableRxDataPaths(FpgaTalise.RxDataPath.Disable);
+                    apiCalls.API_SetRxCaptures(FpgaTalise.RxCapture.Rx1DataMover, (uint)(dataRxResults1.sampCount * 2));
+                    apiCalls.API_SetRxCaptures(FpgaTalise.RxCapture.Rx2DataMover, (uint)(dataRxResults1.sampCount * 2));
                     // This trigger is always IMMEDIATE. The loop itself uses
                     // dataRxResults1.ReceiveTriggerType for each capture.
                     FpgaTalise.RxTrigger rxTriggerType1 = ReceiveTriggerType();
                     apiCalls.API_SetRxTrigger(rxTriggerType1);
 
-                    apiCalls.API_EnableRxDataPaths(FpgaTalise.RxDataPath.RX1);
+                    apiCalls.API_EnableRxDataPaths(FpgaTalise.RxDataPath.Rx1);
                     apiCalls.API_CaptureRxData();
                     // A second Play while a worker exists reuses that worker.
                     if (mWorkerThread == null)
@@ -715,7 +715,7 @@ namespace Telritix.Views
         // Trigger type 
         private FpgaTalise.RxTrigger ReceiveTriggerType()
         {
-            FpgaTalise.RxTrigger newTrigger = FpgaTalise.RxTrigger.IMMEDIATE;
+            FpgaTalise.RxTrigger newTrigger = FpgaTalise.RxTrigger.Immediate;
             return newTrigger;
         }
 
@@ -783,22 +783,22 @@ namespace Telritix.Views
                             
                             if (bstopPlotting == false)
                             {
-                                apiCalls.API_EnableRxDataPaths(FpgaTalise.RxDataPath.DISABLE);
+                                apiCalls.API_EnableRxDataPaths(FpgaTalise.RxDataPath.Disable);
 
                                 
                                 // The spectrum boxes, not the time-plot boxes, decide which data
                                 // paths are enabled and captured.
                                 if (cbFreqRx1.Checked == true && cbFreqRx2.Checked == false)
                                 {
-                                    apiCalls.API_EnableRxDataPaths(FpgaTalise.RxDataPath.RX1);
+                                    apiCalls.API_EnableRxDataPaths(FpgaTalise.RxDataPath.Rx1);
                                 }
                                 else if (cbFreqRx1.Checked == false && cbFreqRx2.Checked == true)
                                 {
-                                    apiCalls.API_EnableRxDataPaths(FpgaTalise.RxDataPath.RX2);
+                                    apiCalls.API_EnableRxDataPaths(FpgaTalise.RxDataPath.Rx2);
                                 }
                                 else if (cbFreqRx1.Checked == true && cbFreqRx2.Checked == true)
                                 {
-                                    apiCalls.API_EnableRxDataPaths(FpgaTalise.RxDataPath.RX1_RX2);
+                                    apiCalls.API_EnableRxDataPaths(FpgaTalise.RxDataPath.Rx1Rx2);
                                 }
                                 else
                                 {
@@ -825,15 +825,15 @@ namespace Telritix.Views
                                 {
                                     if (cbFreqRx1.Checked == true && cbFreqRx2.Checked == false)
                                     {
-                                        rxDataPathOptions = (UInt16)FpgaTalise.RxDataPath.RX1;
+                                        rxDataPathOptions = (UInt16)FpgaTalise.RxCapture.Rx1DataMover;
                                     }
                                     if (cbFreqRx1.Checked == false && cbFreqRx2.Checked == true)
                                     {
-                                        rxDataPathOptions = (UInt16)FpgaTalise.RxDataPath.RX2;
+                                        rxDataPathOptions = (UInt16)FpgaTalise.RxCapture.Rx2DataMover;
                                     }
                                     if (cbFreqRx1.Checked == true && cbFreqRx2.Checked == true)
                                     {
-                                        rxDataPathOptions = (UInt16)FpgaTalise.RxDataPath.RX1_RX2;
+                                        rxDataPathOptions = (UInt16)FpgaTalise.RxCapture.Rx12Data;
                                     }
 
                                     // Set the trigger
@@ -894,7 +894,7 @@ namespace Telritix.Views
 
                             readRxDataFormat = new TaliseRxDataFormat();
                             readRxDataFormat = apiCalls.API_GetRxDataFormat();
-                            if (readRxDataFormat.FormatSelect == TaliseRxDataFormat.RxDataFormatModes.ModeFixed && cbRawData.Checked == false)
+                            if (readRxDataFormat.FormatSelect == TaliseRxDataFormat.RxDataFormatModes.GainCompensationDisabled && cbRawData.Checked == false)
                                 floatOffsetVal = 1;
 
                             if (taliseVariables.Rxch == 1)
@@ -1346,8 +1346,8 @@ namespace Telritix.Views
                 DorreRex.Talise.RxOrxChannel rxOrxChanel = default(DorreRex.Talise.RxOrxChannel);
                 DorreRex.Talise.TxChannel txChannel = default(DorreRex.Talise.TxChannel);
                 apiCalls.API_GetEnableRxTx(ref rxOrxChanel, ref txChannel);
-                apiCalls.API_PowerUpRxTx(DorreRex.Talise.RxOrxChannel.NONE, txChannel);
-                apiCalls.API_EnableRxDataPaths(FpgaTalise.RxDataPath.DISABLE);
+                apiCalls.API_PowerUpRxTx(DorreRex.Talise.RxOrxChannel.RxOff, txChannel);
+                apiCalls.API_EnableRxDataPaths(FpgaTalise.RxDataPath.Disable);
             }
             catch (ThreadAbortException ex)
             {
@@ -2042,9 +2042,9 @@ namespace Telritix.Views
                 zedGraphTxPlotMaxCount = dataRxResults1.sampCount;
                 xyLine = xyPane.AddCurve(string.Empty, null, Color.Blue, SymbolType.None);
                 xy1Line = xyPane.AddCurve(string.Empty, null, Color.Red, SymbolType.None);
-                xyLine.Symbol.Fill = new Fill(Color.White, true);
+                xyLine.Symbol.Fill = new Fill(Color.White);
                 xyLine.Symbol.Size = 9;
-                xy1Line.Symbol.Fill = new Fill(Color.White, true);
+                xy1Line.Symbol.Fill = new Fill(Color.White);
                 xy1Line.Symbol.Size = 9;
 
                 xyPane.YAxisList[0].MajorTic.IsOpposite = false;
@@ -2154,7 +2154,7 @@ namespace Telritix.Views
                 rx1dataplot = new double[2 * dataRxResults1.sampCount];
                 rx2dataplot = new double[2 * dataRxResults1.sampCount];
                 wnddata = new double[dataRxResults1.sampCount];
-                Constants.WindowConstants winConstant = Constants.WindowConstants.SingleUpDown;
+                DotNETRoutines.Constants.WindowConstants winConstant = DotNETRoutines.Constants.WindowConstants.SingleUpDown;
                 wnddata = Signal.GetWindowArray(dataRxResults1.sampCount, winConstant);
                 if (timePane.ZoomStack.IsEmpty == true)
                 {
@@ -2404,7 +2404,7 @@ namespace Telritix.Views
                 readRxDataFormat = apiCalls.API_GetRxDataFormat();
                 // The FFT takes integer codes. In fixed mode the buffer holds fractions of full
                 // scale, so they are multiplied back: 0.25 becomes 8192.
-                if (readRxDataFormat.FormatSelect == TaliseRxDataFormat.RxDataFormatModes.ModeFixed)
+                if (readRxDataFormat.FormatSelect == TaliseRxDataFormat.RxDataFormatModes.GainCompensationDisabled)
                     floatOffsetVal = 32768;
                 int j = 0;
                 for (var i = sampCount1; i < sampCount2; i++)
@@ -3578,7 +3578,7 @@ namespace Telritix.Views
             int[] dataToSave_temp = new int[dataToSave.Length];
             TaliseRxDataFormat readRxDataFormat = new TaliseRxDataFormat();
             readRxDataFormat = apiCalls.API_GetRxDataFormat();
-            if (readRxDataFormat.FormatSelect == TaliseRxDataFormat.RxDataFormatModes.ModeFixed && cbRawData.Checked == false)
+            if (readRxDataFormat.FormatSelect == TaliseRxDataFormat.RxDataFormatModes.GainCompensationDisabled && cbRawData.Checked == false)
                 floatOffsetVal = 32768;
             for (int i = 0; i < dataToSave_temp.Length; i++)
             {

@@ -7,10 +7,10 @@ namespace Telritix.Views
     using System.Drawing;
     using System.Security.Permissions;
     using System.Windows.Forms;
-    using DorreRex.FpgaTalise;
-    using DorreRex.Talise;
+    using static DorreRex.FpgaTalise;
+    using static DorreRex.Talise;
     using Telritix.Generic;
-    using AxisParameters;
+    using Telritix.AxisParam;
     using DataGridViewNumericUpDownElements;
     using DotNETRoutines;
     using TaliseApiCommands;
@@ -474,7 +474,7 @@ namespace Telritix.Views
                 //
                 this.apiCalls.API_SetRfPllLoopFilter((ulong)(Convert.ToDouble(nudRFLO.EditedFormattedValue) * 1E6));
                 //
-                this.apiCalls.API_SetRFPLLFrequencyHelper(PllName.RFPLL, (ulong)(Convert.ToDouble(nudRFLO.EditedFormattedValue) * 1E6), true, true);
+                this.apiCalls.API_SetRFPLLFrequencyHelper(PllName.RfPll, (ulong)(Convert.ToDouble(nudRFLO.EditedFormattedValue) * 1E6), true, true);
                 // Subscribers hear of the new LO only if both chip calls succeeded. If either
                 // throws, this is skipped and the error is only logged.
                 TalUpdateRFLO(nudRFLO.EditedFormattedValue.ToString());
@@ -1240,8 +1240,8 @@ namespace Telritix.Views
                     NewSampleTime();
 
                     // update the capture count
-                    this.apiCalls.API_SetRxCaptures(RxCapture.CAPTURE0, (uint)(sampCount * 2));
-                    this.apiCalls.API_SetRxCaptures(RxCapture.CAPTURE1, (uint)(sampCount * 2));
+                    this.apiCalls.API_SetRxCaptures(RxCapture.Rx1DataMover, (uint)(sampCount * 2));
+                    this.apiCalls.API_SetRxCaptures(RxCapture.Rx2DataMover, (uint)(sampCount * 2));
                 }
             }
 
@@ -1314,18 +1314,18 @@ namespace Telritix.Views
         {
             string value = RxTrigger_value;
 
-            RxTrigger index = RxTrigger.IMMEDIATE;
+            RxTrigger index = RxTrigger.Immediate;
             // Any text not listed falls back to IMMEDIATE, and so does "ARM_ACK".
             switch (value)
             {
                 case "IMMEDIATE":
-                    index = RxTrigger.IMMEDIATE;
+                    index = RxTrigger.Immediate;
                     break;
                 case "EXT_SMA":
-                    index = RxTrigger.EXT_SMA;
+                    index = RxTrigger.ExtSma;
                     break;
                 case "TDD_SM_PULSE":
-                    index = RxTrigger.TDD_SM_PULSE;
+                    index = RxTrigger.TddStateMachinePulse;
                     break;
                 case "ARM_ACK":
                     break;
@@ -1370,8 +1370,8 @@ namespace Telritix.Views
                         NewSampleTime();
 
                         // update the capture count
-                        this.apiCalls.API_SetRxCaptures(RxCapture.CAPTURE0, (uint)(sampCount * 2));
-                        this.apiCalls.API_SetRxCaptures(RxCapture.CAPTURE1, (uint)(sampCount * 2));
+                        this.apiCalls.API_SetRxCaptures(RxCapture.Rx1DataMover, (uint)(sampCount * 2));
+                        this.apiCalls.API_SetRxCaptures(RxCapture.Rx2DataMover, (uint)(sampCount * 2));
                     }
                 }
 
@@ -1412,7 +1412,7 @@ namespace Telritix.Views
                     {
                         // The chip call runs under the lock; the TrackingCals control is updated
                         // afterwards.
-                        this.apiCalls.API_Tracking(TrkCalsRx1QEC_value, TrackingCalMask.TRACK_RX1_QEC);
+                        this.apiCalls.API_Tracking(TrkCalsRx1QEC_value, TrackingCalMask.Rx1Qec);
                     }
 
                     this.UcTrackingCals.TrkCalsRx1QEC_value = this.TrkCalsRx1QEC_value;
@@ -1423,7 +1423,7 @@ namespace Telritix.Views
                 {
                     lock (this.localRxLock)
                     {
-                        this.apiCalls.API_Tracking(TrkCalsRx2QEC_value, TrackingCalMask.TRACK_RX2_QEC);
+                        this.apiCalls.API_Tracking(TrkCalsRx2QEC_value, TrackingCalMask.Rx2Qec);
                     }
 
                     this.UcTrackingCals.TrkCalsRx2QEC_value = this.TrkCalsRx2QEC_value;
@@ -1434,7 +1434,7 @@ namespace Telritix.Views
                 {
                     lock (this.localRxLock)
                     {
-                        this.apiCalls.API_Tracking(TrkCalsRx1Hd2_value, TrackingCalMask.TRACK_RX1_HD2);
+                        this.apiCalls.API_Tracking(TrkCalsRx1Hd2_value, TrackingCalMask.Rx1Hd2);
                     }
 
                     this.UcTrackingCals.TrkCalsRx1Hd2_value = this.TrkCalsRx1Hd2_value;
@@ -1445,7 +1445,7 @@ namespace Telritix.Views
                 {
                     lock (this.localRxLock)
                     {
-                        this.apiCalls.API_Tracking(TrkCalsRx2Hd2_value, TrackingCalMask.TRACK_RX2_HD2);
+                        this.apiCalls.API_Tracking(TrkCalsRx2Hd2_value, TrackingCalMask.Rx2Hd2);
                     }
 
                     this.UcTrackingCals.TrkCalsRx2Hd2_value = this.TrkCalsRx2Hd2_value;
