@@ -560,6 +560,11 @@ namespace Telritix.Views
                     reader.Close();
                     reader = new StreamReader(txDataFile);
                 }
+                else
+                {
+                    // The samples start after the header's "Y" line.
+                    while (reader.ReadLine().Split('\t', ',')[0] != "Y") { }
+                }
 
                 if (numLines > 0x800000)//if file size is large
                 {

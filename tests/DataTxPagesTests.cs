@@ -1,0 +1,167 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Numerics;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DorreRex;
+using Telritix.Generic;
+using Telritix.Views;
+using Xunit;
+
+namespace Tests
+{
+    [Collection("board")]
+    public class DataTxPagesTests : IDisposable
+    {
+        const double Fs = 245.76;   // MHz; one frame is 100 × Fs = 24576 samples
+        static DataTxPages view;
+        readonly LanlaNex link = LanlaNex.Instance;
+
+        public DataTxPagesTests(BoardFixture board)
+        {
+            if (!link.hw.Connected) board.Connect();
+            link.DllScriptAction = LanlaNex.DllScriptActions.LogExecute;
+            // what the Config view's Program leaves behind: Tx rate, channels, JESD link up
+            Variables.Instance.TxSamplingRate = Fs;
+            Variables.Instance.Txch = 1;
+            Variables.Instance.TxSyncStatus = true;
+            if (view != null) return;
+            var owner = new Form();
+            var panel = new Panel { Dock = DockStyle.Fill };
+            owner.Controls.Add(panel);
+            owner.Show();
+            Assert.True(ViewsMEFHandler.Instance.OpenView("Transmit Data", owner, null, panel));
+            view = (DataTxPages)ViewsMEFHandler.Instance.GetTransceiverView("Transmit Data");
+        }
+
+        public void Dispose()
+        {
+            if (Button("toolStripStop").Enabled) Button("toolStripStop").PerformClick();
+        }
+
+        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        static System.Collections.Generic.IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => All(x).Prepend(x));
+        static ToolStripButton Button(string name) => Field<ToolStripButton>(view, name);
+
+        static void WaitFor(Func<bool> done)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(clock.Elapsed.TotalSeconds < 60, "timed out");
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        // Play, then wait until the worker has written the board and drawn (it enables Stop).
+        static void Play()
+        {
+            Button("toolStripPlay").PerformClick();
+            WaitFor(() => Button("toolStripStop").Enabled);
+        }
+
+        Talise.TxChannel TxEnabled()
+        {
+            var rx = Talise.RxOrxChannel.RxOff;
+            var tx = Talise.TxChannel.TxOff;
+            link.Talise.GetRxTxEnable(ref rx, ref tx);
+            return tx;
+        }
+
+        // |mean of x[n]·e^(-j2πfn/Fs)|: the amplitude of the tone at f MHz in the I/Q samples.
+        static double ToneAmplitude(short[] iq, double f)
+        {
+            Complex sum = 0;
+            for (int n = 0; n < iq.Length / 2; n++)
+                sum += new Complex(iq[2 * n], iq[2 * n + 1]) * Complex.FromPolarCoordinates(1, -2 * Math.PI * f / Fs * n);
+            return sum.Magnitude / (iq.Length / 2);
+        }
+
+        [Fact]
+        public void ViewsHandlerFindsTransmitData()
+        {
+            Assert.Contains("Transmit Data", ViewsMEFHandler.Instance.ViewModeNames);
+        }
+
+        [Fact]
+        public void PlayTransmitsTheToneParametersAndPlotsThem()
+        {
+            var tones = Field<DataGridView>(Field<ToneParameters>(view, "toneParameters1"), "dataGridTones");
+            tones.Rows[1].SetValues("Tone 2", true, -30.0, -12.0, 0.0);
+            Play();
+            tones.Rows[1].Cells[1].Value = false;
+
+            short[] ram = link.ReadRam(FpgaTalise.FpgaChannel.Tx1, 0, 2 * 24576);
+            Assert.Equal(32764 * Math.Pow(10, -6 / 20.0), ToneAmplitude(ram, 10), 2.0);
+            Assert.Equal(32764 * Math.Pow(10, -12 / 20.0), ToneAmplitude(ram, -30), 2.0);
+            Assert.Equal(Talise.TxChannel.Tx1, TxEnabled());
+
+            var spectrum = view.zedGraphfreq.GraphPane.CurveList[0].Points;
+            var points = Enumerable.Range(0, spectrum.Count).Select(k => spectrum[k]).ToArray();
+            Assert.Equal(-30.0, points.Where(p => p.X < 0).OrderBy(p => p.Y).Last().X, 0.1);
+            Assert.Equal(10.0, points.Where(p => p.X > 0).OrderBy(p => p.Y).Last().X, 0.1);
+        }
+
+        [Theory]
+        [InlineData("\t", false)]
+        [InlineData(",", false)]
+        [InlineData("\t", true)]
+        public void LoadTx1SendsTheFileAndUndoReturnsToTones(string separator, bool vsaHeader)
+        {
+            // 64 samples of a tone at 8 cycles a frame (30.72 MHz), in DAC codes
+            short[] iq = new short[128];
+            for (int n = 0; n < 64; n++)
+            {
+                iq[2 * n] = (short)(4 * Math.Round(2000 * Math.Cos(2 * Math.PI * 8 * n / 64)));
+                iq[2 * n + 1] = (short)(4 * Math.Round(2000 * Math.Sin(2 * Math.PI * 8 * n / 64)));
+            }
+            string dir = Path.Combine(Path.GetTempPath(), "txview" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, "signal.txt");
+            var lines = Enumerable.Range(0, 64).Select(n => iq[2 * n] + separator + iq[2 * n + 1]);
+            if (vsaHeader)
+            {
+                var writer = new StreamWriter(file);
+                view.WriteIQDataFileOpen(writer, DataTxPages.FileOptionEnum.AddHeader, Fs);
+                writer.Close();
+            }
+            File.AppendAllLines(file, lines);
+
+            // the Open dialog comes up with the code's own name "signal.txt": give it the folder and accept
+            var accept = new System.Windows.Forms.Timer { Interval = 200 };
+            accept.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.AcceptButton != null);
+                if (dialog == null) return;
+                accept.Stop();
+                All(dialog).OfType<ComboBox>().First(c => c.Text == "signal.txt").Text = file;
+                dialog.AcceptButton.PerformClick();
+            };
+            accept.Start();
+            Button("toolStripBtnLoadSignalSettingsTx1").PerformClick();
+            accept.Dispose();
+            Play();
+            Assert.Equal(iq, link.ReadRam(FpgaTalise.FpgaChannel.Tx1, 0, 128));
+
+            Button("toolStripStop").PerformClick();
+            Button("toolStripButtonUndo").PerformClick();
+            Play();
+            Assert.Equal(32764 * Math.Pow(10, -6 / 20.0), ToneAmplitude(link.ReadRam(FpgaTalise.FpgaChannel.Tx1, 0, 2 * 24576), 10), 2.0);
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void StopStopsTransmit()
+        {
+            Play();
+            Assert.Equal(Talise.TxChannel.Tx1, TxEnabled());
+            Button("toolStripStop").PerformClick();
+            Assert.Equal(Talise.TxChannel.TxOff, TxEnabled());
+            Assert.True(Button("toolStripPlay").Enabled);
+        }
+    }
+}
