@@ -47,7 +47,7 @@ namespace Telritix.Views
         private string customProfile = string.Empty;
         private Talise.RxChannel rxChannel = Talise.RxChannel.Rx1Rx2;
         private Talise.TxChannel txChannel = Talise.TxChannel.Tx1Tx2;
-        private Talise.ObsRxChannel obsRxChannel = Talise.ObsRxChannel.ObsRx1;
+        private Talise.ObsRxChannel obsRxChannel = Talise.ObsRxChannel.ObsRx1Rx2;
         private TaliseProfileData rxProfile, txProfile, obsRxProfile;
 
         public ConfigPages()
@@ -148,7 +148,7 @@ namespace Telritix.Views
             customProfile = string.Empty;
             rxChannel = Talise.RxChannel.Rx1Rx2;
             txChannel = Talise.TxChannel.Tx1Tx2;
-            obsRxChannel = Talise.ObsRxChannel.ObsRx1;
+            obsRxChannel = Talise.ObsRxChannel.ObsRx1Rx2;
             lblProfile.Text = RxProfileName;
         }
         #endregion
@@ -340,6 +340,9 @@ namespace Telritix.Views
             taliseVariables.TxSamplingRate = txProfile.IqRate_kHz / 1000.0;
             taliseVariables.ObsSamplingRate = obsRxProfile.IqRate_kHz / 1000.0;
             taliseVariables.DeviceClock_KHz = DeviceClock_kHz;
+            taliseVariables.Rxch = (int)rxChannel;
+            taliseVariables.Txch = (int)txChannel;
+            taliseVariables.Obsch = (int)obsRxChannel;
             UpdateFrequencyInfo_AllViews();
             ProgressUpDate?.Invoke(100, "Device programmed");
             return true;
