@@ -14,8 +14,8 @@ using Telritix.Generic;
 using TaliseApiCommands;
 using Analysis;
 using RaldarenMathLibrary;
-using DorreRex.FpgaTalise;
-using DorreRex.Talise;
+using static DorreRex.FpgaTalise;
+using static DorreRex.Talise;
 using DotNETRoutines;
 using DotNETRoutines.Constants;
 
@@ -209,19 +209,19 @@ namespace Telritix.Views
                 {
                     apiCalls.API_GetEnableRxTx(ref rxChannel, ref txChannel);
                     if (toolStripPlay.Enabled != true)
-                        apiCalls.API_PowerUpRxTx(RxOrxChannel.ORx1, txChannel);
+                        apiCalls.API_PowerUpRxTx(RxOrxChannel.Orx1, txChannel);
                 }
                 else if (dataObsResults1.ObsChnl_value == "2")
                 {
                     apiCalls.API_GetEnableRxTx(ref rxChannel, ref txChannel);
                     if (toolStripPlay.Enabled != true)
-                        apiCalls.API_PowerUpRxTx(RxOrxChannel.ORx2, txChannel);
+                        apiCalls.API_PowerUpRxTx(RxOrxChannel.Orx2, txChannel);
                 }
                 else
                 {
                     apiCalls.API_GetEnableRxTx(ref rxChannel, ref txChannel);
                     if(toolStripPlay.Enabled != true)
-                        apiCalls.API_PowerUpRxTx(RxOrxChannel.ORx1_and_ORx2, txChannel);
+                        apiCalls.API_PowerUpRxTx(RxOrxChannel.Orx1Orx2, txChannel);
                 }
 
                 // With TDD enabled the capture waits for the TDD state-machine pulse; otherwise it
@@ -309,7 +309,7 @@ namespace Telritix.Views
         {
         get
         {
-                return ViewType.RxData;
+                return ViewType.ANALYSIS;
         }
         }
 
@@ -621,8 +621,8 @@ namespace Telritix.Views
                         obsRxSamplingFreq = taliseVariables.ObsSamplingRate;
                         apiCalls.API_RadioOn();
                         apiCalls.API_GetEnableRxTx(ref rxChannel, ref txChannel);
-                        apiCalls.API_PowerUpRxTx(RxOrxChannel.ORx1, txChannel);
-                        apiCalls.API_SetObsGain(ObsRxChannel.ORx1, (byte)dataObsResults1.Obs1Gain_value);
+                        apiCalls.API_PowerUpRxTx(RxOrxChannel.Orx1, txChannel);
+                        apiCalls.API_SetObsGain(ObsRxChannel.ObsRx1, (byte)dataObsResults1.Obs1Gain_value);
                     }
                     else if (dataObsResults1.ObsChnl_value == "2")
                     {
@@ -631,8 +631,8 @@ namespace Telritix.Views
                         obsRxSamplingFreq = taliseVariables.ObsSamplingRate;
                         apiCalls.API_RadioOn();
                         apiCalls.API_GetEnableRxTx(ref rxChannel, ref txChannel);
-                        apiCalls.API_PowerUpRxTx(RxOrxChannel.ORx2, txChannel);
-                        apiCalls.API_SetObsGain(ObsRxChannel.ORx2, (byte)dataObsResults1.Obs2Gain_value);
+                        apiCalls.API_PowerUpRxTx(RxOrxChannel.Orx2, txChannel);
+                        apiCalls.API_SetObsGain(ObsRxChannel.ObsRx2, (byte)dataObsResults1.Obs2Gain_value);
                     }
                     else
                     {
@@ -641,19 +641,19 @@ namespace Telritix.Views
                         obsRxSamplingFreq = taliseVariables.ObsSamplingRate;
                         apiCalls.API_RadioOn();
                         apiCalls.API_GetEnableRxTx(ref rxChannel, ref txChannel);
-                        apiCalls.API_PowerUpRxTx(RxOrxChannel.ORx1_and_ORx2, txChannel);
-                        apiCalls.API_SetObsGain(ObsRxChannel.ORx1, (byte)dataObsResults1.Obs1Gain_value);
-                        apiCalls.API_SetObsGain(ObsRxChannel.ORx2, (byte)dataObsResults1.Obs2Gain_value);
+                        apiCalls.API_PowerUpRxTx(RxOrxChannel.Orx1Orx2, txChannel);
+                        apiCalls.API_SetObsGain(ObsRxChannel.ObsRx1, (byte)dataObsResults1.Obs1Gain_value);
+                        apiCalls.API_SetObsGain(ObsRxChannel.ObsRx2, (byte)dataObsResults1.Obs2Gain_value);
                     }
 
                     apiCalls.API_EnableRxDataPaths(0);
-                    apiCalls.API_SetRxCaptures(RxCapture.RxCapture1_using_HwTrigger, (uint)(dataObsResults1.sampCount * 2));
-                    apiCalls.API_SetRxCaptures(RxCapture.RxCapture2_using_HwTrigger, (uint)(dataObsResults1.sampCount * 2));
+                    apiCalls.API_SetRxCaptures(RxCapture.ObsRx1DataMover, (uint)(dataObsResults1.sampCount * 2));
+                    apiCalls.API_SetRxCaptures(RxCapture.ObsRx2DataMover, (uint)(dataObsResults1.sampCount * 2));
 
                     RxTrigger Trigger = ReceiveTriggerType();
                     apiCalls.API_SetRxTrigger(Trigger);
 
-                    apiCalls.API_EnableRxDataPaths(RxDataPath.RXNCO1_RXCAP1 | RxDataPath.RXNCO2_RXCAP2);
+                    apiCalls.API_EnableRxDataPaths(RxDataPath.ObsRx1 | RxDataPath.ObsRx2);
                     mState = STATE.PLAY;
                     mStopThread = false;
                     // Only one worker exists at a time. A thread that is already running is just
@@ -679,7 +679,7 @@ namespace Telritix.Views
 
         private RxTrigger ReceiveTriggerType()
         {
-            return RxTrigger.IMMEDIATE;
+            return RxTrigger.Immediate;
         }
 
         private void ThreadProc()
@@ -741,15 +741,15 @@ namespace Telritix.Views
                                 // tries again without capturing.
                                 if (cbFreqOrx1.Checked == true && cbFreqOrx2.Checked == false)
                                 {
-                                    apiCalls.API_EnableRxDataPaths(RxDataPath.RXNCO1_RXCAP1);
+                                    apiCalls.API_EnableRxDataPaths(RxDataPath.ObsRx1);
                                 }
                                 else if (cbFreqOrx1.Checked == false && cbFreqOrx2.Checked == true)
                                 {
-                                    apiCalls.API_EnableRxDataPaths(RxDataPath.RXNCO2_RXCAP2);
+                                    apiCalls.API_EnableRxDataPaths(RxDataPath.ObsRx2);
                                 }
                                 else if (cbFreqOrx1.Checked == true && cbFreqOrx2.Checked == true)
                                 {
-                                    apiCalls.API_EnableRxDataPaths(RxDataPath.RXNCO1_RXCAP1 | RxDataPath.RXNCO2_RXCAP2);
+                                    apiCalls.API_EnableRxDataPaths(RxDataPath.ObsRx1 | RxDataPath.ObsRx2);
                                 }
                                 else
                                 {
@@ -769,15 +769,15 @@ namespace Telritix.Views
                                     ushort test=0;
                                     if (cbFreqOrx1.Checked == true && cbFreqOrx2.Checked == false)
                                     {
-                                        test = (ushort)RxDataPath.RXNCO1_RXCAP1;
+                                        test = (ushort)RxCapture.ObsRx1DataMover;
                                     }
                                     if (cbFreqOrx1.Checked == false && cbFreqOrx2.Checked == true)
                                     {
-                                        test = (ushort)RxDataPath.RXNCO2_RXCAP2;
+                                        test = (ushort)RxCapture.ObsRx2DataMover;
                                     }
                                     if (cbFreqOrx1.Checked == true && cbFreqOrx2.Checked == true)
                                     {
-                                        test = (ushort)(RxDataPath.RXNCO1_RXCAP1 | RxDataPath.RXNCO2_RXCAP2);
+                                        test = (ushort)(RxCapture.ObsRx1DataMover | RxCapture.ObsRx2DataMover);
                                     }
                                     RxTrigger Trigger = dataObsResults1.ReceiveTriggerType();    //uses ObsTrigger from data Observe page to get the RxTriggerFrom GUI
 
@@ -863,7 +863,7 @@ namespace Telritix.Views
                             }
                             // Data paths are switched off after every capture and enabled again at
                             // the top of the next pass.
-                            apiCalls.API_EnableRxDataPaths(RxDataPath.NONE);
+                            apiCalls.API_EnableRxDataPaths(RxDataPath.Disable);
                             RxDataGraphUpdateView();
 
                         }
@@ -1845,10 +1845,10 @@ namespace Telritix.Views
             xy1Line = xyPane.AddCurve(string.Empty, null, System.Drawing.Color.Red, SymbolType.None);
 
             // make the symbols open (unfilled)
-            xyLine.Symbol.Fill = new Fill(Color.White, true);
+            xyLine.Symbol.Fill = new Fill(Color.White);
             xyLine.Symbol.Size = 9;
 
-            xy1Line.Symbol.Fill = new Fill(Color.White, true);
+            xy1Line.Symbol.Fill = new Fill(Color.White);
             xy1Line.Symbol.Size = 9;
 
             xyPane.YAxisList[0].MajorTic.IsOpposite = false;
