@@ -33,6 +33,7 @@ namespace Tests
             Assert.True(config.Program());
             Assert.True(Variables.Instance.DeviceProgrammed);
             Assert.Equal(122.88, Variables.Instance.RxSamplingRate, 2);
+            Assert.Equal(1, Variables.Instance.Obsch);   // the default profile's ORx1
         }
 
         [Fact]

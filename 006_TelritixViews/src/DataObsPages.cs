@@ -2909,7 +2909,7 @@ namespace Telritix.Views
                     {
                         using (rx1writer)
                         {
-                            WriteIQDataFileOpen(rx1writer, rxFileSaveOpt, this.TaliseVariables.RxSamplingRate);
+                            WriteIQDataFileOpen(rx1writer, rxFileSaveOpt, this.TaliseVariables.ObsSamplingRate);
                             WriteIQDataFile(rx1writer, rxFileSaveOpt, obsRxData);
                             bRxTxViewInterfaceSaveOptionRx1 = false;
                         }
@@ -2947,7 +2947,7 @@ namespace Telritix.Views
                     {
                         using (rx2writer)
                         {
-                            WriteIQDataFileOpen(rx2writer, rxFileSaveOpt, this.TaliseVariables.RxSamplingRate);
+                            WriteIQDataFileOpen(rx2writer, rxFileSaveOpt, this.TaliseVariables.ObsSamplingRate);
                             WriteIQDataFile(rx2writer, rxFileSaveOpt, obsRxData2);
                             bRxTxViewInterfaceSaveOptionRx2 = false;
                         }

@@ -339,6 +339,7 @@ namespace Telritix.Views
             taliseVariables.RxSamplingRate = rxProfile.IqRate_kHz / 1000.0;
             taliseVariables.TxSamplingRate = txProfile.IqRate_kHz / 1000.0;
             taliseVariables.ObsSamplingRate = obsRxProfile.IqRate_kHz / 1000.0;
+            taliseVariables.Obsch = (int)obsRxChannel;   // ObsRx Data: 1 ORx1, 2 ORx2, 3 both
             taliseVariables.DeviceClock_KHz = DeviceClock_kHz;
             UpdateFrequencyInfo_AllViews();
             ProgressUpDate?.Invoke(100, "Device programmed");
