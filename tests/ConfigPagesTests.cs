@@ -34,6 +34,7 @@ namespace Tests
             Assert.True(Variables.Instance.DeviceProgrammed);
             Assert.Equal(122.88, Variables.Instance.RxSamplingRate, 2);
             Assert.Equal(3, Variables.Instance.Txch);
+            Assert.Equal(3, Variables.Instance.Obsch);
         }
 
         [Fact]
