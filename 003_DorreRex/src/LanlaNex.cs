@@ -39,6 +39,7 @@ namespace DorreRex
         public Ad9528 Ad9528;
         public Talise Talise;
         public FpgaTalise FpgaTalise;
+        public Mykonos Mykonos;
 
         private DllScriptActions dllScriptAction;
         public DllScriptActions DllScriptAction
@@ -75,6 +76,7 @@ namespace DorreRex
             Ad9528 = new Ad9528(hw);
             Talise = Talise.Instance;
             FpgaTalise = FpgaTalise.Instance;
+            Mykonos = Mykonos.Instance;
 
             // The default mode is LogExecute, in which every API call is logged and also sent to
             // the board.
@@ -93,6 +95,7 @@ namespace DorreRex
             Ad9528 = new Ad9528(hw);
             Talise = Talise.Instance;
             FpgaTalise = FpgaTalise.Instance;
+            Mykonos = Mykonos.Instance;
           
             Talise.dllScriptAction = DllScriptActions.LogExecute;
             FpgaTalise.dllScriptAction = DllScriptActions.LogExecute;
@@ -106,6 +109,7 @@ namespace DorreRex
             Ad9528 = new Ad9528(hw);
             Talise = Talise.Instance;
             FpgaTalise = FpgaTalise.Instance;
+            Mykonos = Mykonos.Instance;
 
             Talise.dllScriptAction = DllScriptActions.LogExecute;
             FpgaTalise.dllScriptAction = DllScriptActions.LogExecute;

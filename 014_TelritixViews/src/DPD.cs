@@ -7,7 +7,7 @@ using System.Timers;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 
-using ViewsImporter;
+using Telritix.Views;
 using Telritix.Generic;
 using DorreRex;
 using Telritix.LogWindow;
@@ -125,7 +125,7 @@ namespace Telritix.Views
          */
         public ViewType GetViewType
         {
-            get { return ViewType.Default; }
+            get { return ViewType.OTHER; }
         }
 
         /**
@@ -199,6 +199,10 @@ namespace Telritix.Views
         public void UpdatePlayEnabled(bool enable)
         {
 
+        }
+
+        public void LockDisplay(bool screenEnabled)
+        {
         }
         private void tabCtrlTDDSwitching_Resize(object sender, EventArgs e)
         {
@@ -564,7 +568,7 @@ namespace Telritix.Views
             try
             {
                 // Tracking bits are changed only while the radio is off, and the radio is turned
-                // back on before the sniffer view starts.
+                // back on before the ObsRx Data view starts.
                 RaldarenToolClient.Mykonos.radioOff();
                 RaldarenToolClient.Mykonos.sendArmCommand((byte)8, new byte[] { 0x83, 0x00, 0x00, 0x02 }, 0x04); // Set Tx2 Sample Buffer Delay
                 byte[] x = new byte[] { 0x00, 0x00 };
@@ -588,10 +592,10 @@ namespace Telritix.Views
                 }
                 RaldarenToolClient.Mykonos.enableTrackingCals((uint)reg);
                 RaldarenToolClient.Mykonos.radioOn();
-                // The observation channel is set before StartPlotting, so the sniffer view starts
-                // on ORx1.
-                MykonosVariables.obsch = 0x04; // ORx1
-                ViewsMEFHandler.Instance.GetViewFromLoadedViews("ObsRx Sniffer Data").StartPlotting(0, 0);
+                // The observation channel is set before StartPlotting; the ObsRx Data view's Play
+                // then takes the channel from its own settings grid.
+                MykonosVariables.Obsch = 0x04; // ORx1
+                ((DataObsPages)ViewsMEFHandler.Instance.GetViewFromTransceiverViews("ObsRx Data")).StartPlotting(0, 0);
             }
             catch (Exception ee)
             {
@@ -625,10 +629,10 @@ namespace Telritix.Views
                 }
                 RaldarenToolClient.Mykonos.enableTrackingCals((uint)reg);
                 RaldarenToolClient.Mykonos.radioOn();
-                // The observation channel is set before StartPlotting, so the sniffer view starts
-                // on ORx2.
-                MykonosVariables.obsch = 0x05; // ORx2
-                ViewsMEFHandler.Instance.GetViewFromLoadedViews("ObsRx Sniffer Data").StartPlotting(0, 0);
+                // The observation channel is set before StartPlotting; the ObsRx Data view's Play
+                // then takes the channel from its own settings grid.
+                MykonosVariables.Obsch = 0x05; // ORx2
+                ((DataObsPages)ViewsMEFHandler.Instance.GetViewFromTransceiverViews("ObsRx Data")).StartPlotting(0, 0);
             }
             catch (Exception ee)
             {

@@ -244,5 +244,7 @@ namespace Telritix.Generic
             set => privateTDDChip = value;
             get => privateTDDChip;
         }
+
+        public bool calibTxRxRequest { get; set; }
     }
 }
