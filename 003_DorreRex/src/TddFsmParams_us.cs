@@ -7,7 +7,7 @@ namespace DorreRex
 {
     /// <summary>
     /// Settings for the TDD state machine in microseconds, serialized by ToBytes into a fixed
-    /// 223-byte layout.
+    /// 319-byte layout (each TddTiming 15 bytes, each TddTimingBase 11).
     /// </summary>
     public class TddFsmParams_us
     {
@@ -28,35 +28,35 @@ namespace DorreRex
         /// </summary>
         public double FrameCount_us { get; set; }           // Bytes 3:6
 
-        public TddTiming FirstTx1Timing { get; set; }       // Bytes 7:16
-        public TddTiming FirstTx2Timing { get; set; }       // Bytes 17:26
-        public TddTiming FirstRx1Timing { get; set; }       // Bytes 27:36
-        public TddTiming FirstRx2Timing { get; set; }       // Bytes 37:46
-        public TddTiming FirstOrx1Timing { get; set; }      // Bytes 47:56
-        public TddTiming FirstOrx2Timing { get; set; }      // Bytes 57:66    
+        public TddTiming FirstTx1Timing { get; set; }       // Bytes 7:21
+        public TddTiming FirstTx2Timing { get; set; }       // Bytes 22:36
+        public TddTiming FirstRx1Timing { get; set; }       // Bytes 37:51
+        public TddTiming FirstRx2Timing { get; set; }       // Bytes 52:66
+        public TddTiming FirstOrx1Timing { get; set; }      // Bytes 67:81
+        public TddTiming FirstOrx2Timing { get; set; }      // Bytes 82:96    
 
-        public TddTimingBase FirstTx1ToOrx1Timing { get; set; }     // Bytes 67:74
-        public TddTimingBase FirstTx2ToOrx1Timing { get; set; }     // Bytes 75:82
-        public TddTimingBase FirstTx1ToOrx2Timing { get; set; }     // Bytes 83:90
-        public TddTimingBase FirstTx2ToOrx2Timing { get; set; }     // Bytes 91:98
+        public TddTimingBase FirstTx1ToOrx1Timing { get; set; }     // Bytes 97:107
+        public TddTimingBase FirstTx2ToOrx1Timing { get; set; }     // Bytes 108:118
+        public TddTimingBase FirstTx1ToOrx2Timing { get; set; }     // Bytes 119:129
+        public TddTimingBase FirstTx2ToOrx2Timing { get; set; }     // Bytes 130:140
 
-        public TddTiming SecondTx1Timing { get; set; }      // Bytes 99:108
-        public TddTiming SecondTx2Timing { get; set; }      // Bytes 109:118
-        public TddTiming SecondRx1Timing { get; set; }      // Bytes 119:128
-        public TddTiming SecondRx2Timing { get; set; }      // Bytes 129:138
-        public TddTiming SecondOrx1Timing { get; set; }     // Bytes 139:148
-        public TddTiming SecondOrx2Timing { get; set; }     // Bytes 149:158
+        public TddTiming SecondTx1Timing { get; set; }      // Bytes 141:155
+        public TddTiming SecondTx2Timing { get; set; }      // Bytes 156:170
+        public TddTiming SecondRx1Timing { get; set; }      // Bytes 171:185
+        public TddTiming SecondRx2Timing { get; set; }      // Bytes 186:200
+        public TddTiming SecondOrx1Timing { get; set; }     // Bytes 201:215
+        public TddTiming SecondOrx2Timing { get; set; }     // Bytes 216:230
 
-        public TddTimingBase SecondTx1ToOrx1Timing { get; set; }    // Bytes 159:166
-        public TddTimingBase SecondTx2ToOrx1Timing { get; set; }    // Bytes 167:174
-        public TddTimingBase SecondTx1ToOrx2Timing { get; set; }    // Bytes 175:182
-        public TddTimingBase SecondTx2ToOrx2Timing { get; set; }    // Bytes 183:190
+        public TddTimingBase SecondTx1ToOrx1Timing { get; set; }    // Bytes 231:241
+        public TddTimingBase SecondTx2ToOrx1Timing { get; set; }    // Bytes 242:252
+        public TddTimingBase SecondTx1ToOrx2Timing { get; set; }    // Bytes 253:263
+        public TddTimingBase SecondTx2ToOrx2Timing { get; set; }    // Bytes 264:274
 
-        public TddTimingBase FpgaGpOut0 { get; set; }       // Bytes 191:198
-        public TddTimingBase FpgaGpOut1 { get; set; }       // Bytes 199:206
-        public TddTimingBase FpgaGpOut2 { get; set; }       // Bytes 207:214
+        public TddTimingBase FpgaGpOut0 { get; set; }       // Bytes 275:285
+        public TddTimingBase FpgaGpOut1 { get; set; }       // Bytes 286:296
+        public TddTimingBase FpgaGpOut2 { get; set; }       // Bytes 297:307
 
-        public TddTimingBase ExtTrig { get; set; }          // Bytes 215:222
+        public TddTimingBase ExtTrig { get; set; }          // Bytes 308:318
 
         /// <summary>
         /// Defaults leave the second region and external sync off and set a 10000 us frame. Every

@@ -110,7 +110,7 @@ namespace Telritix.Views
         /// <summary>
         /// #IViewsInterface#
         /// </summary>
-        public ViewType GetViewType { get { return ViewType.Transceiver; } }
+        public ViewType GetViewType { get { return ViewType.MODE; } }
 
         /// <summary>
         /// #IViewsInterface#
@@ -1159,8 +1159,8 @@ namespace Telritix.Views
                     // Data is stopped and the paths closed before the trigger and mode change.
                     // Paths reopen and data restarts only after that.
                     apiCalls.API_StopTxData();
-                    apiCalls.API_EnableTxDataPaths(FpgaTalise.TxDataPath.FPGA_TALISE_TXDATA_NONE);	/*Disable the paths */
-                    apiCalls.API_SetTxTrigger(FpgaTalise.TxTrigger.FPGA_TALISE_TX_TRIG_TDD_FSM); /* Set the trigger 	*/
+                    apiCalls.API_EnableTxDataPaths(FpgaTalise.TxDataPath.Disable);	/*Disable the paths */
+                    apiCalls.API_SetTxTrigger(FpgaTalise.TxTrigger.TddStateMachinePulse); /* Set the trigger 	*/
 
                     apiCalls.API_SetTxTransmitMode(0x01);/* Using TxDataPlayback Mode*/
 
@@ -1168,17 +1168,17 @@ namespace Telritix.Views
                     // enables both.
                     if (TaliseVariables.Txch == 1)/*enable TX1 transmit. */
                     {
-                        apiCalls.API_EnableTxDataPaths(FpgaTalise.TxDataPath.FPGA_TALISE_TXDATA_TX1); /*Enable TX1.*/
+                        apiCalls.API_EnableTxDataPaths(FpgaTalise.TxDataPath.Tx1); /*Enable TX1.*/
                     }
                     else if (TaliseVariables.Txch == 2) /*enable TX2 transmit. */
                     {
 
-                        apiCalls.API_EnableTxDataPaths(FpgaTalise.TxDataPath.FPGA_TALISE_TXDATA_TX2); /*Enable TX2.*/
+                        apiCalls.API_EnableTxDataPaths(FpgaTalise.TxDataPath.Tx2); /*Enable TX2.*/
                     }
                     else /*enable TX1 and TX2 transmit.  */
                     {
 
-                        apiCalls.API_EnableTxDataPaths(FpgaTalise.TxDataPath.FPGA_TALISE_TXDATA_TX1TX2); /*Enable TX1 and TX2*/
+                        apiCalls.API_EnableTxDataPaths(FpgaTalise.TxDataPath.Tx1Tx2); /*Enable TX1 and TX2*/
                     }
 
                     apiCalls.API_StartTxData(); /*Starts continuous data transmisssion..*/
@@ -1603,26 +1603,26 @@ namespace Telritix.Views
                 // Both ORx enable pins are turned on whatever Obsch is. The TxSel pins are set
                 // only for the selected observation channel, and any other Obsch value leaves them
                 // at their defaults.
-                tddGpio.Orx1EnablePin.GpioPinSel = FpgaGpioSel.FPGA_GPIO_12_08;
+                tddGpio.Orx1EnablePin.GpioPinSel = FpgaGpioSel.FPGA_GPIO_12;
                 tddGpio.Orx1EnablePin.Enable = 0x01;
 
-                tddGpio.Orx2EnablePin.GpioPinSel = FpgaGpioSel.FPGA_GPIO_13_09;
+                tddGpio.Orx2EnablePin.GpioPinSel = FpgaGpioSel.FPGA_GPIO_13;
                 tddGpio.Orx2EnablePin.Enable = 0x01;
 
                 if (TaliseVariables.Obsch == 1)
                 {
-                    tddGpio.Orx1TxSel0Pin.GpioPinSel = FpgaGpioSel.FPGA_GPIO_00_00;
+                    tddGpio.Orx1TxSel0Pin.GpioPinSel = FpgaGpioSel.FPGA_GPIO_00;
                     tddGpio.Orx1TxSel0Pin.Enable = 0x01; /*External will be 0 when Tx1 is active*/
 
-                    tddGpio.Orx1TxSel1Pin.GpioPinSel = FpgaGpioSel.FPGA_GPIO_01_01;
+                    tddGpio.Orx1TxSel1Pin.GpioPinSel = FpgaGpioSel.FPGA_GPIO_01;
                     tddGpio.Orx1TxSel1Pin.Enable = 0x01;
                 }
                 else if (TaliseVariables.Obsch == 2)
                 {
-                    tddGpio.Orx2TxSel0Pin.GpioPinSel = FpgaGpioSel.FPGA_GPIO_00_00;
+                    tddGpio.Orx2TxSel0Pin.GpioPinSel = FpgaGpioSel.FPGA_GPIO_00;
                     tddGpio.Orx2TxSel0Pin.Enable = 0x01; /*External will be 0 when Tx1 is active*/
 
-                    tddGpio.Orx2TxSel1Pin.GpioPinSel = FpgaGpioSel.FPGA_GPIO_01_01;
+                    tddGpio.Orx2TxSel1Pin.GpioPinSel = FpgaGpioSel.FPGA_GPIO_01;
                     tddGpio.Orx2TxSel1Pin.Enable = 0x01;
                 }
                 // API_InitTddUs, called next, consumes tddParams_us exactly as
@@ -1635,12 +1635,12 @@ namespace Telritix.Views
 
                 /*Enable the Tx trigger  Trigger for Tx*/
                 apiCalls.API_SetupTxExtTrigPin(
-                    FpgaTalise.FpgaTriggerDirection.FPGA_TALISE_TRIG_IN,
-                   FpgaTalise.FpgaExtTriggerSource.FPGA_TALISE_EXT_TRIG_FREQ_1);
+                    FpgaTalise.FpgaTriggerDirection.FgpaInput,
+                   FpgaTalise.FpgaExtTriggerSource.TddFsmTrig);
 
                 /*Enable the Rx trigger - Trigger for Rx*/
-                apiCalls.API_SetRxTrigger(FpgaTalise.RxTrigger.FPGA_TALISE_RX_TRIG_TDD_FSM);
-                apiCalls.API_SetTxTrigger(FpgaTalise.TxTrigger.FPGA_TALISE_TX_TRIG_TDD_FSM);
+                apiCalls.API_SetRxTrigger(FpgaTalise.RxTrigger.TddStateMachinePulse);
+                apiCalls.API_SetTxTrigger(FpgaTalise.TxTrigger.TddStateMachinePulse);
 
                 /*Setup the ARM GPIO pins for Internal TX selection*/
                 TaliseArmGpioConfig gpioCfg = new TaliseArmGpioConfig();
@@ -1648,24 +1648,24 @@ namespace Telritix.Views
                 // This configuration is built now but sent only after API_SetRadioCtlPinMode.
                 if (TaliseVariables.Obsch == 1)
                 {
-                    gpioCfg.orx1TxSel0Pin.GpioPinSel = GpioSel.GPIO_00;  /*TxSel0 on Zynq MB GPIO 00*/                                                                     
+                    gpioCfg.orx1TxSel0Pin.GpioPinSel = GpioSel.TAL_GPIO_00;  /*TxSel0 on Zynq MB GPIO 00*/                                                                     
                     gpioCfg.orx1TxSel0Pin.Enable = 0x01;  /*This active high. When Tx1 is ON pin will be made High.---> ORx1 mixer input need to be Tx1(01)*/
 
-                    gpioCfg.orx1TxSel1Pin.GpioPinSel = GpioSel.GPIO_01;  /*TxSel1 on Zynq MB GPIO 01*/                                                                       
+                    gpioCfg.orx1TxSel1Pin.GpioPinSel = GpioSel.TAL_GPIO_01;  /*TxSel1 on Zynq MB GPIO 01*/                                                                       
                     gpioCfg.orx1TxSel1Pin.Enable = 0x01;  /*This active high. When Tx2 is ON pin will be made High.---> ORx1 mixer input need to be Tx2 (10)*/
                 }
                 else if (TaliseVariables.Obsch == 2)
                 {
-                    gpioCfg.orx2TxSel0Pin.GpioPinSel = GpioSel.GPIO_00;  /*TxSel0 on Zynq MB GPIO 00*/                                                                     
+                    gpioCfg.orx2TxSel0Pin.GpioPinSel = GpioSel.TAL_GPIO_00;  /*TxSel0 on Zynq MB GPIO 00*/                                                                     
                     gpioCfg.orx2TxSel0Pin.Enable = 0x01;  /*This active high. When Tx1 is ON pin will be made High.---> ORx1 mixer input need to be Tx1(01)*/
 
-                    gpioCfg.orx2TxSel1Pin.GpioPinSel = GpioSel.GPIO_01;  /*TxSel1 on Zynq MB GPIO 01*/                                                                       
+                    gpioCfg.orx2TxSel1Pin.GpioPinSel = GpioSel.TAL_GPIO_01;  /*TxSel1 on Zynq MB GPIO 01*/                                                                       
                     gpioCfg.orx2TxSel1Pin.Enable = 0x01;  /*This active high. When Tx2 is ON pin will be made High.---> ORx1 mixer input need to be Tx2 (10)*/
                 }
 
                 /*For TDD functionalilty */
-                apiCalls.API_SetRadioCtlPinMode(Talise.RadioCtlCfg1.RADIO_CTL_PIN1_ORX1_RXTX_MODE_TX1_TX2,
-                Talise.RadioCtlCfg2.RADIO_CTL_PIN2_ORX2_RXTX_MODE_TX1_TX2);
+                apiCalls.API_SetRadioCtlPinMode(Talise.RadioCtlCfg1.TalTxRxPinMode | Talise.RadioCtlCfg1.TalOrxPinMode,
+                Talise.RadioCtlCfg2.TalOrx1Orx2Pair89Select);
                 //Setup the GPIO for TDD observation path selection
                 apiCalls.API_SetArmGpioPins(gpioCfg);
                 //Turn the radio back on
@@ -1705,51 +1705,51 @@ namespace Telritix.Views
 
                 /*Disable the GPIO*/
                 FpgaTddGpioConfig tddGpio = new FpgaTddGpioConfig();
-                tddGpio.Orx1EnablePin.GpioPinSel = FpgaGpioSel.FPGA_GPIO_12_08;
+                tddGpio.Orx1EnablePin.GpioPinSel = FpgaGpioSel.FPGA_GPIO_12;
                 tddGpio.Orx1EnablePin.Enable = 0x00;
-                tddGpio.Orx2EnablePin.GpioPinSel = FpgaGpioSel.FPGA_GPIO_13_09;
+                tddGpio.Orx2EnablePin.GpioPinSel = FpgaGpioSel.FPGA_GPIO_13;
                 tddGpio.Orx2EnablePin.Enable = 0x00;
 
-                tddGpio.Orx1TxSel0Pin.GpioPinSel = FpgaGpioSel.FPGA_GPIO_00_00;
+                tddGpio.Orx1TxSel0Pin.GpioPinSel = FpgaGpioSel.FPGA_GPIO_00;
                 tddGpio.Orx1TxSel0Pin.Enable = 0x00; /*External will be 0 when Tx1 is active*/
 
-                tddGpio.Orx1TxSel1Pin.GpioPinSel = FpgaGpioSel.FPGA_GPIO_01_01;
+                tddGpio.Orx1TxSel1Pin.GpioPinSel = FpgaGpioSel.FPGA_GPIO_01;
                 tddGpio.Orx1TxSel1Pin.Enable = 0x00;
 
-                tddGpio.Orx2TxSel0Pin.GpioPinSel = FpgaGpioSel.FPGA_GPIO_00_00;
+                tddGpio.Orx2TxSel0Pin.GpioPinSel = FpgaGpioSel.FPGA_GPIO_00;
                 tddGpio.Orx2TxSel0Pin.Enable = 0x00; /*External will be 0 when Tx1 is active*/
 
-                tddGpio.Orx2TxSel1Pin.GpioPinSel = FpgaGpioSel.FPGA_GPIO_01_01;
+                tddGpio.Orx2TxSel1Pin.GpioPinSel = FpgaGpioSel.FPGA_GPIO_01;
                 tddGpio.Orx2TxSel1Pin.Enable = 0x00;
 
                 apiCalls.API_SetFpgaTddGpio(tddGpio);
 
                 /*Disable the Rx Trigger  Trigger for Rx*/
-                apiCalls.API_SetRxTrigger(FpgaTalise.RxTrigger.FPGA_TALISE_RX_PIN_OR_PULSED_SPI_CTRL);
+                apiCalls.API_SetRxTrigger(FpgaTalise.RxTrigger.Immediate);
                 /*Disable the Tx trigger*/
-                apiCalls.API_SetTxTrigger(FpgaTalise.TxTrigger.FPGA_TALISE_TX_PIN_CTRL);
+                apiCalls.API_SetTxTrigger(FpgaTalise.TxTrigger.Immediate);
 
                 /*Reset the ARM GPIO pins*/
                 TaliseArmGpioConfig gpioCfg = new TaliseArmGpioConfig();
 
-                gpioCfg.orx1TxSel0Pin.GpioPinSel = GpioSel.GPIO_08;
+                gpioCfg.orx1TxSel0Pin.GpioPinSel = GpioSel.TAL_GPIO_08;
                 gpioCfg.orx1TxSel0Pin.Enable = 0x00;
-                gpioCfg.orx1TxSel1Pin.GpioPinSel = GpioSel.GPIO_09;
+                gpioCfg.orx1TxSel1Pin.GpioPinSel = GpioSel.TAL_GPIO_09;
                 gpioCfg.orx1TxSel1Pin.Enable = 0x00;
 
-                gpioCfg.orx1TxSel0Pin.GpioPinSel = GpioSel.GPIO_00;  /*TxSel0 on Zynq MB GPIO 00*/
+                gpioCfg.orx1TxSel0Pin.GpioPinSel = GpioSel.TAL_GPIO_00;  /*TxSel0 on Zynq MB GPIO 00*/
                 gpioCfg.orx1TxSel0Pin.Enable = 0x00;
-                gpioCfg.orx1TxSel1Pin.GpioPinSel = GpioSel.GPIO_01;  /*TxSel1 on Zynq MB GPIO 01*/
+                gpioCfg.orx1TxSel1Pin.GpioPinSel = GpioSel.TAL_GPIO_01;  /*TxSel1 on Zynq MB GPIO 01*/
                 gpioCfg.orx1TxSel1Pin.Enable = 0x00;
 
-                gpioCfg.orx2TxSel0Pin.GpioPinSel = GpioSel.GPIO_00;  /*TxSel0 on Zynq MB GPIO 00*/
+                gpioCfg.orx2TxSel0Pin.GpioPinSel = GpioSel.TAL_GPIO_00;  /*TxSel0 on Zynq MB GPIO 00*/
                 gpioCfg.orx2TxSel0Pin.Enable = 0x00;  /*This active high. When Tx1 is ON pin will be made High.---> ORx1 mixer input need to be Tx1(01)*/
-                gpioCfg.orx2TxSel1Pin.GpioPinSel = GpioSel.GPIO_01;  /*TxSel1 on Zynq MB GPIO 01*/
+                gpioCfg.orx2TxSel1Pin.GpioPinSel = GpioSel.TAL_GPIO_01;  /*TxSel1 on Zynq MB GPIO 01*/
                 gpioCfg.orx2TxSel1Pin.Enable = 0x00;  /*This active high. When Tx2 is ON pin will be made High.---> ORx1 mixer input need to be Tx2 (10)*/
 
                 /*For TDD functionalilty */
-                apiCalls.API_SetRadioCtlPinMode(Talise.RadioCtlCfg1.RADIO_CTL_PIN1_DISABLE_FROM_STATE_MACHINE,
-                Talise.RadioCtlCfg2.RADIO_CTL_PIN2_DISABLE_FROM_STATE_MACHINE);
+                apiCalls.API_SetRadioCtlPinMode((Talise.RadioCtlCfg1)0,
+                Talise.RadioCtlCfg2.TalOrx1Orx2PairNoneSelect);
                 //Setup the GPIO for TDD observation path selection
                 apiCalls.API_SetArmGpioPins(gpioCfg);
                 //Turn the radio back on
