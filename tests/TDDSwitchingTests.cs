@@ -1,0 +1,139 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using DorreRex;
+using Telritix.Generic;
+using Telritix.Views;
+using Xunit;
+
+namespace Tests
+{
+    [Collection("board")]
+    public class TDDSwitchingTests
+    {
+        static TDDSwitching view;
+        readonly LanlaNex link = LanlaNex.Instance;
+
+        public TDDSwitchingTests(BoardFixture board)
+        {
+            if (!link.hw.Connected) board.Connect();
+            link.DllScriptAction = LanlaNex.DllScriptActions.LogExecute;
+            // what the Config view's Program and the Transmit Data view leave behind
+            Variables.Instance.TxSamplingRate = 245.76;
+            Variables.Instance.DeviceClock_KHz = 245760;
+            Variables.Instance.Obsch = 1;
+            Variables.Instance.TxDataProgrammed = true;
+            if (view != null) return;
+            var owner = new Form();
+            var panel = new Panel { Dock = DockStyle.Fill };
+            owner.Controls.Add(panel);
+            owner.Show();
+            Assert.True(ViewsMEFHandler.Instance.OpenView(TDDSwitching.m_viewName, owner, null, panel));
+            view = (TDDSwitching)ViewsMEFHandler.Instance.GetTransceiverView(TDDSwitching.m_viewName);
+        }
+
+        static T Field<T>(string name) => (T)typeof(TDDSwitching).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+        static DataGridView Grid => Field<DataGridView>("dgvTDDSettings");
+        static Button Enable => Field<Button>("btnEnable");
+        static System.Collections.Generic.IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => All(x).Prepend(x));
+
+        /// <summary>Answers the next file dialog with this file, then any message box with its first button.</summary>
+        static void Answer(string file)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (dialog == null) return;
+                ComboBox name = All(dialog).OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+                if (name == null) { timer.Stop(); All(dialog).OfType<Button>().First().PerformClick(); return; }
+                name.Text = file;
+                All(dialog).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+            };
+            timer.Start();
+        }
+
+        static string LogTail(string name, ref long from)
+        {
+            string path = Path.Combine(LanlaNex.Instance.GetLogPath(), name);
+            string all = File.Exists(path) ? File.ReadAllText(path) : "";
+            string tail = all.Substring((int)Math.Min(from, all.Length));
+            from = all.Length;
+            return tail;
+        }
+
+        [Fact]
+        public void ViewsHandlerFindsTheView()
+        {
+            Assert.Contains("TDD/FDD Switching", ViewsMEFHandler.Instance.ViewModeNames);
+        }
+
+        [Fact]
+        public void ChoosingAPresetFillsTheGridAndTheChart()
+        {
+            Grid[1, 0].Value = DgvData.TDD_PresetProfiles[1];
+            Assert.Equal(5000, Grid[1, 1].Value);
+            Assert.Equal(4900, Grid[2, (int)DgvData.dgvRows.Tx1Second].Value);
+            Series tx1 = Field<Chart>("TDDChart").Series["1"];
+            Assert.Equal(new[] { 0.0, 1500, 4000, 4900 }, tx1.Points.SelectMany(p => p.YValues));
+        }
+
+        [Fact]
+        public void SetUpSendsTheStateMachineSetUp()
+        {
+            if (Enable.Text == "Disable TDD") Enable.PerformClick();
+            link.FpgaWrite(0x200, 0);
+            long api = 0, errors = 0;
+            LogTail("apiLogs.log", ref api); LogTail("errorLogs.log", ref errors);
+            Enable.PerformClick();
+
+            Assert.True(Variables.Instance.TddEnabled);
+            Assert.Equal("Disable TDD", Enable.Text);
+            // the timing block from the grid went up whole: initTDD,1,319, with no error on the way
+            Assert.Contains("Link.FpgaTalise.InitTdd_us(1, 319)", LogTail("apiLogs.log", ref api));
+            Assert.Equal("", LogTail("errorLogs.log", ref errors));
+            byte mask = 0;
+            var pair = Talise.RadioCtlCfg2.TalOrx1Orx2PairNoneSelect;
+            link.Talise.GetRadioCtlPinMode(ref mask, ref pair);
+            Assert.Equal(3, mask);
+            Assert.Equal(Talise.RadioCtlCfg2.TalOrx1Orx2Pair89Select, pair);
+            Assert.Equal(0x90000000u, link.FpgaRead(0x200));
+        }
+
+        [Fact]
+        public void DisableTurnsTddOff()
+        {
+            if (Enable.Text != "Disable TDD") Enable.PerformClick();
+            Enable.PerformClick();
+            Assert.False(Variables.Instance.TddEnabled);
+            Assert.Equal("SetUp TDD Timings", Enable.Text);
+            byte mask = 9;
+            var pair = Talise.RadioCtlCfg2.TalOrx1Orx2Pair01Select;
+            link.Talise.GetRadioCtlPinMode(ref mask, ref pair);
+            Assert.Equal(0, mask);
+            Assert.Equal(Talise.RadioCtlCfg2.TalOrx1Orx2PairNoneSelect, pair);
+        }
+
+        [Fact]
+        public void SaveWritesTheTimingFileAndLoadReadsItBack()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "tdd" + Guid.NewGuid().ToString("N") + ".txt");
+            Grid[1, 0].Value = DgvData.TDD_PresetProfiles[2];
+            Answer(file);
+            Field<Button>("btnSave").PerformClick();
+            Assert.StartsWith("TDD ConfigFile", File.ReadAllText(file));
+
+            Grid[1, 0].Value = DgvData.TDD_PresetProfiles[0];
+            Assert.Equal(10000, Grid[1, 1].Value);
+            Answer(file);
+            Field<Button>("btnLoad").PerformClick();
+            Assert.Equal(DgvData.TDD_PresetProfiles[2], Grid[1, 0].Value);
+            Assert.Equal(4900, Grid[2, (int)DgvData.dgvRows.Tx1].Value);
+            Assert.Equal(5000, Grid[1, (int)DgvData.dgvRows.Rx1].Value);
+            File.Delete(file);
+        }
+    }
+}
