@@ -107,7 +107,10 @@ namespace Tests
         public void DisableTurnsTddOff()
         {
             if (Enable.Text != "Disable TDD") Enable.PerformClick();
+            long errors = 0;
+            LogTail("errorLogs.log", ref errors);
             Enable.PerformClick();
+            Assert.Equal("", LogTail("errorLogs.log", ref errors));
             Assert.False(Variables.Instance.TddEnabled);
             Assert.Equal("SetUp TDD Timings", Enable.Text);
             byte mask = 9;
