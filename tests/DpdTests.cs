@@ -48,6 +48,7 @@ namespace Tests
             LanlaNex.Instance.Mykonos.writeArmMem(ArmMailbox, 2, new byte[] { 0x34, 0x00 });   // cals already on
             grid.Rows[1].Cells[1].Value = true;
             Raise(grid, "OnCellContentClick", new DataGridViewCellEventArgs(1, 1));
+            ViewsMEFHandler.Instance.GetViewFromTransceiverViews("ObsRx Data")?.StopThread();   // the click started ORx plotting
 
             uint mask = 0;
             LanlaNex.Instance.Mykonos.getEnabledTrackingCals(ref mask);
