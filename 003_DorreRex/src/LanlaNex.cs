@@ -1480,7 +1480,7 @@ namespace DorreRex
                 {
                     numBitsToDiscard = Talise.RxNprime;
                 }
-                normalizationValue = 1;
+                normalizationValue = Math.Pow(2, (numBitsToDiscard - 1));
 
                 foreach (int[] sampleArr in YData)
                 {

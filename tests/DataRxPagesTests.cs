@@ -1,0 +1,104 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Analysis;
+using DorreRex;
+using Telritix.AxisParam;
+using Telritix.Generic;
+using Telritix.Views;
+using Xunit;
+using ZedGraph;
+
+namespace Tests
+{
+    /// <summary>The Receive Data view, opened as ViewsMEFHandler.OpenView opens it, on the board stand-in.</summary>
+    [Collection("board")]
+    public class DataRxPagesTests
+    {
+        static Form host;   // the main window's stand-in, on its own UI thread
+
+        public DataRxPagesTests(BoardFixture board)
+        {
+            if (!LanlaNex.Instance.hw.Connected) board.Connect();
+            if (host != null) return;
+            var ready = new ManualResetEvent(false);
+            var ui = new Thread(() => { host = new Form(); host.Controls.Add(new Panel { Dock = DockStyle.Fill }); host.Show(); ready.Set(); Application.Run(); }) { IsBackground = true };
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            ready.WaitOne();
+        }
+
+        static void OnUi(Action<DataRxPages> test) { Exception e = null; host.Invoke((MethodInvoker)(() => { try { test(View()); } catch (Exception x) { e = x; } })); if (e != null) throw e; }
+
+        static DataRxPages View()
+        {
+            // What the Config view's Program leaves behind: link up, both Rx channels, the board's Rx rate.
+            Variables v = Variables.Instance;
+            v.RxSyncStatus = true;
+            v.Rxch = 3;
+            LanlaNex.Instance.Talise.GetRxCaptureSettings();
+            v.RxSamplingRate = LanlaNex.Instance.Talise.RxOutputRate_kHz / 1000.0;
+            Assert.True(ViewsMEFHandler.Instance.OpenView("Receive Data", host, null, (Panel)host.Controls[0]));
+            var view = (DataRxPages)ViewsMEFHandler.Instance.GetTransceiverView("Receive Data");
+            view.dataRxResults1.RxNumSmpls_value = 0.1;   // ms
+            view.UpdateFrequencyInfo_AllViews();
+            return view;
+        }
+
+        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        static void Click(object o, string handler, EventArgs e = null) => o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, e ?? EventArgs.Empty });
+
+        static string Stat(Statistics s, int row) => (string)Field<DataGridView>(s, "dgvStatisticsData").Rows[row].Cells[1].Value;
+
+        static void Pump(Func<bool> done)
+        {
+            for (int i = 0; i < 1500 && !done(); i++) { Application.DoEvents(); Thread.Sleep(20); }
+            Assert.True(done());
+        }
+
+        // Plays until `done`, then stops as the Stop button does.
+        static void Play(DataRxPages view, Func<bool> done)
+        {
+            Click(view, "toolStripPlay_Click");
+            try { Pump(done); }
+            finally { Click(view, "toolStripStop_MouseUp", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)); Pump(() => Field<ToolStripButton>(view, "toolStripPlay").Enabled); }
+        }
+
+        [Fact]
+        public void ViewsHandlerFindsReceiveData()
+        {
+            Assert.Contains("Receive Data", ViewsMEFHandler.Instance.ViewModeNames);
+        }
+
+        [Fact]
+        public void CapturesRx1AndRx2IntoPlotsAndStatistics()
+        {
+            OnUi(view =>
+            {
+                var stats = new[] { Field<Statistics>(view, "statistics1"), Field<Statistics>(view, "statistics2") };
+                Click(view, "StartAnalysis");
+                Play(view, () => stats.All(s => Stat(s, 0) != null));
+
+                // The board's tone is at fs/32, -10 dBFS, on both channels.
+                double fs = Variables.Instance.RxSamplingRate;
+                foreach (Statistics s in stats)
+                {
+                    Assert.True(s.Visible);
+                    Assert.Equal((fs / 32).ToString("G4") + " MHz", Stat(s, 0));
+                    Assert.Equal("-10", Stat(s, 1).Substring(0, 3));
+                }
+                foreach (CurveItem c in view.zedGraphfreq.GraphPane.CurveList.Take(2))
+                    Assert.Equal(fs / 32, Enumerable.Range(0, c.Points.Count).Select(i => c.Points[i]).OrderBy(p => p.Y).Last().X, 1);
+                foreach (int c in new[] { 0, 1, 2, 3 })   // I and Q of Rx1 and Rx2, in ADC codes
+                {
+                    IPointList p = view.zedGraphTime.GraphPane.CurveList[c].Points;
+                    Assert.InRange(Enumerable.Range(0, p.Count).Max(i => p[i].Y), 10300, 10362);
+                }
+                Click(view, "StartAnalysis");
+            });
+        }
+    }
+}
