@@ -59,10 +59,25 @@ namespace Tests
             Assert.True(done());
         }
 
-        // Plays until `done`, then stops as the Stop button does.
-        static void Play(DataRxPages view, Func<bool> done)
+        // Answers the next modal dialog: `answer` fills it, then its accept button is pressed.
+        static void Answer(Action<Form> answer)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                timer.Stop();
+                Form dialog = Application.OpenForms.Cast<Form>().Last();
+                answer(dialog);
+                ((IButtonControl)dialog.AcceptButton).PerformClick();
+            };
+            timer.Start();
+        }
+
+        // Plays (then runs `playing`) until `done`, then stops as the Stop button does.
+        static void Play(DataRxPages view, Func<bool> done, Action playing = null)
         {
             Click(view, "toolStripPlay_Click");
+            playing?.Invoke();
             try { Pump(done); }
             finally { Click(view, "toolStripStop_MouseUp", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)); Pump(() => Field<ToolStripButton>(view, "toolStripPlay").Enabled); }
         }
@@ -98,6 +113,59 @@ namespace Tests
                     Assert.InRange(Enumerable.Range(0, p.Count).Max(i => p[i].Y), 10300, 10362);
                 }
                 Click(view, "StartAnalysis");
+            });
+        }
+
+        [Fact]
+        public void SaveWritesTheCaptureToAFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "rxcapture.txt"), rx1 = file.Replace(".txt", "_Rx1.txt"), rx2 = file.Replace(".txt", "_Rx2.txt");
+            File.Delete(rx1);
+            File.Delete(rx2);
+            OnUi(view =>
+            {
+                Answer(dialog => Controls(dialog).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file);
+                Play(view, () => File.Exists(rx2) && !Field<bool>(view, "bRxTxViewInterfaceSaveOptionRx2"), () => Click(view, "SaveButton"));
+            });
+            foreach (string saved in new[] { rx1, rx2 })
+            {
+                string[] lines = File.ReadAllLines(saved);
+                Assert.Equal("InputZoom\tTRUE", lines[0]);
+                int y = Array.IndexOf(lines, "Y");
+                Assert.Equal(Variables.Instance.RxSamplingRate * 100, lines.Length - y - 1, 0);   // 0.1 ms of I/Q pairs
+                Assert.Equal("10362\t0", lines[y + 1]);   // the board's tone starts at I = -10 dBFS, Q = 0
+            }
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> Controls(Control c) => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(Controls(k)));
+
+        [Fact]
+        public void AxisDialogSetsThePlotRange()
+        {
+            OnUi(view =>
+            {
+                GraphPane pane = view.zedGraphfreq.GraphPane;
+                Answer(dialog => { ((AxisParamForm)dialog).nudMinValue.Value = -120; ((AxisParamForm)dialog).nudMaxValue.Value = -20; });
+                // A click left of the chart, on the dBFS axis.
+                var click = new MouseEventArgs(MouseButtons.Left, 1, (int)pane.Chart.Rect.Left - 10, (int)(pane.Chart.Rect.Top + pane.Chart.Rect.Height / 2), 0);
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view.zedGraphfreq, new object[] { click });
+                Assert.Equal(-120, pane.YAxis.Scale.Min);
+                Assert.Equal(-20, pane.YAxis.Scale.Max);
+            });
+        }
+
+        [Fact]
+        public void RxGainSweepStepsTheGain()
+        {
+            RxSweep.RxSweepDialogBox sweep = RxSweep.RxSweepDialogBox.Instance;
+            OnUi(view =>
+            {
+                Play(view, () => Field<object>(view, "analysisDataRx2") != null);   // a capture for the sweep to record
+                sweep.RxGainSweep = sweep.StartSweep = true;   // what its check box and Start button set
+                try { Play(view, () => view.dataRxResults1.RX2Gain_value < 253); }
+                finally { sweep.StartSweep = false; }
+                // Rx1 and Rx2 share the sweep's gain: 254, 253, 252, ... read back from the board.
+                Assert.InRange(view.dataRxResults1.RX1Gain_value, view.dataRxResults1.Rx1GainMin, 252);
             });
         }
     }
