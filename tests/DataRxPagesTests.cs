@@ -73,13 +73,13 @@ namespace Tests
             timer.Start();
         }
 
-        // Plays (then runs `playing`) until `done`, then stops as the Stop button does.
+        // Plays (then runs `playing`) until `done`, then stops as the Stop button does: the capture loop ends.
         static void Play(DataRxPages view, Func<bool> done, Action playing = null)
         {
             Click(view, "toolStripPlay_Click");
             playing?.Invoke();
             try { Pump(done); }
-            finally { Click(view, "toolStripStop_MouseUp", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)); Pump(() => Field<ToolStripButton>(view, "toolStripPlay").Enabled); }
+            finally { Click(view, "toolStripStop_MouseUp", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)); Pump(() => Field<bool>(view, "bRxThreadNotRunning")); }
         }
 
         [Fact]

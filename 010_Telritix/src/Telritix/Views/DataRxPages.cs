@@ -1299,9 +1299,9 @@ namespace Telritix.Views
         // Method to stop plotting and clearing the graphs
         private void stopPlotting()
         {
-            // Stops the sweep worker and marks the page stopped. It powers the Rx channels down
-            // and disables the data paths. The button changes go through Invoke because the
-            // capture thread also calls this method.
+            // Stops the sweep worker and the capture loop and marks the page stopped. It powers
+            // the Rx channels down and disables the data paths. The button changes go through
+            // Invoke because the capture thread also calls this method.
             if (rxSweepDialogBox.StartSweep == true)
             {
                 if (rxThread != null)
@@ -1311,6 +1311,7 @@ namespace Telritix.Views
             }
             if (mWorkerThread != null)
             {
+                StopSignalPlotting();
                 mWorkerThread = null;
             }
             mStopThread = true;
