@@ -40,8 +40,7 @@ namespace CIFR_Tool
         }
 
         /// <summary>
-        /// Keyed by view name. tabMain_SelectedIndexChanged also reads entries by position, so
-        /// entries must not be removed or reordered.
+        /// Keyed by view name.
         /// </summary>
         private Dictionary<string, Views> m_viewsTabs;
         private ViewsMEFHandler m_views = null;
@@ -625,11 +624,8 @@ namespace CIFR_Tool
 
             if (tabMain.SelectedTab.Text == "Receive Data")
             {
-                // Position 2 of m_viewsTabs is taken to be the Receive Data entry, as 3 is
-                // Transmit Data, 4 is ObsRx Data and 5 is TDD/FDD Switching. These positions
-                // follow the order the entries were added: Config, Iron Python Script, then the
-                // new names from ViewModeNames. Reordering that list breaks these lookups.
-                Views views = m_viewsTabs.Values.ElementAt(2);
+                // The data tab's entry, by its name.
+                Views views = m_viewsTabs["Receive Data"];
                 // A data tab stays disabled until the device is programmed. Once the device is
                 // programmed and the board is connected, the tab is re-enabled on every visit.
                 if (!TaliseVariables.DeviceProgrammed)
@@ -650,7 +646,7 @@ namespace CIFR_Tool
             }
             else if (tabMain.SelectedTab.Text == "Transmit Data")
             {
-                Views views = m_viewsTabs.Values.ElementAt(3);
+                Views views = m_viewsTabs["Transmit Data"];
                 if (!TaliseVariables.DeviceProgrammed)
                 {
                     views.m_pages.Enabled = false;
@@ -666,7 +662,7 @@ namespace CIFR_Tool
             }
             else if (tabMain.SelectedTab.Text == "ObsRx Data")
             {
-                Views views = m_viewsTabs.Values.ElementAt(4);
+                Views views = m_viewsTabs["ObsRx Data"];
                 if (!TaliseVariables.DeviceProgrammed)
                 {
                     views.m_pages.Enabled = false;
@@ -688,7 +684,7 @@ namespace CIFR_Tool
                 ViewsMEFHandler.Instance.GetViewFromTransceiverViews("Transmit Data").PausePlotting();
 
                 Views views = m_viewsTabs.Values.ElementAt(0);
-                views = m_viewsTabs.Values.ElementAt(5);
+                views = m_viewsTabs["TDD/FDD Switching"];
                 if (!TaliseVariables.DeviceProgrammed)
                     views.m_pages.Enabled = false;
                 if (TaliseVariables.DeviceProgrammed && Connected)
@@ -1701,7 +1697,7 @@ namespace CIFR_Tool
             dataObsPages = (DataObsPages)ViewsMEFHandler.Instance.GetViewFromTransceiverViews("ObsRx Data");
             DataObsResults dataObsResults;
             dataObsResults = dataObsPages.dataObsResults1;
-            dataObsResults.RFLOHz_value = Convert.ToDouble(value) ;
+            dataObsResults.RFLOHz_value = Convert.ToDouble(value) * 1e6;
 
         }
 
@@ -1723,7 +1719,7 @@ namespace CIFR_Tool
             dataObsPages = (DataObsPages)ViewsMEFHandler.Instance.GetViewFromTransceiverViews("ObsRx Data");
             DataObsResults dataObsResults;
             dataObsResults = dataObsPages.dataObsResults1;
-            dataObsResults.RFLOHz_value = Convert.ToDouble(value) ;
+            dataObsResults.RFLOHz_value = Convert.ToDouble(value) * 1e6;
         }
 
         private void talLoadCustomProfile_Click(object sender, EventArgs e)

@@ -105,6 +105,10 @@ namespace Telritix.Views
         {
             bool pass = RunSequence(PlaceHolder.UserInstruction.UserProgramDevice);
             taliseVariables.DeviceProgrammed = pass;
+            // The data views take up what was programmed: rates, RF LO, channels.
+            if (pass && mViews != null)
+                foreach (string view in new[] { "Receive Data", "Transmit Data", "ObsRx Data" })
+                    mViews.GetViewFromTransceiverViews(view)?.Update(this);
             return pass;
         }
 

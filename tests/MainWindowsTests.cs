@@ -1,0 +1,349 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using CIFR_Tool;
+using DorreRex;
+using Telritix.Generic;
+using Telritix.Views;
+using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
+
+namespace Tests
+{
+    /// <summary>
+    /// The main window as Program.Main builds it (splash thread, then MainWindows on an STA thread), driven
+    /// through its menu handlers in the order a user works: start, connect, program, the data tabs, … exit.
+    /// tests/run runs this class in its own process: the views are the program's, not other tests'.
+    /// </summary>
+    [Collection("board")]
+    [TestCaseOrderer("Tests.InOrder", "Tests")]
+    public class MainWindowsTests
+    {
+        static MainWindows win;
+        readonly BoardFixture board;
+
+        public MainWindowsTests(BoardFixture board)
+        {
+            this.board = board;
+            if (win != null) return;
+            new Thread(SplashScreenClass.ShowForm) { IsBackground = true }.Start();
+            var ready = new ManualResetEvent(false);
+            var ui = new Thread(() => { win = new MainWindows(); win.Show(); ready.Set(); Application.Run(); }) { IsBackground = true };
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            ready.WaitOne();
+        }
+
+        static void OnUi(Action a) { Exception e = null; win.Invoke((MethodInvoker)(() => { try { a(); } catch (Exception x) { e = x; } })); if (e != null) throw e; }
+        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        static ToolStripMenuItem Item(string name) => Field<ToolStripMenuItem>(win, name);
+        static void Click(object o, string handler, object sender = null, EventArgs e = null) =>
+            o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new[] { sender, e ?? EventArgs.Empty });
+        static ITransceiverInterface View(string name) => ViewsMEFHandler.Instance.GetViewFromTransceiverViews(name);
+        static ConfigPages Config => (ConfigPages)ViewsMEFHandler.Instance.GetViewFromConfigViews("Config");
+        static string[] Tabs => Field<TabControl>(win, "tabMain").TabPages.Cast<TabPage>().Select(p => p.Text).ToArray();
+        static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k)));
+
+        static void Pump(Func<bool> done)
+        {
+            for (int i = 0; i < 1500 && !done(); i++) { Application.DoEvents(); Thread.Sleep(20); }
+            Assert.True(done());
+        }
+
+        /// <summary>Answers the next modal dialog: `answer` gets it (a file dialog gets `file` and its Save/Open button).</summary>
+        static void Answer(Action<Form> answer = null, string file = null)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                if (dialog == null) return;
+                timer.Stop();
+                if (file == null) { answer(dialog); return; }
+                All(dialog).Single(c => c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                All(dialog).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+            };
+            timer.Start();
+        }
+
+        static void ConnectTo(int port)
+        {
+            Field<NumericUpDown>(Config, "nudPortNum").Value = port;
+            Field<TextBox>(Config, "tbIpAddress").Text = "127.0.0.1";
+            Item("connectToolStripMenuItem").PerformClick();
+        }
+
+        [Fact]
+        public void StartClosesTheSplashAndShowsConfigAndScriptTabs()
+        {
+            Pump(() => !Application.OpenForms.OfType<SplashScreenClass>().Any());
+            Assert.True(win.Initialized);
+            Assert.Equal(new[] { "Config", "Iron Python Script" }, Tabs);
+            Assert.False(Item("programToolStripMenuItem1").Enabled);
+        }
+
+        [Fact]
+        public void ConnectWhereNothingListensEntersScriptMode()
+        {
+            OnUi(() => ConnectTo(BoardFixture.FreePort()));
+            Assert.Equal(LanlaNex.DllScriptActions.LogOnly, LanlaNex.Instance.DllScriptAction);
+            Assert.Equal("Connect", Item("connectToolStripMenuItem").Text);
+            Assert.True(Item("pythonToolStripMenuItem").Enabled);
+            Assert.False(Item("programToolStripMenuItem1").Enabled);
+        }
+
+        [Fact]
+        public void ConnectIdentifiesTheBoardAndLoadsTheTabs()
+        {
+            OnUi(() => ConnectTo(board.Port));
+            Assert.Equal("Disconnect", Item("connectToolStripMenuItem").Text);
+            Assert.Equal(LanlaNex.DllScriptActions.LogExecute, LanlaNex.Instance.DllScriptAction);
+            Assert.Equal(new[] { "Config", "DPD", "Iron Python Script", "ObsRx Data", "Receive Data", "TDD/FDD Switching", "Transmit Data" }, Tabs.OrderBy(t => t));
+            Assert.True(Item("programToolStripMenuItem1").Enabled && Item("memoryDumpToolStripMenuItem").Enabled);
+        }
+
+        [Fact]
+        public void ProgramProgramsTheDevice()
+        {
+            OnUi(() => Item("programToolStripMenuItem1").PerformClick());
+            Assert.True(Variables.Instance.DeviceProgrammed);
+            Assert.Equal("Device programmed", Field<SolroVel.StatusMonitor>(win, "ucStatusMonitor").StatusMessage);
+        }
+
+        static TabPage Select(string tab)
+        {
+            TabControl tabs = Field<TabControl>(win, "tabMain");
+            tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == tab);
+            return tabs.SelectedTab;
+        }
+
+        static void RxPlay(DataRxPages rx) { Click(rx, "toolStripPlay_Click"); Pump(() => rx.zedGraphfreq.GraphPane.CurveList[0].Points.Count > 0); }
+        static void RxStop(DataRxPages rx)
+        {
+            Click(rx, "toolStripStop_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            Pump(() => Field<bool>(rx, "bRxThreadNotRunning"));
+        }
+
+        [Fact]
+        public void ReceiveDataCapturesWhatWasProgrammed()
+        {
+            OnUi(() =>
+            {
+                Assert.True(Select("Receive Data").Enabled);
+                var rx = (DataRxPages)View("Receive Data");
+                Assert.Equal(122.88, rx.dataRxResults1.Fs_Mhz_value, 2);
+                Assert.Equal((double)Convert.ToDecimal(Config.dgvFreqLO[1, 0].Value), rx.dataRxResults1.RFLOMhz_value);
+                rx.zedGraphfreq.GraphPane.CurveList[0].Clear();
+                Assert.Equal("", NewErrors(() => { RxPlay(rx); RxStop(rx); }));
+            });
+        }
+
+        [Fact]
+        public void TransmitDataTransmitsWhatWasProgrammed()
+        {
+            OnUi(() =>
+            {
+                Assert.True(Select("Transmit Data").Enabled);
+                var tx = (DataTxPages)View("Transmit Data");
+                ToolStripButton play = Field<ToolStripButton>(tx, "toolStripPlay"), stop = Field<ToolStripButton>(tx, "toolStripStop");
+                play.PerformClick();
+                Pump(() => stop.Enabled);
+                var rx = Talise.RxOrxChannel.RxOff;
+                var on = Talise.TxChannel.TxOff;
+                LanlaNex.Instance.Talise.GetRxTxEnable(ref rx, ref on);
+                Assert.Equal(Talise.TxChannel.Tx1Tx2, on);
+                stop.PerformClick();
+                Pump(() => play.Enabled);
+            });
+        }
+
+        [Fact]
+        public void ObsRxDataCapturesWhatWasProgrammed()
+        {
+            OnUi(() =>
+            {
+                Assert.True(Select("ObsRx Data").Enabled);
+                var obs = (DataObsPages)View("ObsRx Data");
+                ToolStripButton play = Field<ToolStripButton>(obs, "toolStripPlay"), stop = Field<ToolStripButton>(obs, "toolStripStop");
+                Assert.Equal("", NewErrors(() =>
+                {
+                    play.PerformClick();
+                    Pump(() => obs.zedGraphfreq.GraphPane.CurveList[0].Points.Count > 0 && obs.zedGraphfreq.GraphPane.CurveList[1].Points.Count > 0);
+                    typeof(ToolStripItem).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(stop, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                    Pump(() => play.Enabled && obs.ThreadRunningStatus());
+                }));
+            });
+        }
+
+        [Fact]
+        public void TabSwitchingPausesAndResumesThePlots()
+        {
+            OnUi(() =>
+            {
+                var rx = (DataRxPages)View("Receive Data");
+                var running = Field<ManualResetEvent>(rx, "plotPauseEvent");
+                Select("Receive Data");
+                RxPlay(rx);
+                try
+                {
+                    Select("Transmit Data");
+                    Assert.False(running.WaitOne(0));
+                    Select("Receive Data");
+                    Assert.True(running.WaitOne(0));
+                }
+                finally { RxStop(rx); }
+            });
+        }
+
+        [Fact]
+        public void RfLoOfTheReceiveGridReachesTheOtherGrids()
+        {
+            OnUi(() =>
+            {
+                var rx = ((DataRxPages)View("Receive Data")).dataRxResults1;
+                Field<DataGridViewCell>(rx, "nudRFLO").Value = 2500m;
+                rx.GetType().GetMethod("SetRxPLLFrequency", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(rx, null);
+                Assert.Equal(2500, Convert.ToDouble(Config.dgvFreqLO[1, 0].Value));
+                Assert.Equal(2500e6, ((DataTxPages)View("Transmit Data")).dataTxResults1.RFLOHz_value);
+                Assert.Equal(2500e6, ((DataObsPages)View("ObsRx Data")).dataObsResults1.RFLOHz_value);
+            });
+        }
+
+        [Fact]
+        public void CreateScriptWritesPythonMatlabAndC()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "cifr-mainwin")).FullName;
+            foreach (var job in new[] { ("pythonToolStripMenuItem", "init.py", "Link.hw.Connect"), ("matlabToolStripMenuItem", "init.m", "Link.Talise.InitClearProfiles()"), ("initcFilesToolStripMenuItem", "init.c", "taliseInit_t talInit") })
+            {
+                string file = Path.Combine(dir, job.Item2);
+                File.Delete(file);
+                OnUi(() => { Answer(file: file); Item(job.Item1).PerformClick(); });
+                Assert.Contains(job.Item3, File.ReadAllText(file));
+            }
+        }
+
+        [Fact]
+        public void SetupIsSavedAndLoadedBack()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "cifr-setup.xml");
+            File.Delete(file);
+            OnUi(() =>
+            {
+                Answer(file: file);
+                Item("saveGUISetup").PerformClick();
+                Config.dgvFreqLO[1, 0].Value = "3000";
+                Answer(file: file);
+                Item("loadGUISetup").PerformClick();
+                Assert.Equal(2500, Convert.ToDouble(Config.dgvFreqLO[1, 0].Value));
+            });
+        }
+
+        [Fact]
+        public void MemoryDumpWritesTheArmMemory()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "cifr-dump.bin");
+            File.Delete(file);
+            OnUi(() => { Answer(file: file); Item("memoryDumpToolStripMenuItem").PerformClick(); });
+            Assert.True(new FileInfo(file).Length > 0);
+        }
+
+        [Fact]
+        public void CustomProfileLoadsAndClears()
+        {
+            string profile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", "Profiles", "CustomProfile.txt");
+            OnUi(() =>
+            {
+                Answer(file: profile);
+                Item("talLoadCustomProfile").PerformClick();
+                Assert.True(Item("talClearCustomProfile").Enabled);
+                Assert.Equal("CustomProfile.txt", Field<Label>(Config, "lblProfile").Text);
+                Item("talClearCustomProfile").PerformClick();
+                Assert.False(Item("talClearCustomProfile").Enabled);
+                Assert.True(Item("talLoadCustomProfile").Enabled);
+            });
+        }
+
+        [Fact]
+        public void LogOptionsAboutAndHelpOpen()
+        {
+            OnUi(() =>
+            {
+                Item("toolStripMenuItem11").PerformClick();
+                Assert.True(Telritix.LogWindow.Log.Instance.Visible);
+                Telritix.LogWindow.Log.Instance.Hide();
+                foreach (string item in new[] { "optionsToolStripMenuItem1", "aboutToolStripMenuItem" })
+                {
+                    Form shown = null;
+                    Answer(d => { shown = d; ((Button)(d.CancelButton ?? d.AcceptButton)).PerformClick(); });
+                    Item(item).PerformClick();
+                    Assert.NotNull(shown);
+                }
+            });
+            // Help opens the .chm with hh.exe (Windows): here the click's exception reaches the message loop, which goes on.
+            win.BeginInvoke((MethodInvoker)(() => Item("helpFileToolStripMenuItem").PerformClick()));
+            win.BeginInvoke((MethodInvoker)(() => Item("dLLHelpFileToolStripMenuItem").PerformClick()));
+            OnUi(() => Assert.True(win.Visible));
+        }
+
+        [Fact]
+        public void RebootShutdownAndDisconnectReachTheBoard()
+        {
+            LanlaNex link = LanlaNex.Instance;
+            OnUi(() =>
+            {
+                link.SpiWrite(0x0301, 0x5A);
+                Answer(d => d.AcceptButton.PerformClick());
+                Item("rebootZynqPlatformToolStripMenuItem1").PerformClick();
+                Assert.Equal("Connect", Item("connectToolStripMenuItem").Text);
+                ConnectTo(board.Port);
+                Assert.Equal(0, link.SpiRead(0x0301));   // the board restarted
+
+                Answer(d => d.AcceptButton.PerformClick());
+                Item("shutdownZynqPlatformToolStripMenuItem1").PerformClick();
+                Assert.False(Item("programToolStripMenuItem1").Enabled);
+                ConnectTo(board.Port);
+
+                Item("connectToolStripMenuItem").PerformClick();
+                Assert.False(link.hw.Connected);
+                Assert.Equal("Connect", Item("connectToolStripMenuItem").Text);
+                ConnectTo(board.Port);
+            });
+            Assert.Contains("Link.FpgaTalise.ShutdownFpga", File.ReadAllText(Path.Combine(link.GetLogPath(), "apiLogs.log")));
+        }
+
+        [Fact]
+        public void ExitAsksWithTheShutdownDialogAndCloses()
+        {
+            Form asked = null;
+            OnUi(() =>
+            {
+                Answer(d => { asked = d; d.Controls.OfType<Button>().Single(b => b.Text == "Close GUI").PerformClick(); });
+                Item("toolStripMenuItem12").PerformClick();
+            });
+            Assert.IsType<SolroVel.Shutdown>(asked);
+            for (int i = 0; i < 100 && !win.IsDisposed; i++) Thread.Sleep(50);
+            Assert.True(win.IsDisposed);
+        }
+
+        /// <summary>What the GUI's error log gained while `job` ran.</summary>
+        static string NewErrors(Action job)
+        {
+            string log = Path.Combine(LanlaNex.Instance.GetLogPath(), "errorLogs.log");
+            long start = File.Exists(log) ? new FileInfo(log).Length : 0;
+            job();
+            using (var f = new FileStream(log, FileMode.OpenOrCreate, FileAccess.Read, FileShare.ReadWrite)) { f.Position = start; return new StreamReader(f).ReadToEnd(); }
+        }
+    }
+
+    /// <summary>Runs a class's tests in the order they are written.</summary>
+    public class InOrder : ITestCaseOrderer
+    {
+        public IEnumerable<T> OrderTestCases<T>(IEnumerable<T> cases) where T : ITestCase =>
+            cases.OrderBy(c => ((IReflectionMethodInfo)c.TestMethod.Method).MethodInfo.MetadataToken);
+    }
+}
