@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -14,7 +15,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>Update › Platform Files (011): Resources\SystemFiles.zip beside the program is unzipped,
-    /// checked, then copied over SSH to the Config view's IP.</summary>
+    /// checked and copied over SSH to the Config view's IP (OpenSSH on 127.0.0.1:22 stands in for the board's).</summary>
     [Collection("board")]
     public class PlatformFilesTests : IDisposable
     {
@@ -40,8 +41,7 @@ namespace Tests
             };
             timer.Start();
             Field<ToolStripMenuItem>(window, "connectToolStripMenuItem").PerformClick();
-            Console.WriteLine(string.Join("\n", shown.Select(m => "Connect said: " + m)));
-            shown.Clear();
+            shown.Clear();   // the connect's own messages are not this job's
             Assert.True(Field<ToolStripMenuItem>(window, "platformFilesToolStripMenuItem").Enabled);
         }
 
@@ -64,6 +64,36 @@ namespace Tests
             for (var t = Stopwatch.StartNew(); shown.Count == 0 && t.Elapsed.TotalSeconds < 60; Thread.Sleep(50))
                 Application.DoEvents();
             File.Delete(zip);
+        }
+
+        [Fact]
+        public void CopiesTheFourFilesToTheBoardAndRunsItsUpdateScript()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "cifr-sshd");
+            Directory.CreateDirectory(dir);
+            Directory.CreateDirectory("/run/sshd");
+            File.WriteAllText(Path.Combine(dir, "sshd_config"), "ListenAddress 127.0.0.1\nPort 22\nPidFile " + dir + "/sshd.pid\n" +
+                "HostKey /etc/ssh/ssh_host_ed25519_key\nHostKey /etc/ssh/ssh_host_rsa_key\nPasswordAuthentication yes\nUsePAM yes\n");
+            Process sshd = Process.Start(new ProcessStartInfo("/usr/sbin/sshd", "-D -e -f " + dir + "/sshd_config") { UseShellExecute = false });
+            try
+            {
+                for (int i = 0; i < 50 && !Listening(); i++) Thread.Sleep(100);
+                Assert.True(Listening(), "sshd did not start on 127.0.0.1:22");
+
+                string[] files = { "cmd_server", "BOOT.bin", "uImage", "devicetree.dtb" };
+                UpdatePlatformFiles(files);
+
+                Assert.StartsWith("File(s) Uploaded.", Assert.Single(shown));
+                foreach (string f in files)
+                    Assert.Equal(f + stamp, File.ReadAllText("/media/update/" + f));
+            }
+            finally { sshd.Kill(); }
+        }
+
+        static bool Listening()
+        {
+            try { using (new TcpClient("127.0.0.1", 22)) return true; }
+            catch (SocketException) { return false; }
         }
 
         [Fact]
