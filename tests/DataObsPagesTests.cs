@@ -1,14 +1,13 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using DorreRex;
 using Telritix.Generic;
 using Telritix.Views;
 using Xunit;
+using static Tests.Ui;
 using ZedGraph;
 
 namespace Tests
@@ -30,15 +29,7 @@ namespace Tests
             Variables.Instance.ObsSamplingRate = Fs;
             Variables.Instance.Obsch = 3;
             Variables.Instance.RxSyncStatus = true;
-            if (view == null)
-            {
-                var owner = new Form();
-                var panel = new Panel { Dock = DockStyle.Fill };
-                owner.Controls.Add(panel);
-                owner.Show();
-                Assert.True(ViewsMEFHandler.Instance.OpenView("ObsRx Data", owner, null, panel));
-                view = (DataObsPages)ViewsMEFHandler.Instance.GetTransceiverView("ObsRx Data");
-            }
+            if (view == null) view = OpenView<DataObsPages>("ObsRx Data");
             view.dataObsResults1.NumSmpls_value = 0.1;   // ms
             view.Update(view);
         }
@@ -48,21 +39,8 @@ namespace Tests
             if (Field<ToolStripButton>(view, "toolStripStop").Enabled) Stop();
         }
 
-        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         static IPointListEdit Curve(ZedGraphControl graph, int i) => (IPointListEdit)graph.GraphPane.CurveList[i].Points;
         static PointPair[] Points(IPointList p) => Enumerable.Range(0, p.Count).Select(k => p[k]).ToArray();
-        static System.Collections.Generic.IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => All(x).Prepend(x));
-
-        static void WaitFor(Func<bool> done)
-        {
-            var clock = Stopwatch.StartNew();
-            while (!done())
-            {
-                Assert.True(clock.Elapsed.TotalSeconds < 60, "timed out");
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-        }
 
         // Play, then wait until the worker has drawn both spectra.
         static void Play()

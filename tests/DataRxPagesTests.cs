@@ -10,6 +10,7 @@ using Telritix.AxisParam;
 using Telritix.Generic;
 using Telritix.Views;
 using Xunit;
+using static Tests.Ui;
 using ZedGraph;
 
 namespace Tests
@@ -48,16 +49,10 @@ namespace Tests
             return view;
         }
 
-        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         static void Click(object o, string handler, EventArgs e = null) => o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, e ?? EventArgs.Empty });
 
         static string Stat(Statistics s, int row) => (string)Field<DataGridView>(s, "dgvStatisticsData").Rows[row].Cells[1].Value;
 
-        static void Pump(Func<bool> done)
-        {
-            for (int i = 0; i < 1500 && !done(); i++) { Application.DoEvents(); Thread.Sleep(20); }
-            Assert.True(done());
-        }
 
         // Answers the next modal dialog: `answer` fills it, then its accept button is pressed.
         static void Answer(Action<Form> answer)
@@ -78,8 +73,8 @@ namespace Tests
         {
             Click(view, "toolStripPlay_Click");
             playing?.Invoke();
-            try { Pump(done); }
-            finally { Click(view, "toolStripStop_MouseUp", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)); Pump(() => Field<bool>(view, "bRxThreadNotRunning")); }
+            try { WaitFor(done); }
+            finally { Click(view, "toolStripStop_MouseUp", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)); WaitFor(() => Field<bool>(view, "bRxThreadNotRunning")); }
         }
 
         [Fact]

@@ -1,15 +1,13 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Numerics;
-using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using DorreRex;
 using Telritix.Generic;
 using Telritix.Views;
 using Xunit;
+using static Tests.Ui;
 
 namespace Tests
 {
@@ -28,13 +26,7 @@ namespace Tests
             Variables.Instance.TxSamplingRate = Fs;
             Variables.Instance.Txch = 1;
             Variables.Instance.TxSyncStatus = true;
-            if (view != null) return;
-            var owner = new Form();
-            var panel = new Panel { Dock = DockStyle.Fill };
-            owner.Controls.Add(panel);
-            owner.Show();
-            Assert.True(ViewsMEFHandler.Instance.OpenView("Transmit Data", owner, null, panel));
-            view = (DataTxPages)ViewsMEFHandler.Instance.GetTransceiverView("Transmit Data");
+            if (view == null) view = OpenView<DataTxPages>("Transmit Data");
         }
 
         public void Dispose()
@@ -42,20 +34,7 @@ namespace Tests
             if (Button("toolStripStop").Enabled) Button("toolStripStop").PerformClick();
         }
 
-        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        static System.Collections.Generic.IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => All(x).Prepend(x));
         static ToolStripButton Button(string name) => Field<ToolStripButton>(view, name);
-
-        static void WaitFor(Func<bool> done)
-        {
-            var clock = Stopwatch.StartNew();
-            while (!done())
-            {
-                Assert.True(clock.Elapsed.TotalSeconds < 60, "timed out");
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-        }
 
         // Play, then wait until the worker has written the board and drawn (it enables Stop).
         static void Play()

@@ -10,6 +10,7 @@ using DorreRex;
 using Telritix.Generic;
 using Telritix.Views;
 using Xunit;
+using static Tests.Ui;
 using Xunit.Abstractions;
 using Xunit.Sdk;
 
@@ -40,20 +41,13 @@ namespace Tests
         }
 
         static void OnUi(Action a) { Exception e = null; win.Invoke((MethodInvoker)(() => { try { a(); } catch (Exception x) { e = x; } })); if (e != null) throw e; }
-        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         static ToolStripMenuItem Item(string name) => Field<ToolStripMenuItem>(win, name);
         static void Click(object o, string handler, object sender = null, EventArgs e = null) =>
             o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new[] { sender, e ?? EventArgs.Empty });
         static ITransceiverInterface View(string name) => ViewsMEFHandler.Instance.GetViewFromTransceiverViews(name);
         static ConfigPages Config => (ConfigPages)ViewsMEFHandler.Instance.GetViewFromConfigViews("Config");
         static string[] Tabs => Field<TabControl>(win, "tabMain").TabPages.Cast<TabPage>().Select(p => p.Text).ToArray();
-        static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k)));
 
-        static void Pump(Func<bool> done)
-        {
-            for (int i = 0; i < 1500 && !done(); i++) { Application.DoEvents(); Thread.Sleep(20); }
-            Assert.True(done());
-        }
 
         /// <summary>Answers the next modal dialog: `answer` gets it (a file dialog gets `file` and its Save/Open button).</summary>
         static void Answer(Action<Form> answer = null, string file = null)
@@ -81,7 +75,7 @@ namespace Tests
         [Fact]
         public void StartClosesTheSplashAndShowsConfigAndScriptTabs()
         {
-            Pump(() => !Application.OpenForms.OfType<SplashScreenClass>().Any());
+            WaitFor(() => !Application.OpenForms.OfType<SplashScreenClass>().Any());
             Assert.True(win.Initialized);
             Assert.Equal(new[] { "Config", "Iron Python Script" }, Tabs);
             Assert.False(Item("programToolStripMenuItem1").Enabled);
@@ -122,11 +116,11 @@ namespace Tests
             return tabs.SelectedTab;
         }
 
-        static void RxPlay(DataRxPages rx) { Click(rx, "toolStripPlay_Click"); Pump(() => rx.zedGraphfreq.GraphPane.CurveList[0].Points.Count > 0); }
+        static void RxPlay(DataRxPages rx) { Click(rx, "toolStripPlay_Click"); WaitFor(() => rx.zedGraphfreq.GraphPane.CurveList[0].Points.Count > 0); }
         static void RxStop(DataRxPages rx)
         {
             Click(rx, "toolStripStop_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-            Pump(() => Field<bool>(rx, "bRxThreadNotRunning"));
+            WaitFor(() => Field<bool>(rx, "bRxThreadNotRunning"));
         }
 
         [Fact]
@@ -152,13 +146,13 @@ namespace Tests
                 var tx = (DataTxPages)View("Transmit Data");
                 ToolStripButton play = Field<ToolStripButton>(tx, "toolStripPlay"), stop = Field<ToolStripButton>(tx, "toolStripStop");
                 play.PerformClick();
-                Pump(() => stop.Enabled);
+                WaitFor(() => stop.Enabled);
                 var rx = Talise.RxOrxChannel.RxOff;
                 var on = Talise.TxChannel.TxOff;
                 LanlaNex.Instance.Talise.GetRxTxEnable(ref rx, ref on);
                 Assert.Equal(Talise.TxChannel.Tx1Tx2, on);
                 stop.PerformClick();
-                Pump(() => play.Enabled);
+                WaitFor(() => play.Enabled);
             });
         }
 
@@ -173,9 +167,9 @@ namespace Tests
                 Assert.Equal("", NewErrors(() =>
                 {
                     play.PerformClick();
-                    Pump(() => obs.zedGraphfreq.GraphPane.CurveList[0].Points.Count > 0 && obs.zedGraphfreq.GraphPane.CurveList[1].Points.Count > 0);
+                    WaitFor(() => obs.zedGraphfreq.GraphPane.CurveList[0].Points.Count > 0 && obs.zedGraphfreq.GraphPane.CurveList[1].Points.Count > 0);
                     typeof(ToolStripItem).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(stop, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
-                    Pump(() => play.Enabled && obs.ThreadRunningStatus());
+                    WaitFor(() => play.Enabled && obs.ThreadRunningStatus());
                 }));
             });
         }

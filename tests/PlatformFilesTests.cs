@@ -5,12 +5,12 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using CIFR_Tool;
 using Telritix.Views;
 using Xunit;
+using static Tests.Ui;
 
 namespace Tests
 {
@@ -47,8 +47,6 @@ namespace Tests
 
         public void Dispose() => timer.Dispose();
 
-        static T Field<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 
         /// <summary>Puts a zip of these files, in the SystemFiles folder UnZip expects, beside the program
         /// and runs the menu command until it shows a message.</summary>
@@ -61,8 +59,7 @@ namespace Tests
                     using (var w = new StreamWriter(z.CreateEntry("SystemFiles/" + name).Open())) w.Write(name + stamp);
 
             Field<ToolStripMenuItem>(window, "platformFilesToolStripMenuItem").PerformClick();
-            for (var t = Stopwatch.StartNew(); shown.Count == 0 && t.Elapsed.TotalSeconds < 60; Thread.Sleep(50))
-                Application.DoEvents();
+            WaitFor(() => shown.Count > 0);
             File.Delete(zip);
         }
 

@@ -1,11 +1,11 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using IronPythonWindow;
 using Telritix.Views;
 using Xunit;
+using static Tests.Ui;
 
 namespace Tests
 {
@@ -27,8 +27,6 @@ namespace Tests
             tabs = All(window).OfType<TabControl>().Single();
         }
 
-        static IEnumerable<Control> All(Control c) =>
-            c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k)));
 
         void Click(string text) =>
             All(window).OfType<MenuStrip>().Single().Items.OfType<ToolStripMenuItem>()

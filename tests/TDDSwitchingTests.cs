@@ -1,13 +1,13 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using DorreRex;
 using Telritix.Generic;
 using Telritix.Views;
 using Xunit;
+using static Tests.Ui;
 
 namespace Tests
 {
@@ -26,19 +26,11 @@ namespace Tests
             Variables.Instance.DeviceClock_KHz = 245760;
             Variables.Instance.Obsch = 1;
             Variables.Instance.TxDataProgrammed = true;
-            if (view != null) return;
-            var owner = new Form();
-            var panel = new Panel { Dock = DockStyle.Fill };
-            owner.Controls.Add(panel);
-            owner.Show();
-            Assert.True(ViewsMEFHandler.Instance.OpenView(TDDSwitching.m_viewName, owner, null, panel));
-            view = (TDDSwitching)ViewsMEFHandler.Instance.GetTransceiverView(TDDSwitching.m_viewName);
+            if (view == null) view = OpenView<TDDSwitching>(TDDSwitching.m_viewName);
         }
 
-        static T Field<T>(string name) => (T)typeof(TDDSwitching).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
-        static DataGridView Grid => Field<DataGridView>("dgvTDDSettings");
-        static Button Enable => Field<Button>("btnEnable");
-        static System.Collections.Generic.IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => All(x).Prepend(x));
+        static DataGridView Grid => Field<DataGridView>(view, "dgvTDDSettings");
+        static Button Enable => Field<Button>(view, "btnEnable");
 
         /// <summary>Answers the next file dialog with this file, then any message box with its first button.</summary>
         static void Answer(string file)
@@ -77,7 +69,7 @@ namespace Tests
             Grid[1, 0].Value = DgvData.TDD_PresetProfiles[1];
             Assert.Equal(5000, Grid[1, 1].Value);
             Assert.Equal(4900, Grid[2, (int)DgvData.dgvRows.Tx1Second].Value);
-            Series tx1 = Field<Chart>("TDDChart").Series["1"];
+            Series tx1 = Field<Chart>(view, "TDDChart").Series["1"];
             Assert.Equal(new[] { 0.0, 1500, 4000, 4900 }, tx1.Points.SelectMany(p => p.YValues));
         }
 
@@ -126,13 +118,13 @@ namespace Tests
             string file = Path.Combine(Path.GetTempPath(), "tdd" + Guid.NewGuid().ToString("N") + ".txt");
             Grid[1, 0].Value = DgvData.TDD_PresetProfiles[2];
             Answer(file);
-            Field<Button>("btnSave").PerformClick();
+            Field<Button>(view, "btnSave").PerformClick();
             Assert.StartsWith("TDD ConfigFile", File.ReadAllText(file));
 
             Grid[1, 0].Value = DgvData.TDD_PresetProfiles[0];
             Assert.Equal(10000, Grid[1, 1].Value);
             Answer(file);
-            Field<Button>("btnLoad").PerformClick();
+            Field<Button>(view, "btnLoad").PerformClick();
             Assert.Equal(DgvData.TDD_PresetProfiles[2], Grid[1, 0].Value);
             Assert.Equal(4900, Grid[2, (int)DgvData.dgvRows.Tx1].Value);
             Assert.Equal(5000, Grid[1, (int)DgvData.dgvRows.Rx1].Value);

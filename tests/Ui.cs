@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Telritix.Views;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>What the view and window tests share (used as <c>using static Tests.Ui</c>).</summary>
+    static class Ui
+    {
+        public static T Field<T>(object o, string name) =>
+            (T)o.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
+        /// <summary>Every control under c, each before its own children.</summary>
+        public static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => All(x).Prepend(x));
+
+        /// <summary>Runs the UI thread's messages until done, for at most a minute.</summary>
+        public static void WaitFor(Func<bool> done)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(clock.Elapsed.TotalSeconds < 60, "timed out");
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>Opens a transceiver view in a panel of a form of its own, as the main window opens it in a tab.</summary>
+        public static T OpenView<T>(string name)
+        {
+            var owner = new Form();
+            var panel = new Panel { Dock = DockStyle.Fill };
+            owner.Controls.Add(panel);
+            owner.Show();
+            Assert.True(ViewsMEFHandler.Instance.OpenView(name, owner, null, panel));
+            return (T)(object)ViewsMEFHandler.Instance.GetTransceiverView(name);
+        }
+    }
+}
