@@ -3379,8 +3379,6 @@ namespace Telritix.Views
                             // without ".txt" makes IndexOf return -1, Insert then throws, and the
                             // exception is logged below.
                             int length = saveFileDialog1.FileName.IndexOf(".txt");
-                            bRxTxViewInterfaceSaveOptionRx1 = true;
-                            bRxTxViewInterfaceSaveOptionRx2 = true;
                             if (cbOrx1.Checked)
                             {
                                 // A name that already ends in "_Orx1.txt" is kept as chosen.
@@ -3399,20 +3397,25 @@ namespace Telritix.Views
                                     rx2SaveDataFile = saveFileDialog1.FileName;
                                 rx2writer = new StreamWriter(rx2SaveDataFile);
                             }
+                            // The flags go up once the writers are open: the capture thread writes
+                            // as soon as it sees them, and a closed writer from an earlier save
+                            // would leave the new file empty.
+                            bRxTxViewInterfaceSaveOptionRx1 = true;
+                            bRxTxViewInterfaceSaveOptionRx2 = true;
                         }
                         else
                         {
                             if (cbOrx1.Checked)
                             {
                                 rx1SaveDataFile = saveFileDialog1.FileName;
-                                bRxTxViewInterfaceSaveOptionRx1 = true;
                                 rx1writer = new StreamWriter(rx1SaveDataFile);
+                                bRxTxViewInterfaceSaveOptionRx1 = true;
                             }
                             else if (cbOrx2.Checked)
                             {
                                 rx2SaveDataFile = saveFileDialog1.FileName;
-                                bRxTxViewInterfaceSaveOptionRx2 = true;
                                 rx2writer = new StreamWriter(rx2SaveDataFile);
+                                bRxTxViewInterfaceSaveOptionRx2 = true;
                             }
                         }
                     }

@@ -3490,8 +3490,6 @@ namespace Telritix.Views
                             // ".txt", so "cap.txt" becomes "cap_Rx1.txt" and "cap_Rx2.txt". A name
                             // without ".txt" gives −1, and Insert throws; the catch below logs it.
                             int i = saveFileDialog1.FileName.IndexOf(".txt");
-                            bRxTxViewInterfaceSaveOptionRx1 = true;
-                            bRxTxViewInterfaceSaveOptionRx2 = true;
                             if (cbRX1.Checked == true)
                             {
                                 if (saveFileDialog1.FileName.EndsWith("_Rx1.txt") == false)
@@ -3508,6 +3506,11 @@ namespace Telritix.Views
                                     rx2SaveDataFile = saveFileDialog1.FileName;
                                 rx2writer = new StreamWriter((rx2SaveDataFile));
                             }
+                            // The flags go up once the writers are open: the capture thread writes
+                            // as soon as it sees them, and a closed writer from an earlier save
+                            // would leave the new file empty.
+                            bRxTxViewInterfaceSaveOptionRx1 = true;
+                            bRxTxViewInterfaceSaveOptionRx2 = true;
                         }
                         else
                         {
@@ -3515,14 +3518,14 @@ namespace Telritix.Views
                             if (cbRX1.Checked == true)
                             {
                                 rx1SaveDataFile = saveFileDialog1.FileName;
-                                bRxTxViewInterfaceSaveOptionRx1 = true;
                                 rx1writer = new StreamWriter((rx1SaveDataFile));
+                                bRxTxViewInterfaceSaveOptionRx1 = true;
                             }
                             else if (cbRX2.Checked == true)
                             {
                                 rx2SaveDataFile = saveFileDialog1.FileName;
-                                bRxTxViewInterfaceSaveOptionRx2 = true;
                                 rx2writer = new StreamWriter((rx2SaveDataFile));
+                                bRxTxViewInterfaceSaveOptionRx2 = true;
                             }
                         }
                     }
