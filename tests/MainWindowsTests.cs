@@ -10,9 +10,9 @@ using DorreRex;
 using Telritix.Generic;
 using Telritix.Views;
 using Xunit;
-using static Tests.Ui;
 using Xunit.Abstractions;
 using Xunit.Sdk;
+using static Tests.Ui;
 
 namespace Tests
 {
@@ -47,23 +47,6 @@ namespace Tests
         static ITransceiverInterface View(string name) => ViewsMEFHandler.Instance.GetViewFromTransceiverViews(name);
         static ConfigPages Config => (ConfigPages)ViewsMEFHandler.Instance.GetViewFromConfigViews("Config");
         static string[] Tabs => Field<TabControl>(win, "tabMain").TabPages.Cast<TabPage>().Select(p => p.Text).ToArray();
-
-
-        /// <summary>Answers the next modal dialog: `answer` gets it (a file dialog gets `file` and its Save/Open button).</summary>
-        static void Answer(Action<Form> answer = null, string file = null)
-        {
-            var timer = new System.Windows.Forms.Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
-                if (dialog == null) return;
-                timer.Stop();
-                if (file == null) { answer(dialog); return; }
-                All(dialog).Single(c => c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-                All(dialog).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
-            };
-            timer.Start();
-        }
 
         static void ConnectTo(int port)
         {
@@ -216,7 +199,7 @@ namespace Tests
             {
                 string file = Path.Combine(dir, job.Item2);
                 File.Delete(file);
-                OnUi(() => { Answer(file: file); Item(job.Item1).PerformClick(); });
+                OnUi(() => { Answer(file); Item(job.Item1).PerformClick(); });
                 Assert.Contains(job.Item3, File.ReadAllText(file));
             }
         }
@@ -228,10 +211,10 @@ namespace Tests
             File.Delete(file);
             OnUi(() =>
             {
-                Answer(file: file);
+                Answer(file);
                 Item("saveGUISetup").PerformClick();
                 Config.dgvFreqLO[1, 0].Value = "3000";
-                Answer(file: file);
+                Answer(file);
                 Item("loadGUISetup").PerformClick();
                 Assert.Equal(2500, Convert.ToDouble(Config.dgvFreqLO[1, 0].Value));
             });
@@ -242,7 +225,7 @@ namespace Tests
         {
             string file = Path.Combine(Path.GetTempPath(), "cifr-dump.bin");
             File.Delete(file);
-            OnUi(() => { Answer(file: file); Item("memoryDumpToolStripMenuItem").PerformClick(); });
+            OnUi(() => { Answer(file); Item("memoryDumpToolStripMenuItem").PerformClick(); });
             Assert.True(new FileInfo(file).Length > 0);
         }
 
@@ -252,7 +235,7 @@ namespace Tests
             string profile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", "Profiles", "CustomProfile.txt");
             OnUi(() =>
             {
-                Answer(file: profile);
+                Answer(profile);
                 Item("talLoadCustomProfile").PerformClick();
                 Assert.True(Item("talClearCustomProfile").Enabled);
                 Assert.Equal("CustomProfile.txt", Field<Label>(Config, "lblProfile").Text);

@@ -47,7 +47,6 @@ namespace Tests
 
         public void Dispose() => timer.Dispose();
 
-
         /// <summary>Puts a zip of these files, in the SystemFiles folder UnZip expects, beside the program
         /// and runs the menu command until it shows a message.</summary>
         void UpdatePlatformFiles(params string[] names)

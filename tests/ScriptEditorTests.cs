@@ -27,27 +27,11 @@ namespace Tests
             tabs = All(window).OfType<TabControl>().Single();
         }
 
-
         void Click(string text) =>
             All(window).OfType<MenuStrip>().Single().Items.OfType<ToolStripMenuItem>()
                 .SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Text == text).PerformClick();
 
         NewInputWindow.InputWindow Tab => ((ExtendedTabPage)tabs.SelectedTab).UserControl;
-
-        /// <summary>Answers the next file dialog (Mono's own form) with this file.</summary>
-        static void Answer(string file)
-        {
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
-                if (dialog == null) return;
-                timer.Stop();
-                All(dialog).Single(c => c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-                All(dialog).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
-            };
-            timer.Start();
-        }
 
         [Fact]
         public void NewFillsTheTemplateAndRunTalksToTheBoard()

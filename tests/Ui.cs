@@ -31,6 +31,27 @@ namespace Tests
             }
         }
 
+        /// <summary>Answers the next modal dialog, from a timer on this thread: `answer` gets it.</summary>
+        public static void Answer(Action<Form> answer)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                if (dialog == null) return;
+                timer.Stop();
+                answer(dialog);
+            };
+            timer.Start();
+        }
+
+        /// <summary>Answers the next (Mono) file dialog with this file and its Save or Open button.</summary>
+        public static void Answer(string file) => Answer(dialog =>
+        {
+            All(dialog).Single(c => c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+            All(dialog).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+        });
+
         /// <summary>Opens a transceiver view in a panel of a form of its own, as the main window opens it in a tab.</summary>
         public static T OpenView<T>(string name)
         {
