@@ -17,19 +17,29 @@ namespace Tests
 {
     /// <summary>The Receive Data view, opened as ViewsMEFHandler.OpenView opens it, on the board stand-in.</summary>
     [Collection("board")]
-    public class DataRxPagesTests
+    public class DataRxPagesTests : IClassFixture<DataRxPagesTests.UiThread>
     {
         static Form host;   // the main window's stand-in, on its own UI thread
+
+        /// <summary>Runs the host's messages while the class runs, then ends: Mono's X11 code crashes when two
+        /// threads take messages at once, and the other view tests take theirs on the test thread.</summary>
+        public sealed class UiThread : IDisposable
+        {
+            public UiThread()
+            {
+                var ready = new ManualResetEvent(false);
+                var ui = new Thread(() => { host = new Form(); host.Controls.Add(new Panel { Dock = DockStyle.Fill }); host.Show(); ready.Set(); Application.Run(); }) { IsBackground = true };
+                ui.SetApartmentState(ApartmentState.STA);
+                ui.Start();
+                ready.WaitOne();
+            }
+
+            public void Dispose() => host.Invoke((MethodInvoker)Application.ExitThread);
+        }
 
         public DataRxPagesTests(BoardFixture board)
         {
             if (!LanlaNex.Instance.hw.Connected) board.Connect();
-            if (host != null) return;
-            var ready = new ManualResetEvent(false);
-            var ui = new Thread(() => { host = new Form(); host.Controls.Add(new Panel { Dock = DockStyle.Fill }); host.Show(); ready.Set(); Application.Run(); }) { IsBackground = true };
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-            ready.WaitOne();
         }
 
         static void OnUi(Action<DataRxPages> test) { Exception e = null; host.Invoke((MethodInvoker)(() => { try { test(View()); } catch (Exception x) { e = x; } })); if (e != null) throw e; }
@@ -52,7 +62,6 @@ namespace Tests
         static void Click(object o, string handler, EventArgs e = null) => o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, e ?? EventArgs.Empty });
 
         static string Stat(Statistics s, int row) => (string)Field<DataGridView>(s, "dgvStatisticsData").Rows[row].Cells[1].Value;
-
 
         // Answers the next modal dialog: `answer` fills it, then its accept button is pressed.
         static void Answer(Action<Form> answer)
