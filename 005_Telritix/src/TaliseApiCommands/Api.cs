@@ -1653,7 +1653,11 @@ namespace TaliseApiCommands
             TaliseRxDataFormat rxDataFormatter = new TaliseRxDataFormat();
             try
             {
-                link.Talise.GetRxDataFormat(ref rxDataFormatter);
+                // The capture loop calls it while the gain sweep's worker sets gains: it holds the board like those calls.
+                lock (apiLock)
+                {
+                    link.Talise.GetRxDataFormat(ref rxDataFormatter);
+                }
             }
             catch (Exception e)
             {
@@ -1666,7 +1670,11 @@ namespace TaliseApiCommands
             List<double[]> scaledData = new List<double[]>();
             try
             {
-                scaledData = link.ScaleRxCaptureData(YData);
+                // It reads the data format from the board too.
+                lock (apiLock)
+                {
+                    scaledData = link.ScaleRxCaptureData(YData);
+                }
             }
             catch (Exception e)
             {
