@@ -64,7 +64,8 @@ namespace Tests
         {
             var rx = Talise.RxOrxChannel.RxOff;
             var tx = Talise.TxChannel.TxOff;
-            link.Talise.GetRxTxEnable(ref rx, ref tx);
+            lock (TaliseApiCommands.Api.Instance.apiLock)   // the view's capture thread queries the board too
+                link.Talise.GetRxTxEnable(ref rx, ref tx);
             return rx;
         }
 

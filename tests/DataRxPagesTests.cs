@@ -63,20 +63,6 @@ namespace Tests
 
         static string Stat(Statistics s, int row) => (string)Field<DataGridView>(s, "dgvStatisticsData").Rows[row].Cells[1].Value;
 
-        // Answers the next modal dialog: `answer` fills it, then its accept button is pressed.
-        static void Answer(Action<Form> answer)
-        {
-            var timer = new System.Windows.Forms.Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                timer.Stop();
-                Form dialog = Application.OpenForms.Cast<Form>().Last();
-                answer(dialog);
-                ((IButtonControl)dialog.AcceptButton).PerformClick();
-            };
-            timer.Start();
-        }
-
         // Plays (then runs `playing`) until `done`, then stops as the Stop button does: the capture loop ends.
         static void Play(DataRxPages view, Func<bool> done, Action playing = null)
         {
@@ -128,8 +114,10 @@ namespace Tests
             File.Delete(rx2);
             OnUi(view =>
             {
-                Answer(dialog => Controls(dialog).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file);
-                Play(view, () => File.Exists(rx2) && !Field<bool>(view, "bRxTxViewInterfaceSaveOptionRx2"), () => Click(view, "SaveButton"));
+                Answer(file);
+                // a pass may write Rx2 before Rx1: each flag drops once its file is written
+                Play(view, () => File.Exists(rx2) && !Field<bool>(view, "bRxTxViewInterfaceSaveOptionRx1") && !Field<bool>(view, "bRxTxViewInterfaceSaveOptionRx2"),
+                    () => Click(view, "SaveButton"));
             });
             foreach (string saved in new[] { rx1, rx2 })
             {
@@ -141,15 +129,13 @@ namespace Tests
             }
         }
 
-        static System.Collections.Generic.IEnumerable<Control> Controls(Control c) => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(Controls(k)));
-
         [Fact]
         public void AxisDialogSetsThePlotRange()
         {
             OnUi(view =>
             {
                 GraphPane pane = view.zedGraphfreq.GraphPane;
-                Answer(dialog => { ((AxisParamForm)dialog).nudMinValue.Value = -120; ((AxisParamForm)dialog).nudMaxValue.Value = -20; });
+                Answer(dialog => { var axis = (AxisParamForm)dialog; axis.nudMinValue.Value = -120; axis.nudMaxValue.Value = -20; ((IButtonControl)axis.AcceptButton).PerformClick(); });
                 // A click left of the chart, on the dBFS axis.
                 var click = new MouseEventArgs(MouseButtons.Left, 1, (int)pane.Chart.Rect.Left - 10, (int)(pane.Chart.Rect.Top + pane.Chart.Rect.Height / 2), 0);
                 typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view.zedGraphfreq, new object[] { click });
