@@ -32,12 +32,14 @@ namespace Tests
             return vm;
         }
 
-        static double Level(short[] i, short[] q, int bin) // |DFT of I + jQ at bin| / N
+        static double Level(short[] i, short[] q, int bin) { return Bin(i, q, bin).Magnitude; }
+
+        static Complex Bin(short[] i, short[] q, int bin) // DFT of I + jQ at bin / N
         {
             Complex sum = 0;
             for (int n = 0; n < i.Length; n++)
                 sum += new Complex(i[n], q[n]) * Complex.FromPolarCoordinates(1, -2 * Math.PI * bin * (long)n / i.Length);
-            return sum.Magnitude / i.Length;
+            return sum / i.Length;
         }
 
         static string Generate(TRxEnums.FileOptionEnum option)
@@ -64,6 +66,21 @@ namespace Tests
             Assert.InRange(Level(iq[1].IArray, iq[1].QArray, 2000) / full, 0.313, 0.319);
             Assert.InRange(Level(iq[1].IArray, iq[1].QArray, 46152) / full, 0.098, 0.102);
             Assert.True(Level(iq[1].IArray, iq[1].QArray, 1000) < 5);
+        }
+
+        [Fact]
+        public void PhaseTurnsTheTone()
+        {
+            var vm = Vm(1);
+            var g = vm.GenTones[0];
+            g.NumTones = 1; g.Freq1 = 10; g.Amp1 = -6;
+            vm.GenTonesSaveClicked();
+            var at0 = ToneGeneratorVM.IQPoint[0];
+            g.Phase1 = 45;
+            vm.GenTonesSaveClicked();
+            var at45 = ToneGeneratorVM.IQPoint[0];
+            var turn = Bin(at45.IArray, at45.QArray, 1000) / Bin(at0.IArray, at0.QArray, 1000);
+            Assert.InRange(turn.Phase * 180 / Math.PI, 44.9, 45.1);
         }
 
         [Theory]

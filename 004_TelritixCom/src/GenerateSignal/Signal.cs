@@ -205,7 +205,7 @@ namespace Telritix.Com.GenerateSignal
                             CalculateSamples(SigFreqHz[txChannelNum][toneCounter], SigAmpDB[txChannelNum][toneCounter], out fullScale, out phaseStep);
                             for (int i = 0; i < _maxFrameSize; i++)
                             {
-                                ph = phaseStep * i;
+                                ph = phaseStep * i + SigPhase[txChannelNum][toneCounter] * Math.PI / 180;
                                 sinValue = Math.Sin(ph) * fullScale;
                                 cosValue = Math.Cos(ph + Math.PI) * fullScale;
                                 // Dividing by 4, rounding and multiplying by 4 snaps each sample
