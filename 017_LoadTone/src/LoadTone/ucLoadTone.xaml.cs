@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using Microsoft.Win32;
 using ToneGenerator;
 
 namespace LoadTone
@@ -32,6 +33,21 @@ namespace LoadTone
                 ucLoadTone1.Height = 55;
                 ucLoadTone1.Width = 630;
             }
+        }
+
+        /// <summary>
+        /// Select and Clear set the file of the row's LoadTonesVM, which tbPath shows.
+        /// </summary>
+        private void btnSelect_Click(object sender, RoutedEventArgs e)
+        {
+            OpenFileDialog ofd = new OpenFileDialog();
+            if (ofd.ShowDialog() == true)
+                ((LoadTonesVM)DataContext).FileName = ofd.FileName;
+        }
+
+        private void btnClear_Click(object sender, RoutedEventArgs e)
+        {
+            ((LoadTonesVM)DataContext).FileName = string.Empty;
         }
     }
 }
