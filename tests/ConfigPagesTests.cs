@@ -38,6 +38,25 @@ namespace Tests
         }
 
         [Fact]
+        public void ProgramEnablesTheTickedTrackingCalsAndTheChosenRxDataFormat()
+        {
+            config.trackingCals1.TrkCalsRx1QEC_value = config.trackingCals1.TrkCalsTx1LOL_value = true;
+            config.floatingPoint1.cbMode.Text = "GainWithFloatingPoint";
+            Assert.True(config.Program());
+            uint cals = 0;
+            var format = new TaliseRxDataFormat();
+            link.Talise.GetEnabledTrackingCals(ref cals);
+            link.Talise.GetRxDataFormat(ref format);
+            Assert.Equal((uint)(Talise.TrackingCalMask.Rx1Qec | Talise.TrackingCalMask.Tx1Lol), cals);
+            Assert.Equal(TaliseRxDataFormat.RxDataFormatModes.GainWithFloatingPoint, format.FormatSelect);
+
+            config.floatingPoint1.cbMode.Text = "GainWithNoCompensation";
+            Assert.True(config.Program());
+            link.Talise.GetRxDataFormat(ref format);
+            Assert.Equal(TaliseRxDataFormat.RxDataFormatModes.GainCompensationDisabled, format.FormatSelect);
+        }
+
+        [Fact]
         public void ProgramWithoutABoardFails()
         {
             link.hw.Disconnect();

@@ -337,7 +337,14 @@ namespace Telritix.Views
             apiCalls.API_FinalSysref("FramerA", "DeframerA");
 
             ProgressUpDate?.Invoke(95, "Tracking calibrations, radio on");
-            apiCalls.API_TrackingCals((UInt16)Talise.TrackingCalMask.All);
+            apiCalls.API_SetFloatingPointFormatter(new TaliseRxDataFormat { FormatSelect = floatingPoint1.cbMode.Text == "GainWithFloatingPoint"
+                ? TaliseRxDataFormat.RxDataFormatModes.GainWithFloatingPoint : TaliseRxDataFormat.RxDataFormatModes.GainCompensationDisabled });
+            TrackingCals t = trackingCals1;   // the ticked boxes, in Talise.TrackingCalMask's bit order
+            bool[] ticked = { t.TrkCalsRx1QEC_value, t.TrkCalsRx2QEC_value, t.TrkCalsOrx1QEC_value, t.TrkCalsOrx2QEC_value, t.TrkCalsTx1LOL_value,
+                t.TrkCalsTx2LOL_value, t.TrkCalsTx1QEC_value, t.TrkCalsTx2QEC_value, t.TrkCalsRx1Hd2_value, t.TrkCalsRx2Hd2_value };
+            UInt16 trackingMask = 0;
+            for (int bit = 0; bit < ticked.Length; bit++) if (ticked[bit]) trackingMask |= (UInt16)(1 << bit);
+            apiCalls.API_TrackingCals(trackingMask);
             apiCalls.API_RadioOn();
 
             taliseVariables.RxSamplingRate = rxProfile.IqRate_kHz / 1000.0;
