@@ -104,6 +104,12 @@ namespace Tests
             config.dgvFreqLO[1, 0].Value = "2400";
             config.LoadSetupFile(file);
             Assert.Equal("3500", config.dgvFreqLO[1, 0].Value.ToString());
+
+            // a file that is not a setup file changes nothing
+            config.dgvFreqLO[1, 0].Value = "2700";
+            File.WriteAllText(file, "not a setup file");
+            config.LoadSetupFile(file);
+            Assert.Equal("2700", config.dgvFreqLO[1, 0].Value.ToString());
         }
 
         [Fact]

@@ -149,7 +149,8 @@ namespace Telritix.Generic
                 }
                 catch (Exception e)
                 {
-                    // On a read failure the previous PageSettings stays in place.
+                    // On a read failure no settings are loaded.
+                    PageSettings = new PageSettings();
                     LogErrors.LogErrorMessage(e.Message, e.StackTrace, e.TargetSite.Name);
                 }
             }
