@@ -253,13 +253,16 @@ namespace Tests
                 Item("toolStripMenuItem11").PerformClick();
                 Assert.True(Telritix.LogWindow.Log.Instance.Visible);
                 Telritix.LogWindow.Log.Instance.Hide();
+                string labels = "";
                 foreach (string item in new[] { "optionsToolStripMenuItem1", "aboutToolStripMenuItem" })
                 {
                     Form shown = null;
-                    Answer(d => { shown = d; ((Button)(d.CancelButton ?? d.AcceptButton)).PerformClick(); });
+                    Answer(d => { shown = d; labels += string.Concat(All(d).Select(c => c.Text)); ((Button)(d.CancelButton ?? d.AcceptButton)).PerformClick(); });
                     Item(item).PerformClick();
                     Assert.NotNull(shown);
                 }
+                // About, while connected, names the board's command server and FPGA versions
+                Assert.Contains("Cmd Server Version: " + LanlaNex.Instance.Version().Trim() + "\nFpga Version: " + LanlaNex.Instance.FpgaTalise.ReadFpgaVersion().ToString("X"), labels);
             });
             // Help opens the .chm with hh.exe (Windows): here the click's exception reaches the message loop, which goes on.
             win.BeginInvoke((MethodInvoker)(() => Item("helpFileToolStripMenuItem").PerformClick()));

@@ -1527,6 +1527,8 @@ namespace CIFR_Tool
 
                         boardInfo = myCmdSrvInstance.Version();
 
+                        AutoUpdate.Instance.AppCmdSrvVersion = boardInfo;
+                        AutoUpdate.Instance.AppFpgaVersion = myCmdSrvInstance.FpgaTalise.ReadFpgaVersion().ToString("X");
                         boardInfo = myCmdSrvInstance.GetPcbDescript();
                         
                         // Splits the board description at each ':', so "A:B:C" gives ParseData
