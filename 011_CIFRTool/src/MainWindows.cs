@@ -1324,11 +1324,8 @@ namespace CIFR_Tool
 
         private void toolStripMenuItem12_Click(object sender, EventArgs e)
         {
-            // Runs the closing sequence directly with null sender and args, then ends the UI
-            // thread's message loop.
-            MainWindows_FormClosing(null, null);
-            
-            Application.ExitThread();
+            // Closes the window as its close box does, so the closing sequence can cancel.
+            Close();
         }
 
         private void rebootZynqPlatformToolStripMenuItem1_Click(object sender, EventArgs e)
