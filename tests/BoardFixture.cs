@@ -15,14 +15,21 @@ namespace Tests
     public sealed class BoardFixture : IDisposable
     {
         public readonly int Port = FreePort();
-        readonly Process board;
+        Process board;
 
         public BoardFixture()
         {
+            Start();
+            Connect();
+        }
+
+        /// <summary>Starts the stand-in once the one before has gone down (it does on shutdown, as the board does).</summary>
+        public void Start()
+        {
+            Assert.True(board == null || board.WaitForExit(10000));
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BoardStub.exe");
             board = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + Port) { UseShellExecute = false });
             for (int i = 0; i < 100 && !Listening(Port); i++) Thread.Sleep(100);
-            Connect();
         }
 
         public void Connect()

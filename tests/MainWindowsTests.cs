@@ -286,6 +286,7 @@ namespace Tests
                 Answer(d => d.AcceptButton.PerformClick());
                 Item("shutdownZynqPlatformToolStripMenuItem1").PerformClick();
                 Assert.False(Item("programToolStripMenuItem1").Enabled);
+                board.Start();
                 ConnectTo(board.Port);
 
                 Item("connectToolStripMenuItem").PerformClick();
@@ -297,17 +298,21 @@ namespace Tests
         }
 
         [Fact]
-        public void ExitAsksWithTheShutdownDialogAndCloses()
+        public void ExitAsksWithTheShutdownDialogAndCancelsOrShutsTheBoardDown()
         {
             Form asked = null;
-            OnUi(() =>
+            void Exit(string choice) => OnUi(() =>
             {
-                Answer(d => { asked = d; d.Controls.OfType<Button>().Single(b => b.Text == "Close GUI").PerformClick(); });
+                Answer(d => { asked = d; d.Controls.OfType<Button>().Single(b => b.Text == choice).PerformClick(); });
                 Item("toolStripMenuItem12").PerformClick();
             });
+            Exit("Cancel");
             Assert.IsType<SolroVel.Shutdown>(asked);
+            Assert.False(win.IsDisposed);
+            Exit("Shutdown Zynq");
             for (int i = 0; i < 100 && !win.IsDisposed; i++) Thread.Sleep(50);
             Assert.True(win.IsDisposed);
+            Assert.False(LanlaNex.Instance.hw.Connect("127.0.0.1", board.Port));
         }
 
         /// <summary>What the GUI's error log gained while `job` ran.</summary>

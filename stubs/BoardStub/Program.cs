@@ -2,7 +2,8 @@
 // A small TCP server on 127.0.0.1 that speaks the board's line protocol ("verb args\n", arguments
 // comma-separated, SPI/FPGA addresses and data in hex without 0x) in the reply forms that the
 // client in 003_DorreRex/src (Zc706TcpipClient, LanlaNex and the API classes) parses. It keeps
-// register and RAM state so reads give back what was written; no radio is simulated.
+// register and RAM state so reads give back what was written; no radio is simulated. On "shutdown" it
+// goes down, as the board powers off.
 //
 // Usage: mono BoardStub.exe [port]      (default port 55555)
 
@@ -227,7 +228,7 @@ namespace BoardStub
                     }
 
                 case "reboot": lock (st.Gate) st.Reset(); Send("OK\n"); return;
-                case "shutdown": Send("OK\n"); return;
+                case "shutdown": Send("OK\n"); Console.WriteLine("shutdown: the board powers off"); Environment.Exit(0); return;
 
                 default: Send("ERROR: unknown command " + verb + "\n"); return;
             }
