@@ -263,11 +263,11 @@ namespace Tests
                 }
                 // About, while connected, names the board's command server and FPGA versions
                 Assert.Contains("Cmd Server Version: " + LanlaNex.Instance.Version().Trim() + "\nFpga Version: " + LanlaNex.Instance.FpgaTalise.ReadFpgaVersion().ToString("X"), labels);
+                // Help starts hh.exe with the .chm: here the stand-in stubs/hh (tests/run puts it on PATH)
+                Item("helpFileToolStripMenuItem").PerformClick();
+                Item("dLLHelpFileToolStripMenuItem").PerformClick();
+                Assert.True(win.Visible);
             });
-            // Help opens the .chm with hh.exe (Windows): here the click's exception reaches the message loop, which goes on.
-            win.BeginInvoke((MethodInvoker)(() => Item("helpFileToolStripMenuItem").PerformClick()));
-            win.BeginInvoke((MethodInvoker)(() => Item("dLLHelpFileToolStripMenuItem").PerformClick()));
-            OnUi(() => Assert.True(win.Visible));
         }
 
         [Fact]
