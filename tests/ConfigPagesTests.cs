@@ -38,6 +38,25 @@ namespace Tests
         }
 
         [Fact]
+        public void ProgramEnablesTheTickedTrackingCalsAndTheChosenRxDataFormat()
+        {
+            config.trackingCals1.TrkCalsRx1QEC_value = config.trackingCals1.TrkCalsTx1LOL_value = true;
+            config.floatingPoint1.cbMode.Text = "GainWithFloatingPoint";
+            Assert.True(config.Program());
+            uint cals = 0;
+            var format = new TaliseRxDataFormat();
+            link.Talise.GetEnabledTrackingCals(ref cals);
+            link.Talise.GetRxDataFormat(ref format);
+            Assert.Equal((uint)(Talise.TrackingCalMask.Rx1Qec | Talise.TrackingCalMask.Tx1Lol), cals);
+            Assert.Equal(TaliseRxDataFormat.RxDataFormatModes.GainWithFloatingPoint, format.FormatSelect);
+
+            config.floatingPoint1.cbMode.Text = "GainWithNoCompensation";
+            Assert.True(config.Program());
+            link.Talise.GetRxDataFormat(ref format);
+            Assert.Equal(TaliseRxDataFormat.RxDataFormatModes.GainCompensationDisabled, format.FormatSelect);
+        }
+
+        [Fact]
         public void ProgramWithoutABoardFails()
         {
             link.hw.Disconnect();
@@ -85,6 +104,12 @@ namespace Tests
             config.dgvFreqLO[1, 0].Value = "2400";
             config.LoadSetupFile(file);
             Assert.Equal("3500", config.dgvFreqLO[1, 0].Value.ToString());
+
+            // a file that is not a setup file changes nothing
+            config.dgvFreqLO[1, 0].Value = "2700";
+            File.WriteAllText(file, "not a setup file");
+            config.LoadSetupFile(file);
+            Assert.Equal("2700", config.dgvFreqLO[1, 0].Value.ToString());
         }
 
         [Fact]

@@ -253,18 +253,21 @@ namespace Tests
                 Item("toolStripMenuItem11").PerformClick();
                 Assert.True(Telritix.LogWindow.Log.Instance.Visible);
                 Telritix.LogWindow.Log.Instance.Hide();
+                string labels = "";
                 foreach (string item in new[] { "optionsToolStripMenuItem1", "aboutToolStripMenuItem" })
                 {
                     Form shown = null;
-                    Answer(d => { shown = d; ((Button)(d.CancelButton ?? d.AcceptButton)).PerformClick(); });
+                    Answer(d => { shown = d; labels += string.Concat(All(d).Select(c => c.Text)); ((Button)(d.CancelButton ?? d.AcceptButton)).PerformClick(); });
                     Item(item).PerformClick();
                     Assert.NotNull(shown);
                 }
+                // About, while connected, names the board's command server and FPGA versions
+                Assert.Contains("Cmd Server Version: " + LanlaNex.Instance.Version().Trim() + "\nFpga Version: " + LanlaNex.Instance.FpgaTalise.ReadFpgaVersion().ToString("X"), labels);
+                // Help starts hh.exe with the .chm: here the stand-in stubs/hh (tests/run puts it on PATH)
+                Item("helpFileToolStripMenuItem").PerformClick();
+                Item("dLLHelpFileToolStripMenuItem").PerformClick();
+                Assert.True(win.Visible);
             });
-            // Help opens the .chm with hh.exe (Windows): here the click's exception reaches the message loop, which goes on.
-            win.BeginInvoke((MethodInvoker)(() => Item("helpFileToolStripMenuItem").PerformClick()));
-            win.BeginInvoke((MethodInvoker)(() => Item("dLLHelpFileToolStripMenuItem").PerformClick()));
-            OnUi(() => Assert.True(win.Visible));
         }
 
         [Fact]
@@ -283,6 +286,7 @@ namespace Tests
                 Answer(d => d.AcceptButton.PerformClick());
                 Item("shutdownZynqPlatformToolStripMenuItem1").PerformClick();
                 Assert.False(Item("programToolStripMenuItem1").Enabled);
+                board.Start();
                 ConnectTo(board.Port);
 
                 Item("connectToolStripMenuItem").PerformClick();
@@ -294,17 +298,21 @@ namespace Tests
         }
 
         [Fact]
-        public void ExitAsksWithTheShutdownDialogAndCloses()
+        public void ExitAsksWithTheShutdownDialogAndCancelsOrShutsTheBoardDown()
         {
             Form asked = null;
-            OnUi(() =>
+            void Exit(string choice) => OnUi(() =>
             {
-                Answer(d => { asked = d; d.Controls.OfType<Button>().Single(b => b.Text == "Close GUI").PerformClick(); });
+                Answer(d => { asked = d; d.Controls.OfType<Button>().Single(b => b.Text == choice).PerformClick(); });
                 Item("toolStripMenuItem12").PerformClick();
             });
+            Exit("Cancel");
             Assert.IsType<SolroVel.Shutdown>(asked);
+            Assert.False(win.IsDisposed);
+            Exit("Shutdown Zynq");
             for (int i = 0; i < 100 && !win.IsDisposed; i++) Thread.Sleep(50);
             Assert.True(win.IsDisposed);
+            Assert.False(LanlaNex.Instance.hw.Connect("127.0.0.1", board.Port));
         }
 
         /// <summary>What the GUI's error log gained while `job` ran.</summary>
