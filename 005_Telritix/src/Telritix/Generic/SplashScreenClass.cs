@@ -115,7 +115,7 @@ namespace Telritix.Generic
                 else
                 {
                     timer1.Stop();
-                    Close();
+                    Dispose();
                 }
             }
             lblStatus.Text = m_Status;
