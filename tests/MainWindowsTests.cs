@@ -17,7 +17,7 @@ using static Tests.Ui;
 namespace Tests
 {
     /// <summary>
-    /// The main window as Program.Main builds it (splash thread, then MainWindows on an STA thread), driven
+    /// The main window as Program.Main builds it (splash thread fed by its assembly loads, then MainWindows on an STA thread), driven
     /// through its menu handlers in the order a user works: start, connect, program, the data tabs, … exit.
     /// tests/run runs this class in its own process: the views are the program's, not other tests'.
     /// </summary>
@@ -26,13 +26,15 @@ namespace Tests
     public class MainWindowsTests
     {
         static MainWindows win;
+        static Thread splash;
         readonly BoardFixture board;
 
         public MainWindowsTests(BoardFixture board)
         {
             this.board = board;
             if (win != null) return;
-            new Thread(SplashScreenClass.ShowForm) { IsBackground = true }.Start();
+            AppDomain.CurrentDomain.AssemblyLoad += (AssemblyLoadEventHandler)Delegate.CreateDelegate(typeof(AssemblyLoadEventHandler), typeof(Program), "ShowAssemblies");
+            (splash = new Thread(SplashScreenClass.ShowForm) { IsBackground = true }).Start();
             var ready = new ManualResetEvent(false);
             var ui = new Thread(() => { win = new MainWindows(); win.Show(); ready.Set(); Application.Run(); }) { IsBackground = true };
             ui.SetApartmentState(ApartmentState.STA);
@@ -58,7 +60,7 @@ namespace Tests
         [Fact]
         public void StartClosesTheSplashAndShowsConfigAndScriptTabs()
         {
-            WaitFor(() => !Application.OpenForms.OfType<SplashScreenClass>().Any());
+            Assert.True(splash.Join(TimeSpan.FromSeconds(30)), "the splash's Application.Run still runs");
             Assert.True(win.Initialized);
             Assert.Equal(new[] { "Config", "Iron Python Script" }, Tabs);
             Assert.False(Item("programToolStripMenuItem1").Enabled);
