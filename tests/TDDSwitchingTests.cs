@@ -64,6 +64,16 @@ namespace Tests
         }
 
         [Fact]
+        public void AtTheWindowsOwnSizeTheSplitViewFitsItsPageAndTheButtonsItsPanel()
+        {
+            view.Size = new System.Drawing.Size(1031, 465);   // what the main window gives a view at its own size
+            Application.DoEvents();
+            var split = Field<SplitContainer>(view, "scTDD");
+            Assert.True(Field<TabPage>(view, "TDD").ClientRectangle.Contains(split.Bounds), split.Bounds.ToString());
+            Assert.All(split.Panel1.Controls.OfType<Button>(), b => Assert.InRange(b.Right, 0, split.Panel1.ClientSize.Width));
+        }
+
+        [Fact]
         public void ChoosingAPresetFillsTheGridAndTheChart()
         {
             Grid[1, 0].Value = DgvData.TDD_PresetProfiles[1];

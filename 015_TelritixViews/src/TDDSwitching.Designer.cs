@@ -71,9 +71,7 @@ namespace Telritix.Views
             // 
             // scTDD
             // 
-            this.scTDD.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.scTDD.Dock = System.Windows.Forms.DockStyle.Fill;
             this.scTDD.BackColor = System.Drawing.SystemColors.ButtonFace;
             this.scTDD.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.scTDD.Location = new System.Drawing.Point(3, 0);
