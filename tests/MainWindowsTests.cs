@@ -178,6 +178,28 @@ namespace Tests
         }
 
         [Fact]
+        public void DpdFollowsTheWindowSizeSoItsStartButtonComesIntoReach()
+        {
+            OnUi(() =>
+            {
+                TabControl tabs = Field<TabControl>(win, "tabMain");
+                var dpd = (Control)ViewsMEFHandler.Instance.GetViewFromOtherViews("DPD");
+                Control start = dpd.Controls.Find("btnStart", true)[0];
+                var own = win.Size;
+                win.Size = new System.Drawing.Size(own.Width + 400, own.Height + 400);   // as maximizing does
+                try
+                {
+                    Assert.Equal(new System.Drawing.Size(tabs.Width, tabs.Height - 25), dpd.Parent.Size);
+                    Assert.Equal(dpd.Parent.Size, dpd.Size);
+                    int top = 0;
+                    for (Control c = start; c != dpd; c = c.Parent) top += c.Top;
+                    Assert.InRange(top + start.Height, 0, dpd.Height);
+                }
+                finally { win.Size = own; }
+            });
+        }
+
+        [Fact]
         public void RfLoOfTheReceiveGridReachesTheOtherGrids()
         {
             OnUi(() =>

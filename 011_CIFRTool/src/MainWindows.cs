@@ -301,6 +301,11 @@ namespace CIFR_Tool
                         {
                             tddfdd.Size = new System.Drawing.Size(tabMain.Width, tabMain.Height - 25);
                         }
+
+                        m_viewsTabs["DPD"].m_panels.Size = new System.Drawing.Size(tabMain.Width, tabMain.Height - 25);
+                        UserControl dpd = (UserControl)Telritix.Views.ViewsMEFHandler.Instance.GetViewFromOtherViews("DPD");
+                        if (dpd != null)
+                            dpd.Size = new System.Drawing.Size(tabMain.Width, tabMain.Height - 25);
                     }
                     catch (Exception ex)
                     {
@@ -751,6 +756,14 @@ namespace CIFR_Tool
                     UserControl dataobs = (UserControl)Telritix.Views.ViewsMEFHandler.Instance.GetViewFromTransceiverViews("ObsRx Data");
                     if (dataobs != null)
                         dataobs.Size = new System.Drawing.Size(tabMain.Width, tabMain.Height - 25);
+                }
+
+                if (m_viewsTabs.ContainsKey("DPD"))
+                {
+                    m_viewsTabs["DPD"].m_panels.Size = new System.Drawing.Size(tabMain.Width, tabMain.Height - 25);
+                    UserControl dpd = (UserControl)Telritix.Views.ViewsMEFHandler.Instance.GetViewFromOtherViews("DPD");
+                    if (dpd != null)
+                        dpd.Size = new System.Drawing.Size(tabMain.Width, tabMain.Height - 25);
                 }
             }
             catch(Exception ex)
