@@ -1,8 +1,10 @@
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using DorreRex;
 using Telritix.Generic;
 using Telritix.Views;
@@ -95,6 +97,20 @@ namespace Tests
             config.MemoryDump(file);
             Assert.True(new FileInfo(file).Length > 0);
             Assert.True(File.Exists(Path.Combine(link.GetLogPath(), "dump.bin")));
+        }
+
+        [Fact]
+        public void EveryTrackingCalBoxShowsWithoutScrolling()
+        {
+            using (var form = new Form { ClientSize = new System.Drawing.Size(1031, 465) })
+            {
+                config.Dock = DockStyle.Fill;
+                form.Controls.Add(config);
+                form.Show();
+                Application.DoEvents();
+                Control boxes = config.trackingCals1.Controls[0];
+                Assert.All(boxes.Controls.Cast<Control>(), c => Assert.True(boxes.ClientRectangle.Contains(c.Bounds), c.Text + " " + c.Bounds));
+            }
         }
 
         [Fact]

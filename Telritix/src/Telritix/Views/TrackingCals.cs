@@ -20,6 +20,7 @@ namespace Telritix.Views
                 panel.Controls.Add(box[name]);
             }
             Controls.Add(panel);
+            Size = new System.Drawing.Size(230, 160);
         }
 
         public bool TrkCalsRx1QEC_value { get => box["Rx1 QEC"].Checked; set => box["Rx1 QEC"].Checked = value; }
