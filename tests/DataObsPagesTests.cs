@@ -156,6 +156,14 @@ namespace Tests
         }
 
         [Fact]
+        public void SettingsGridShowsEachValueWhole()
+        {
+            var grid = Field<DataGridView>(view.dataObsResults1, "dgvObsResults");
+            Assert.All(grid.Rows.Cast<DataGridViewRow>(), r => Assert.InRange(
+                TextRenderer.MeasureText(r.Cells[1].FormattedValue.ToString(), grid.Font).Width, 0, grid.Columns[1].Width));
+        }
+
+        [Fact]
         public void StopPowersTheChannelsDown()
         {
             Play();

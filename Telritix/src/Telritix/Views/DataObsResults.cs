@@ -48,7 +48,7 @@ namespace Telritix.Views
             dgvObsResults.ColumnCount = 2;
             dgvObsResults.Columns[NAME].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
             dgvObsResults.Columns[NAME].ReadOnly = true;
-            dgvObsResults.Columns[VALUE].AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCells;
+            dgvObsResults.Columns[VALUE].Width = 90;
             dgvObsResults.RowCount = (int)DgvRows.ORX2_QEC_TRK + 1;
             string[] names = { "ObsRx Channel", "Fs(MHz)", "Sample Time(ms)", "ORx1 Gain", "ORx2 Gain", "RF LO Frequency(MHz)", "ORx1 QEC Tracking", "ORx2 QEC Tracking" };
             for (int r = 0; r < names.Length; r++)
