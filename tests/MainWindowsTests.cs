@@ -7,6 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using CIFR_Tool;
 using DorreRex;
+using IronPythonWindow;
 using Telritix.Generic;
 using Telritix.Views;
 using Xunit;
@@ -47,6 +48,8 @@ namespace Tests
         static ITransceiverInterface View(string name) => ViewsMEFHandler.Instance.GetViewFromTransceiverViews(name);
         static ConfigPages Config => (ConfigPages)ViewsMEFHandler.Instance.GetViewFromConfigViews("Config");
         static string[] Tabs => Field<TabControl>(win, "tabMain").TabPages.Cast<TabPage>().Select(p => p.Text).ToArray();
+        static IronPythonControlWindow Editor => All((Control)ViewsMEFHandler.Instance.GetViewFromOtherViews("Iron Python Script")).OfType<IronPythonControlWindow>().Single();
+        static NewInputWindow.InputWindow Script => ((ExtendedTabPage)All(Editor).OfType<TabControl>().Single().SelectedTab).UserControl;
 
         static void ConnectTo(int port)
         {
@@ -63,6 +66,18 @@ namespace Tests
             Assert.Equal(new[] { "Config", "Iron Python Script" }, Tabs);
             Assert.False(Item("programToolStripMenuItem1").Enabled);
         }
+
+        /// <summary>Iron Python Script › File › New: no error box (the DLL is found), the template filled from the Config view.</summary>
+        static void NewScriptIsFilled()
+        {
+            Assert.True(File.Exists(Editor.DllLocation));
+            Click(Editor, "newToolStripMenuItem_Click");
+            Assert.Contains("ip = \"" + Config.TCP_Address + "\"", Script.pythonInput.Text);
+            Assert.Contains("port = " + Config.PortNum, Script.pythonInput.Text);
+        }
+
+        [Fact]
+        public void NewScriptIsFilledAtStart() => OnUi(NewScriptIsFilled);
 
         [Fact]
         public void ConnectWhereNothingListensEntersScriptMode()
@@ -83,6 +98,9 @@ namespace Tests
             Assert.Equal(new[] { "Config", "DPD", "Iron Python Script", "ObsRx Data", "Receive Data", "TDD/FDD Switching", "Transmit Data" }, Tabs.OrderBy(t => t));
             Assert.True(Item("programToolStripMenuItem1").Enabled && Item("memoryDumpToolStripMenuItem").Enabled);
         }
+
+        [Fact]
+        public void NewScriptIsFilledAfterConnect() => OnUi(NewScriptIsFilled);
 
         [Fact]
         public void ProgramProgramsTheDevice()

@@ -129,6 +129,8 @@ namespace CIFR_Tool
                     AddToViewsList(viewName, viewTabIndex, true);
                     viewTabIndex++;
                 }
+                if (TaliseVariables.IronPython)
+                    ((IViewsInterface)ViewsMEFHandler.Instance.GetViewFromOtherViews("Iron Python Script")).Update(null);
             }
             catch(Exception ex)
             {
@@ -1632,6 +1634,8 @@ namespace CIFR_Tool
                     {
                         ((IViewsInterface)ViewsMEFHandler.Instance.GetViewFromConfigViews("Config")).Update(sender);
                     }
+                    else if (views.m_pages.Text == "Iron Python Script" && TaliseVariables.IronPython)
+                        ((IViewsInterface)ViewsMEFHandler.Instance.GetViewFromOtherViews("Iron Python Script")).Update(null);
 
                 }
             }
