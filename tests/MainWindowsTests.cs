@@ -223,6 +223,26 @@ namespace Tests
         }
 
         [Fact]
+        public void RecordedPythonScriptLoadsAndRunsInTheIronPythonTab()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "cifr-mainwin", "run.py");
+            File.Delete(file);
+            ulong pll = 0;
+            OnUi(() =>
+            {
+                Answer(file);
+                Item("pythonToolStripMenuItem").PerformClick();
+                LanlaNex.Instance.Talise.SetRfPllFrequency(Talise.PllName.RfPll, 1000000000);
+                Answer(file);
+                Click(Editor, "loadMenuItem_Click");
+                Click(Editor, "runToolStripMenuItem_Click");
+                Assert.EndsWith("ARM Loaded Successfully", Script.pythonOutput.Text.Trim());
+                LanlaNex.Instance.Talise.GetRfPllFrequency(Talise.PllName.RfPll, ref pll);
+            });
+            Assert.Equal(Convert.ToDecimal(Config.dgvFreqLO[1, 0].Value) * 1000000, pll);
+        }
+
+        [Fact]
         public void SetupIsSavedAndLoadedBack()
         {
             string file = Path.Combine(Path.GetTempPath(), "cifr-setup.xml");

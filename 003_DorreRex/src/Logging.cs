@@ -204,7 +204,6 @@ namespace DorreRex
                     strBuild = new StringBuilder("Array[System.Int16]([", strArr.Length);
                 }
 
-                // An empty array leaves only the opening prefix, with no closing "])".
                 if (arr != null && strArr.Length != 0)
                 {
                     int i = 0;
@@ -215,6 +214,7 @@ namespace DorreRex
 
                     strBuild.Append(strArr[i]).Append("])");
                 }
+                else strBuild.Append("])");
                 msg = strBuild.ToString();
             }
 

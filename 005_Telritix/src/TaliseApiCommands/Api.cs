@@ -531,7 +531,7 @@ namespace TaliseApiCommands
                     // "pllStatus = ..." plus a print line in the recorded Python.
                     link.AddString("pllStatus = ");
                     pllLockStatus = link.Talise.GetPllsLockStatus();
-                    link.AddString("print 'Talise pllStatus =', hex(pllStatus)\n");
+                    link.AddString("print('Talise pllStatus =', hex(pllStatus))\n");
                 }
                 // In script-creation modes the real lock status is replaced with 1, so the script
                 // is always written as if the PLLs had locked.
@@ -579,7 +579,7 @@ namespace TaliseApiCommands
                 // With enable = 0 this call only reports the status. The AddString calls around it
                 // put "mcsStatus = " and a print statement around the generated Python call.
                 API_EnableMultichipSync(0x00, ref mcsStatus);
-                link.AddString("print 'MCS Status = ', hex(mcsStatus)\n\n");
+                link.AddString("print('MCS Status = ', hex(mcsStatus))\n\n");
             }
             catch (Exception e)
             {
@@ -649,13 +649,13 @@ namespace TaliseApiCommands
                 link.AddString("\tisArmGood = ");
                 talPass = API_VerifyArmChecksum();
 
-                link.AddString("\tprint 'isArmGood =', hex(isArmGood)\n");
+                link.AddString("\tprint('isArmGood =', hex(isArmGood))\n");
                 link.AddString("\tif isArmGood & 1:\n");
-                link.AddString("\t\tprint \"ARM Loaded Successfully\"\n");
+                link.AddString("\t\tprint(\"ARM Loaded Successfully\")\n");
                 link.AddString("\telse:\n");
-                link.AddString("\t\tprint \"ARM File not loaded correctly\"\n");
+                link.AddString("\t\tprint(\"ARM File not loaded correctly\")\n");
                 link.AddString("else:\n");
-                link.AddString("\tprint \"pll Lock Status is Incorrect\"\n");
+                link.AddString("\tprint(\"pll Lock Status is Incorrect\")\n");
 
                 API_GetArmVersion();
 
@@ -3948,7 +3948,7 @@ namespace TaliseApiCommands
                 {
                     link.AddString("arePllsLocked = ");
                     link.Ad9528.WaitForPllLock();
-                    link.AddString("print 'Ad9528 arePllsLocked =', hex(arePllsLocked)\n\n");
+                    link.AddString("print('Ad9528 arePllsLocked =', hex(arePllsLocked))\n\n");
                 }
             }
             catch (Exception e)
@@ -4315,7 +4315,7 @@ namespace TaliseApiCommands
         }
         private void API_PythonStartOfFile(String address, int portNum)
         {
-            String path = System.IO.Path.Combine(Application.StartupPath + @"\DorreRex.dll");
+            String path = System.IO.Path.Combine(Application.StartupPath, "DorreRex.dll");
             // The DLL path is escaped for the same reason, and the prelude only disconnects at the
             // end if it made the connection itself.
             path = path.Replace("\\", "\\\\");
@@ -4342,7 +4342,7 @@ namespace TaliseApiCommands
 
             link.AddString("\tLink.hw.Connect(\"" + address + "\", " + portNum.ToString() + ")\n");
             link.AddString("#Read the Version\n");
-            link.AddString("print Link.Version()\n");
+            link.AddString("print(Link.Version())\n");
         }
         private void API_PythonEndOfFile()
         {
