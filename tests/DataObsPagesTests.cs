@@ -126,6 +126,20 @@ namespace Tests
         }
 
         [Fact]
+        public void FrequencyAxisDialogHasTheOrxRange()
+        {
+            Variables.Instance.TxSamplingRate = 122.88;   // the Tx rate of the default profiles, half the ORx rate
+            GraphPane pane = view.zedGraphfreq.GraphPane;
+            decimal top = 0;
+            Answer(dialog => { if (!(dialog is Telritix.AxisParam.AxisParamForm axis)) return; top = axis.nudMaxValue.Maximum; axis.nudMinValue.Value = -50; axis.nudMaxValue.Value = 50; ((IButtonControl)axis.AcceptButton).PerformClick(); });
+            // A click below the chart, on the MHz axis.
+            var click = new MouseEventArgs(MouseButtons.Left, 1, (int)(pane.Chart.Rect.Left + pane.Chart.Rect.Width / 2), (int)pane.Chart.Rect.Bottom + 10, 0);
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view.zedGraphfreq, new object[] { click });
+            Assert.Equal((decimal)Fs / 2, top);
+            Assert.Equal(new[] { -50.0, 50.0 }, new[] { pane.XAxis.Scale.Min, pane.XAxis.Scale.Max });
+        }
+
+        [Fact]
         public void StatisticsFillsBothPanels()
         {
             Field<ToolStripButton>(view, "obsRxStats").PerformClick();

@@ -3158,12 +3158,12 @@ namespace Telritix.Views
             axisFrm.Text = "Rx_Frequency_Parameters";
             axisFrm.lblMin.Text = "Freq Min(MHz)";
             axisFrm.lblMax.Text = "Freq Max(MHz)";
-            // The dialog limits come from TxSamplingRate. After the dialog, a Min above
+            // The dialog limits are ±ObsSamplingRate/2. After the dialog, a Min above
             // +ObsSamplingRate/2 or a Max below -ObsSamplingRate/2 is pulled back to that edge.
-            axisFrm.nudMaxMaximum =(decimal) TaliseVariables.TxSamplingRate / 2;
-            axisFrm.nudMaxMinimum = -(decimal)TaliseVariables.TxSamplingRate / 2;
-            axisFrm.nudMinMaximum = (decimal)TaliseVariables.TxSamplingRate / 2;
-            axisFrm.nudMinMinimum = -(decimal)TaliseVariables.TxSamplingRate / 2;
+            axisFrm.nudMaxMaximum =(decimal) TaliseVariables.ObsSamplingRate / 2;
+            axisFrm.nudMaxMinimum = -(decimal)TaliseVariables.ObsSamplingRate / 2;
+            axisFrm.nudMinMaximum = (decimal)TaliseVariables.ObsSamplingRate / 2;
+            axisFrm.nudMinMinimum = -(decimal)TaliseVariables.ObsSamplingRate / 2;
             axisFrm.nudMaxValue.Value = freqMax;
             axisFrm.nudMinValue.Value = freqMin;
             axisFrm.Location = Control.MousePosition;
