@@ -69,6 +69,8 @@ namespace Tests
             return rx;
         }
 
+        static DataGridView Grid => Field<DataGridView>(view.dataObsResults1, "dgvObsResults");
+
         static double Peak(IPointList spectrum) => Points(spectrum).OrderBy(p => p.Y).Last().X;
 
         [Fact]
@@ -137,6 +139,19 @@ namespace Tests
             typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view.zedGraphfreq, new object[] { click });
             Assert.Equal((decimal)Fs / 2, top);
             Assert.Equal(new[] { -50.0, 50.0 }, new[] { pane.XAxis.Scale.Min, pane.XAxis.Scale.Max });
+        }
+
+        [Fact]
+        public void TrackingCalCheckBoxesSetTheBoardsCals()
+        {
+            int row = Row(Grid, "ORx2 QEC Tracking");
+            bool ticked = (bool)Grid[1, row].Value;
+            foreach (bool on in new[] { !ticked, ticked })   // ORx2 QEC flips, then back
+            {
+                ClickCell(Grid, 1, row);
+                Assert.Equal(on, (TaliseApiCommands.Api.Instance.API_GetTrackingCals() & 8) != 0);
+                Assert.Equal(on, view.dataObsResults1.UcTrackingCals.TrkCalsOrx2QEC_value);   // the Config view's box
+            }
         }
 
         [Fact]

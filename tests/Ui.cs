@@ -52,6 +52,18 @@ namespace Tests
             All(dialog).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
         });
 
+        /// <summary>The row of a settings grid whose name cell reads `name`.</summary>
+        public static int Row(DataGridView grid, string name) => grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == name).Index;
+
+        /// <summary>Clicks the middle of a grid cell as the mouse does: down, click, up.</summary>
+        public static void ClickCell(DataGridView grid, int column, int row)
+        {
+            System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(column, row, false);
+            var e = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+            foreach (string on in new[] { "OnMouseDown", "OnMouseClick", "OnMouseUp" })
+                typeof(DataGridView).GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { e });
+        }
+
         /// <summary>Opens a transceiver view in a panel of a form of its own, as the main window opens it in a tab.</summary>
         public static T OpenView<T>(string name)
         {

@@ -1341,6 +1341,9 @@ namespace Telritix.Views
         /// <param name="e">The <see cref="DataGridViewCellEventArgs"/> instance containing the event data.</param>
         private void DgvRxResults_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
+            // Mono's check box cell raises no CurrentCellDirtyStateChanged: ending the edit here
+            // commits the click, so CellValueChanged sends the tracking cal at once.
+            if (dgvRxResults.CurrentCell is DataGridViewCheckBoxCell) dgvRxResults.EndEdit();
         }
 
         /// <summary>
@@ -1607,6 +1610,7 @@ namespace Telritix.Views
             this.dgvRxResults.Size = new System.Drawing.Size(199, 349);
             this.dgvRxResults.TabIndex = 0;
             this.dgvRxResults.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.DgvRxResults_CellClick);
+            this.dgvRxResults.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.DgvRxResults_CellContentClick);
             this.dgvRxResults.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.DgvRxResults_CellValueChanged);
             this.dgvRxResults.CurrentCellDirtyStateChanged += new System.EventHandler(this.DgvRxResults_CurrentCellDirtyStateChanged);
             this.dgvRxResults.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dgvRxResults_DataError);

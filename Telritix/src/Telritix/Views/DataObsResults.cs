@@ -96,6 +96,8 @@ namespace Telritix.Views
 
             dgvObsResults.CellValueChanged += DgvObsResults_CellValueChanged;
             dgvObsResults.CurrentCellDirtyStateChanged += DgvObsResults_CurrentCellDirtyStateChanged;
+            // Mono's check box cell raises no dirty state change: the click's edit ends here instead.
+            dgvObsResults.CellContentClick += (sender, e) => { if (dgvObsResults.CurrentCell is DataGridViewCheckBoxCell) dgvObsResults.EndEdit(); };
             dgvObsResults.DataError += (sender, e) => { };
             Controls.Add(dgvObsResults);
             AutoSize = true;
