@@ -35,6 +35,7 @@ namespace Tests
             Assert.Equal(122.88, Variables.Instance.RxSamplingRate, 2);
             Assert.Equal(3, Variables.Instance.Txch);
             Assert.Equal(3, Variables.Instance.Obsch);
+            Assert.Equal(new long[] { 100000000, 200000000 }, new[] { Variables.Instance.Bw, Variables.Instance.ObsRxbw });   // the profiles' RF bandwidths, Hz
         }
 
         [Fact]

@@ -27,6 +27,7 @@ namespace Tests
             // what the Config view's Program leaves behind with a profile of both ORx channels
             link.Talise.InitObsRxSettings(Talise.ObsRxChannel.ObsRx1Rx2, Talise.ObsRxLoSource.RfPll, Talise.FramerSelect.FramerB);
             Variables.Instance.ObsSamplingRate = Fs;
+            Variables.Instance.ObsRxbw = 200000000;   // Hz, the ORx profile's RF bandwidth
             Variables.Instance.Obsch = 3;
             Variables.Instance.RxSyncStatus = true;
             if (view == null) view = OpenView<DataObsPages>("ObsRx Data");
@@ -100,6 +101,7 @@ namespace Tests
         {
             Variables.Instance.RxSamplingRate = 122.88;
             string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "obsview" + Guid.NewGuid().ToString("N"))).FullName;
+            Grid[1, Row(Grid, "RF LO Frequency(MHz)")].Value = 2300m;   // the LO typed into the grid
             Play();
             // Mono's Save dialog: choose the format and the name, then accept
             var answer = new System.Windows.Forms.Timer { Interval = 200 };
@@ -122,6 +124,8 @@ namespace Tests
                 string[] lines = File.ReadAllLines(Path.Combine(dir, file));
                 Assert.Matches(filter == 1 ? "^InputZoom\tTRUE$" : expected, lines[0]);
                 if (filter == 1) Assert.Contains(expected, lines);
+                if (filter == 1) Assert.Equal(new[] { "InputCenter\t2300000000", "FreqValidMax\t2420000000", "FreqValidMin\t2180000000" },
+                    lines.Where(l => l.StartsWith("InputCenter") || l.StartsWith("FreqValid")));   // LO ± 1.2 × ObsRxbw / 2
                 Assert.Matches(filter == 3 ? expected : "^-?\\d+\t-?\\d+$", lines.Last());
             }
             Directory.Delete(dir, true);

@@ -52,6 +52,7 @@ namespace Tests
             v.Rxch = 3;
             LanlaNex.Instance.Talise.GetRxCaptureSettings();
             v.RxSamplingRate = LanlaNex.Instance.Talise.RxOutputRate_kHz / 1000.0;
+            v.Bw = 100000000;   // Hz, the Rx profile's RF bandwidth
             Assert.True(ViewsMEFHandler.Instance.OpenView("Receive Data", host, null, (Panel)host.Controls[0]));
             var view = (DataRxPages)ViewsMEFHandler.Instance.GetTransceiverView("Receive Data");
             view.dataRxResults1.RxNumSmpls_value = 0.1;   // ms
@@ -114,6 +115,8 @@ namespace Tests
             File.Delete(rx2);
             OnUi(view =>
             {
+                DataGridView grid = Field<DataGridView>(view.dataRxResults1, "dgvRxResults");
+                grid[1, Row(grid, "RF LO Frequency(MHz)")].Value = 2400m;   // the LO typed into the grid
                 Answer(file);
                 // a pass may write Rx2 before Rx1: each flag drops once its file is written
                 Play(view, () => File.Exists(rx2) && !Field<bool>(view, "bRxTxViewInterfaceSaveOptionRx1") && !Field<bool>(view, "bRxTxViewInterfaceSaveOptionRx2"),
@@ -123,6 +126,8 @@ namespace Tests
             {
                 string[] lines = File.ReadAllLines(saved);
                 Assert.Equal("InputZoom\tTRUE", lines[0]);
+                Assert.Equal(new[] { "InputCenter\t2400000000", "FreqValidMax\t2460000000", "FreqValidMin\t2340000000" },
+                    lines.Where(l => l.StartsWith("InputCenter") || l.StartsWith("FreqValid")));   // LO ± 1.2 × Bw / 2
                 int y = Array.IndexOf(lines, "Y");
                 Assert.Equal(Variables.Instance.RxSamplingRate * 100, lines.Length - y - 1, 0);   // 0.1 ms of I/Q pairs
                 Assert.Equal("10362\t0", lines[y + 1]);   // the board's tone starts at I = -10 dBFS, Q = 0

@@ -343,6 +343,8 @@ namespace Telritix.Views
             taliseVariables.RxSamplingRate = rxProfile.IqRate_kHz / 1000.0;
             taliseVariables.TxSamplingRate = txProfile.IqRate_kHz / 1000.0;
             taliseVariables.ObsSamplingRate = obsRxProfile.IqRate_kHz / 1000.0;
+            taliseVariables.Bw = rxProfile.RfBw_Hz;
+            taliseVariables.ObsRxbw = obsRxProfile.RfBw_Hz;
             taliseVariables.DeviceClock_KHz = DeviceClock_kHz;
             taliseVariables.Rxch = (int)rxChannel;
             taliseVariables.Txch = (int)txChannel;

@@ -475,8 +475,9 @@ namespace Telritix.Views
                 this.apiCalls.API_SetRfPllLoopFilter((ulong)(Convert.ToDouble(nudRFLO.EditedFormattedValue) * 1E6));
                 //
                 this.apiCalls.API_SetRFPLLFrequencyHelper(PllName.RfPll, (ulong)(Convert.ToDouble(nudRFLO.EditedFormattedValue) * 1E6), true, true);
-                // Subscribers hear of the new LO only if both chip calls succeeded. If either
-                // throws, this is skipped and the error is only logged.
+                // The shared settings and the subscribers hear of the new LO only if both chip
+                // calls succeeded. If either throws, this is skipped and the error is only logged.
+                TaliseVariables.RxloFreq = TaliseVariables.TxloFreq = Convert.ToDouble(nudRFLO.EditedFormattedValue);
                 TalUpdateRFLO(nudRFLO.EditedFormattedValue.ToString());
             }
             catch (Exception ex)

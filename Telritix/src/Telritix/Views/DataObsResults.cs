@@ -339,6 +339,7 @@ namespace Telritix.Views
                         case DgvRows.RFLO:
                             apiCalls.API_SetRfPllLoopFilter((ulong)RFLOHz_value);
                             apiCalls.API_SetRFPLLFrequencyHelper(Talise.PllName.RfPll, (ulong)RFLOHz_value, true, true);
+                            TaliseVariables.RxloFreq = TaliseVariables.TxloFreq = RFLOMhz_value;
                             UpdateRFLO?.Invoke(RFLOMhz_value.ToString("F6"));
                             break;
                         case DgvRows.ORX1_QEC_TRK:
