@@ -27,6 +27,7 @@ namespace Tests
             // what the Config view's Program leaves behind with a profile of both ORx channels
             link.Talise.InitObsRxSettings(Talise.ObsRxChannel.ObsRx1Rx2, Talise.ObsRxLoSource.RfPll, Talise.FramerSelect.FramerB);
             Variables.Instance.ObsSamplingRate = Fs;
+            Variables.Instance.ObsRxbw = 200000000;   // Hz, the ORx profile's RF bandwidth
             Variables.Instance.Obsch = 3;
             Variables.Instance.RxSyncStatus = true;
             if (view == null) view = OpenView<DataObsPages>("ObsRx Data");
@@ -69,6 +70,8 @@ namespace Tests
             return rx;
         }
 
+        static DataGridView Grid => Field<DataGridView>(view.dataObsResults1, "dgvObsResults");
+
         static double Peak(IPointList spectrum) => Points(spectrum).OrderBy(p => p.Y).Last().X;
 
         [Fact]
@@ -98,6 +101,7 @@ namespace Tests
         {
             Variables.Instance.RxSamplingRate = 122.88;
             string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "obsview" + Guid.NewGuid().ToString("N"))).FullName;
+            Grid[1, Row(Grid, "RF LO Frequency(MHz)")].Value = 2300m;   // the LO typed into the grid
             Play();
             // Mono's Save dialog: choose the format and the name, then accept
             var answer = new System.Windows.Forms.Timer { Interval = 200 };
@@ -120,9 +124,38 @@ namespace Tests
                 string[] lines = File.ReadAllLines(Path.Combine(dir, file));
                 Assert.Matches(filter == 1 ? "^InputZoom\tTRUE$" : expected, lines[0]);
                 if (filter == 1) Assert.Contains(expected, lines);
+                if (filter == 1) Assert.Equal(new[] { "InputCenter\t2300000000", "FreqValidMax\t2420000000", "FreqValidMin\t2180000000" },
+                    lines.Where(l => l.StartsWith("InputCenter") || l.StartsWith("FreqValid")));   // LO ± 1.2 × ObsRxbw / 2
                 Assert.Matches(filter == 3 ? expected : "^-?\\d+\t-?\\d+$", lines.Last());
             }
             Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void FrequencyAxisDialogHasTheOrxRange()
+        {
+            Variables.Instance.TxSamplingRate = 122.88;   // the Tx rate of the default profiles, half the ORx rate
+            GraphPane pane = view.zedGraphfreq.GraphPane;
+            decimal top = 0;
+            Answer(dialog => { if (!(dialog is Telritix.AxisParam.AxisParamForm axis)) return; top = axis.nudMaxValue.Maximum; axis.nudMinValue.Value = -50; axis.nudMaxValue.Value = 50; ((IButtonControl)axis.AcceptButton).PerformClick(); });
+            // A click below the chart, on the MHz axis.
+            var click = new MouseEventArgs(MouseButtons.Left, 1, (int)(pane.Chart.Rect.Left + pane.Chart.Rect.Width / 2), (int)pane.Chart.Rect.Bottom + 10, 0);
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view.zedGraphfreq, new object[] { click });
+            Assert.Equal((decimal)Fs / 2, top);
+            Assert.Equal(new[] { -50.0, 50.0 }, new[] { pane.XAxis.Scale.Min, pane.XAxis.Scale.Max });
+        }
+
+        [Fact]
+        public void TrackingCalCheckBoxesSetTheBoardsCals()
+        {
+            int row = Row(Grid, "ORx2 QEC Tracking");
+            bool ticked = (bool)Grid[1, row].Value;
+            foreach (bool on in new[] { !ticked, ticked })   // ORx2 QEC flips, then back
+            {
+                ClickCell(Grid, 1, row);
+                Assert.Equal(on, (TaliseApiCommands.Api.Instance.API_GetTrackingCals() & 8) != 0);
+                Assert.Equal(on, view.dataObsResults1.UcTrackingCals.TrkCalsOrx2QEC_value);   // the Config view's box
+            }
         }
 
         [Fact]

@@ -96,6 +96,8 @@ namespace Telritix.Views
 
             dgvObsResults.CellValueChanged += DgvObsResults_CellValueChanged;
             dgvObsResults.CurrentCellDirtyStateChanged += DgvObsResults_CurrentCellDirtyStateChanged;
+            // Mono's check box cell raises no dirty state change: the click's edit ends here instead.
+            dgvObsResults.CellContentClick += (sender, e) => { if (dgvObsResults.CurrentCell is DataGridViewCheckBoxCell) dgvObsResults.EndEdit(); };
             dgvObsResults.DataError += (sender, e) => { };
             Controls.Add(dgvObsResults);
             AutoSize = true;
@@ -337,6 +339,7 @@ namespace Telritix.Views
                         case DgvRows.RFLO:
                             apiCalls.API_SetRfPllLoopFilter((ulong)RFLOHz_value);
                             apiCalls.API_SetRFPLLFrequencyHelper(Talise.PllName.RfPll, (ulong)RFLOHz_value, true, true);
+                            TaliseVariables.RxloFreq = TaliseVariables.TxloFreq = RFLOMhz_value;
                             UpdateRFLO?.Invoke(RFLOMhz_value.ToString("F6"));
                             break;
                         case DgvRows.ORX1_QEC_TRK:
