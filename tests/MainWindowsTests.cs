@@ -92,6 +92,9 @@ namespace Tests
             Assert.Equal("Device programmed", Field<SolroVel.StatusMonitor>(win, "ucStatusMonitor").StatusMessage);
         }
 
+        // The Fs box of Transmit Data's Tone Parameters dialog.
+        static string ToneFs() => Field<TextBox>(Field<ToneParameters>(View("Transmit Data"), "toneParameters1"), "txtFsamp").Text;
+
         static TabPage Select(string tab)
         {
             TabControl tabs = Field<TabControl>(win, "tabMain");
@@ -239,7 +242,11 @@ namespace Tests
                 Item("talLoadCustomProfile").PerformClick();
                 Assert.True(Item("talClearCustomProfile").Enabled);
                 Assert.Equal("CustomProfile.txt", Field<Label>(Config, "lblProfile").Text);
+                Item("programToolStripMenuItem1").PerformClick();
+                Assert.Equal("245.76", ToneFs());
                 Item("talClearCustomProfile").PerformClick();
+                Item("programToolStripMenuItem1").PerformClick();
+                Assert.Equal("122.88", ToneFs());
                 Assert.False(Item("talClearCustomProfile").Enabled);
                 Assert.True(Item("talLoadCustomProfile").Enabled);
             });

@@ -82,6 +82,10 @@ namespace Telritix.Views
         public void UpdateFrequencyInfo_AllViews()
         {
             taliseVariables.RxloFreq = taliseVariables.TxloFreq = (double)RfLo_MHz;
+            // The data views take up the rates and LO (Tone Parameters' Fs), not while a script is recorded.
+            if (mViews != null && replaceText.ProgramDevice == PlaceHolder.UserInstruction.UserProgramDevice)
+                foreach (string view in new[] { "Receive Data", "Transmit Data", "ObsRx Data" })
+                    mViews.GetViewFromTransceiverViews(view)?.UpdateFrequencyInfo_AllViews();
         }
 
         public void LockDisplay(bool screenEnabled)
