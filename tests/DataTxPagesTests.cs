@@ -86,6 +86,21 @@ namespace Tests
             Assert.Equal(10.0, points.Where(p => p.X > 0).OrderBy(p => p.Y).Last().X, 0.1);
         }
 
+        [Fact]
+        public void TwelveBitTwoTonesKeepTheirLevels()
+        {
+            var tones = Field<DataGridView>(Field<ToneParameters>(view, "toneParameters1"), "dataGridTones");
+            tones.Rows[0].SetValues("Tone 1", true, 5.0, -10.0, 0.0);
+            tones.Rows[1].SetValues("Tone 2", true, 15.0, -10.0, 0.0);
+            view.dataTxResults1.NpValue = 12;
+            try { Play(); }
+            finally { tones.Rows[0].SetValues("Tone 1", true, 10.0, -6.0, 0.0); tones.Rows[1].Cells[1].Value = false; view.dataTxResults1.NpValue = 16; }
+
+            short[] ram = link.ReadRam(FpgaTalise.FpgaChannel.Tx1, 0, 2 * 24576);
+            Assert.Equal(32764 * Math.Pow(10, -10 / 20.0) / 16, ToneAmplitude(ram, 5), 1.0);
+            Assert.Equal(32764 * Math.Pow(10, -10 / 20.0) / 16, ToneAmplitude(ram, 15), 1.0);
+        }
+
         [Theory]
         [InlineData("\t", false)]
         [InlineData(",", false)]

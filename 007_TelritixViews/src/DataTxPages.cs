@@ -2094,13 +2094,8 @@ namespace Telritix.Views
                         ch1Q = Math.Cos(freq + Math.PI) * buff1;
                         iData = (short)(Math.Round(ch1I / 4, 0) * 4);
                         qData = (short)(Math.Round(ch1Q / 4, 0) * 4);
-                        cifrTx1iData[i] += iData;
-                        cifrTx1qData[i] += qData;
-                        if (dataTxResults1.NpValue == 12)
-                        {
-                            cifrTx1iData[i] = (short)(cifrTx1iData[i] / 16);
-                            cifrTx1qData[i] = (short)(cifrTx1qData[i] / 16);
-                        }
+                        cifrTx1iData[i] += (short)(dataTxResults1.NpValue == 12 ? iData / 16 : iData);
+                        cifrTx1qData[i] += (short)(dataTxResults1.NpValue == 12 ? qData / 16 : qData);
                         txComplexData[idxTemp++] += iData / 32767.0;
                         txComplexData[idxTemp++] += qData / 32767.0;
                     }
@@ -2165,13 +2160,8 @@ namespace Telritix.Views
                         ch2Q = Math.Cos(freq + Math.PI) * buff1;
                         iData = (short)(Math.Round(ch2I / 4, 0) * 4);
                         qData = (short)(Math.Round(ch2Q / 4, 0) * 4);
-                        cifrTx2iData[i] += iData;
-                        cifrTx2qData[i] += qData;
-                        if (dataTxResults1.NpValue == 12)
-                        {
-                            cifrTx2iData[i] = (short)(cifrTx2iData[i] / 16);
-                            cifrTx2qData[i] = (short)(cifrTx2qData[i] / 16);
-                        }
+                        cifrTx2iData[i] += (short)(dataTxResults1.NpValue == 12 ? iData / 16 : iData);
+                        cifrTx2qData[i] += (short)(dataTxResults1.NpValue == 12 ? qData / 16 : qData);
                         tx2ComplexData[idxTemp++] += iData / 32767.0;
                         tx2ComplexData[idxTemp++] += qData / 32767.0;
                     }
