@@ -101,6 +101,25 @@ namespace Tests
             Assert.Equal(32764 * Math.Pow(10, -10 / 20.0) / 16, ToneAmplitude(ram, 15), 1.0);
         }
 
+        [Fact]
+        public void AttenuationEditsReachTheBoardEachTime()
+        {
+            var grid = Field<DataGridView>(view.dataTxResults1, "dgvTxResults");
+            foreach (var (typed, dB) in new[] { ("50", 41.95), ("3.25", 3.25), ("7", 7.0) })
+            {
+                grid.CurrentCell = grid[1, 3];   // Tx1 Attenuation(dB)
+                grid.BeginEdit(true);
+                Control editor = grid.EditingControl;
+                editor.Controls.OfType<TextBox>().Single().Text = typed;
+                grid.EndEdit();
+                Assert.False(editor.Visible);
+                double onBoard = 0;
+                lock (TaliseApiCommands.Api.Instance.apiLock)
+                    link.Talise.GetTxAttenuation(Talise.TxChannel.Tx1, ref onBoard);
+                Assert.Equal(dB, onBoard, 3);
+            }
+        }
+
         [Theory]
         [InlineData("\t", false)]
         [InlineData(",", false)]

@@ -43,6 +43,13 @@ namespace DataGridViewNumericUpDownElements
             editor.ApplyCellStyleToEditingControl(dataGridViewCellStyle);
         }
 
+        // The grid hides only its own editors when an edit ends (Mono): a left one took the next edit's keys.
+        public override void DetachEditingControl()
+        {
+            DataGridView.EditingControl.Visible = false;
+            base.DetachEditingControl();
+        }
+
         // Typing a number starts an edit, as in a text cell.
         public override bool KeyEntersEditMode(KeyEventArgs e)
         {
@@ -84,7 +91,12 @@ namespace DataGridViewNumericUpDownElements
 
         public object EditingControlFormattedValue
         {
-            get => Value.ToString("F" + DecimalPlaces, CultureInfo.CurrentCulture);
+            get
+            {
+                // Typed text that Mono's Value has not taken yet is taken as Enter would take it.
+                if (Text != Value.ToString("F" + DecimalPlaces, CultureInfo.CurrentCulture)) ValidateEditText();
+                return Value.ToString("F" + DecimalPlaces, CultureInfo.CurrentCulture);
+            }
             set => Value = Convert.ToDecimal(value, CultureInfo.CurrentCulture);
         }
 
