@@ -86,6 +86,40 @@ namespace Tests
             Assert.Equal(10.0, points.Where(p => p.X > 0).OrderBy(p => p.Y).Last().X, 0.1);
         }
 
+        [Fact]
+        public void TwelveBitTwoTonesKeepTheirLevels()
+        {
+            var tones = Field<DataGridView>(Field<ToneParameters>(view, "toneParameters1"), "dataGridTones");
+            tones.Rows[0].SetValues("Tone 1", true, 5.0, -10.0, 0.0);
+            tones.Rows[1].SetValues("Tone 2", true, 15.0, -10.0, 0.0);
+            view.dataTxResults1.NpValue = 12;
+            try { Play(); }
+            finally { tones.Rows[0].SetValues("Tone 1", true, 10.0, -6.0, 0.0); tones.Rows[1].Cells[1].Value = false; view.dataTxResults1.NpValue = 16; }
+
+            short[] ram = link.ReadRam(FpgaTalise.FpgaChannel.Tx1, 0, 2 * 24576);
+            Assert.Equal(32764 * Math.Pow(10, -10 / 20.0) / 16, ToneAmplitude(ram, 5), 1.0);
+            Assert.Equal(32764 * Math.Pow(10, -10 / 20.0) / 16, ToneAmplitude(ram, 15), 1.0);
+        }
+
+        [Fact]
+        public void AttenuationEditsReachTheBoardEachTime()
+        {
+            var grid = Field<DataGridView>(view.dataTxResults1, "dgvTxResults");
+            foreach (var (typed, dB) in new[] { ("50", 41.95), ("3.25", 3.25), ("7", 7.0) })
+            {
+                grid.CurrentCell = grid[1, 3];   // Tx1 Attenuation(dB)
+                grid.BeginEdit(true);
+                Control editor = grid.EditingControl;
+                editor.Controls.OfType<TextBox>().Single().Text = typed;
+                grid.EndEdit();
+                Assert.False(editor.Visible);
+                double onBoard = 0;
+                lock (TaliseApiCommands.Api.Instance.apiLock)
+                    link.Talise.GetTxAttenuation(Talise.TxChannel.Tx1, ref onBoard);
+                Assert.Equal(dB, onBoard, 3);
+            }
+        }
+
         [Theory]
         [InlineData("\t", false)]
         [InlineData(",", false)]
