@@ -38,7 +38,7 @@ namespace Tests
         {
             Click("New");
             string text = Tab.pythonInput.Text;
-            Assert.Contains("clr.AddReferenceToFileAndPath(\"" + Application.StartupPath + "\\\\DorreRex.dll\")", text);
+            Assert.Contains("clr.AddReferenceToFileAndPath(\"" + Application.StartupPath + "/DorreRex.dll\")", text);
             // The address and port are the Config view's, when one is loaded.
             IViewsInterface config = ViewsMEFHandler.Instance.GetViewFromConfigViews("Config");
             string ip = "ip = \"" + (config?.TCP_Address ?? "$IP_ADDRESS$") + "\"";

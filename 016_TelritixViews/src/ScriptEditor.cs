@@ -137,7 +137,6 @@ namespace Telritix.Views
         public void Update(object obj)
         {
             // BaseDirectory normally ends with a separator, so the file name is appended directly.
-            // The path below uses StartupPath, which needs an explicit backslash.
             string strRALDARENComDLLLocation = System.AppDomain.CurrentDomain.BaseDirectory + "DorreRex.dll";
             tabbedScriptEditor1.DllLocation = strRALDARENComDLLLocation;
 
@@ -146,7 +145,7 @@ namespace Telritix.Views
             templateIP.SubstituteSymbol("$MAIN$", "");
             templateIP.SubstituteSymbol("$VERSION$", AutoUpdate.Instance.VersionStmt);
 
-            string strRALDARENComDLL = Application.StartupPath + @"\DorreRex.dll";
+            string strRALDARENComDLL = System.IO.Path.Combine(Application.StartupPath, "DorreRex.dll");
 
             // Backslashes are doubled so that the path survives if the template places it inside a
             // Python string literal, e.g. C:\Tool\DorreRex.dll becomes
