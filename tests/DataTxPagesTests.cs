@@ -1,7 +1,9 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Numerics;
+using System.Reflection;
 using System.Windows.Forms;
 using DorreRex;
 using Telritix.Generic;
@@ -177,5 +179,21 @@ namespace Tests
             Assert.Equal(Talise.TxChannel.TxOff, TxEnabled());
             Assert.True(Button("toolStripPlay").Enabled);
         }
+
+        [Fact]
+        public void DataViewsToolbarImagesShowAGlyph()
+        {
+            foreach (Type type in new[] { typeof(DataRxPages), typeof(DataTxPages), typeof(DataObsPages) })
+            {
+                var page = (Control)Activator.CreateInstance(type);
+                type.GetMethod("InitializeComponent", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, null);
+                foreach (ToolStripItem item in All(page).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Where(i => i.Image != null))
+                {
+                    var image = (Bitmap)item.Image;   // not a blank, fully transparent one
+                    Assert.True((from x in Enumerable.Range(0, image.Width) from y in Enumerable.Range(0, image.Height) select image.GetPixel(x, y)).Any(c => c.A > 0), type.Name + " " + item.Name);
+                }
+            }
+        }
+
     }
 }

@@ -6,9 +6,9 @@ namespace DataRxPage.Properties
         public static Settings1 Default => Settings1.Default;
     }
 
-    /// <summary>The view's images; the art is not in the tree, so a blank placeholder.</summary>
+    /// <summary>The view's images: its Statistics glyph is the ObsRx Data page's.</summary>
     internal static class Resources
     {
-        internal static System.Drawing.Bitmap Stats { get; } = new System.Drawing.Bitmap(16, 16);
+        internal static System.Drawing.Bitmap Stats => Telritix.DataObsPage.Properties.Resources.Stats;
     }
 }
