@@ -195,5 +195,16 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void ToneParametersShowsItsLabel()
+        {
+            var button = Field<Button>(view, "btToneParams");
+            using (var image = new Bitmap(button.Width, button.Height))
+            {
+                button.DrawToBitmap(image, new Rectangle(Point.Empty, button.Size));
+                // inside the border, the label's dark pixels (Mono drew none in the 21 px high button)
+                Assert.Contains(from x in Enumerable.Range(3, image.Width - 6) from y in Enumerable.Range(3, image.Height - 6) select image.GetPixel(x, y), c => c.GetBrightness() < 0.4);
+            }
+        }
     }
 }

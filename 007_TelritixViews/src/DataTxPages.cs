@@ -4989,7 +4989,7 @@ namespace Telritix.Views
             this.btToneParams.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
             this.btToneParams.Location = new System.Drawing.Point(3, 389);
             this.btToneParams.Name = "btToneParams";
-            this.btToneParams.Size = new System.Drawing.Size(182, 21);
+            this.btToneParams.Size = new System.Drawing.Size(182, 22);
             this.btToneParams.TabIndex = 201;
             this.btToneParams.Text = "Tone Parameters";
             this.btToneParams.UseVisualStyleBackColor = false;
