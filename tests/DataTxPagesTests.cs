@@ -89,6 +89,18 @@ namespace Tests
         }
 
         [Fact]
+        public void ToneEnableClickAddsTheTone()
+        {
+            var dialog = Field<ToneParameters>(view, "toneParameters1");
+            var tones = Field<DataGridView>(dialog, "dataGridTones");
+            tones.Rows[1].SetValues("Tone 2", false, 20.0, -12.0, 0.0);
+            dialog.Show();
+            try { ClickCell(tones, 1, 1); Play(); }   // Tone 2's Enable box, by mouse
+            finally { dialog.Hide(); tones.Rows[1].Cells[1].Value = false; }
+            Assert.Equal(32764 * Math.Pow(10, -12 / 20.0), ToneAmplitude(link.ReadRam(FpgaTalise.FpgaChannel.Tx1, 0, 2 * 24576), 20), 2.0);
+        }
+
+        [Fact]
         public void TwelveBitTwoTonesKeepTheirLevels()
         {
             var tones = Field<DataGridView>(Field<ToneParameters>(view, "toneParameters1"), "dataGridTones");

@@ -56,6 +56,7 @@ namespace Telritix.Views
             dgvTxResults.Columns[0].ReadOnly = true;
             dgvTxResults.Columns[1].AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCells;
             dgvTxResults.DataError += (s, e) => { };
+            dgvTxResults.CellContentClick += (s, e) => { if (dgvTxResults.CurrentCell is DataGridViewCheckBoxCell) dgvTxResults.EndEdit(); };   // Mono's check box raises no dirty state change
             for (int i = 0; i < names.Length; i++)
             {
                 dgvTxResults[0, i].Value = names[i];

@@ -81,6 +81,7 @@ namespace Telritix.Views
                     grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
                 }
             };
+            grid.CellContentClick += (s, e) => { if (grid.CurrentCell is DataGridViewCheckBoxCell) grid.EndEdit(); };   // Mono's check box raises no dirty state change
             grid.DataError += (s, e) => { };
             grid.DefaultCellStyle.DataSourceNullValue = 0.0;
             GroupBox box = new GroupBox { Text = title, Location = new Point(10, top), Size = new Size(460, 120) };
