@@ -13,6 +13,9 @@ namespace DorreRex
 
         private string ipAddr;
         private int port;
+        // A view's capture thread and the UI thread share the link: one query at a time, so each
+        // reads the reply to its own line.
+        private readonly object queryLock = new object();
 
         /// <summary>
         /// Single shared instance; the private constructor keeps callers on Instance, so all code
@@ -269,12 +272,15 @@ namespace DorreRex
 
             if (this.Connected == true)
             {
-                // Send the message to the connected TcpServer.
-                Client.Send(writeByteArray);
-                // Reads once into a 1024-byte buffer; any reply beyond that stays queued for the
-                // next Read.
-                int bytesRead = Client.Receive(tempByteArray);
-                return (Encoding.ASCII.GetString(tempByteArray, 0, bytesRead));
+                lock (queryLock)
+                {
+                    // Send the message to the connected TcpServer.
+                    Client.Send(writeByteArray);
+                    // Reads once into a 1024-byte buffer; any reply beyond that stays queued for the
+                    // next Read.
+                    int bytesRead = Client.Receive(tempByteArray);
+                    return (Encoding.ASCII.GetString(tempByteArray, 0, bytesRead));
+                }
             }
             else
             {
