@@ -3,7 +3,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Numerics;
-using System.Reflection;
 using System.Windows.Forms;
 using DorreRex;
 using Telritix.Generic;
@@ -195,16 +194,13 @@ namespace Tests
         [Fact]
         public void DataViewsToolbarImagesShowAGlyph()
         {
-            foreach (Type type in new[] { typeof(DataRxPages), typeof(DataTxPages), typeof(DataObsPages) })
-            {
-                var page = (Control)Activator.CreateInstance(type);
-                type.GetMethod("InitializeComponent", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, null);
-                foreach (ToolStripItem item in All(page).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Where(i => i.Image != null))
+            // the three views' toolbar images and the Stats glyph, as their designers read them (no blank, fully transparent one)
+            foreach (string name in new[] { "Telritix.Views.DataRxPages", "Telritix.Views.DataTxPages", "Telritix.Views.DataObsPages", "Telritix.DataObsPage.Properties.Resources" })
+                foreach (System.Collections.DictionaryEntry entry in new System.Resources.ResourceManager(name, typeof(DataTxPages).Assembly).GetResourceSet(System.Globalization.CultureInfo.InvariantCulture, true, true))
                 {
-                    var image = (Bitmap)item.Image;   // not a blank, fully transparent one
-                    Assert.True((from x in Enumerable.Range(0, image.Width) from y in Enumerable.Range(0, image.Height) select image.GetPixel(x, y)).Any(c => c.A > 0), type.Name + " " + item.Name);
+                    var image = entry.Value as Bitmap;
+                    Assert.True(image == null || (from x in Enumerable.Range(0, image.Width) from y in Enumerable.Range(0, image.Height) select image.GetPixel(x, y)).Any(c => c.A > 0), name + " " + entry.Key);
                 }
-            }
         }
 
         [Fact]
