@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace DataGridViewNumericUpDownElements
@@ -47,6 +48,8 @@ namespace DataGridViewNumericUpDownElements
         public override void DetachEditingControl()
         {
             DataGridView.EditingControl.Visible = false;
+            // Mono's grid keeps a cell's editor until the cell lets it go: a later check box's commit read this one's number.
+            typeof(DataGridView).GetProperty("EditingControlInternal", BindingFlags.NonPublic | BindingFlags.Instance)?.SetValue(DataGridView, null);
             base.DetachEditingControl();
         }
 
