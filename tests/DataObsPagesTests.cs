@@ -148,14 +148,7 @@ namespace Tests
         [Fact]
         public void TrackingCalCheckBoxesSetTheBoardsCals()
         {
-            int row = Row(Grid, "ORx2 QEC Tracking");
-            bool ticked = (bool)Grid[1, row].Value;
-            foreach (bool on in new[] { !ticked, ticked })   // ORx2 QEC flips, then back
-            {
-                ClickCell(Grid, 1, row);
-                Assert.Equal(on, (TaliseApiCommands.Api.Instance.API_GetTrackingCals() & 8) != 0);
-                Assert.Equal(on, view.dataObsResults1.UcTrackingCals.TrkCalsOrx2QEC_value);   // the Config view's box
-            }
+            ClicksFlipTrackingCal(Grid, "ORx2 QEC Tracking", 8, () => view.dataObsResults1.UcTrackingCals.TrkCalsOrx2QEC_value);
         }
 
         [Fact]

@@ -154,15 +154,8 @@ namespace Tests
         {
             OnUi(view =>
             {
-                DataGridView grid = Field<DataGridView>(view.dataRxResults1, "dgvRxResults");
-                int row = Row(grid, "Rx1 QEC Tracking");
-                bool ticked = (bool)grid[1, row].Value;
-                foreach (bool on in new[] { !ticked, ticked })   // Rx1 QEC flips, then back
-                {
-                    ClickCell(grid, 1, row);
-                    Assert.Equal(on, (TaliseApiCommands.Api.Instance.API_GetTrackingCals() & 1) != 0);
-                    Assert.Equal(on, view.dataRxResults1.UcTrackingCals.TrkCalsRx1QEC_value);   // the Config view's box
-                }
+                ClicksFlipTrackingCal(Field<DataGridView>(view.dataRxResults1, "dgvRxResults"), "Rx1 QEC Tracking", 1,
+                    () => view.dataRxResults1.UcTrackingCals.TrkCalsRx1QEC_value);
             });
         }
 

@@ -106,13 +106,7 @@ namespace Tests
             grid.CurrentCell = grid[1, 3];   // Tx1 Attenuation(dB): its editor comes and goes
             grid.BeginEdit(true);
             grid.EndEdit();
-            int row = Row(grid, "Tx1 LOL Tracking");
-            bool ticked = (bool)grid[1, row].Value;
-            foreach (bool on in new[] { !ticked, ticked })   // Tx1 LOL flips, then back
-            {
-                ClickCell(grid, 1, row);
-                Assert.Equal(on, (TaliseApiCommands.Api.Instance.API_GetTrackingCals() & (uint)Talise.TrackingCalMask.Tx1Lol) != 0);
-            }
+            ClicksFlipTrackingCal(grid, "Tx1 LOL Tracking", (uint)Talise.TrackingCalMask.Tx1Lol);
         }
 
         [Fact]

@@ -64,6 +64,20 @@ namespace Tests
                 typeof(DataGridView).GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { e });
         }
 
+        /// <summary>Clicks a settings grid's tracking-cal check box twice: each click flips the board's cal (`mask`)
+        /// at once, and the Config view's matching box (`configBox`, where the grid has one) follows.</summary>
+        public static void ClicksFlipTrackingCal(DataGridView grid, string name, uint mask, Func<bool> configBox = null)
+        {
+            int row = Row(grid, name);
+            bool ticked = (bool)grid[1, row].Value;
+            foreach (bool on in new[] { !ticked, ticked })   // flips, then back
+            {
+                ClickCell(grid, 1, row);
+                Assert.Equal(on, (TaliseApiCommands.Api.Instance.API_GetTrackingCals() & mask) != 0);
+                if (configBox != null) Assert.Equal(on, configBox());
+            }
+        }
+
         /// <summary>Opens a transceiver view in a panel of a form of its own, as the main window opens it in a tab.</summary>
         public static T OpenView<T>(string name)
         {
