@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Threading;
 using DorreRex;
 using Xunit;
 
@@ -45,6 +47,35 @@ namespace Tests
             short[] data = { 1, -2, 300, -32768, 32767, 0, 7, -7 };
             link.WriteRam(FpgaTalise.FpgaChannel.Tx1, 16, data);
             Assert.Equal(data, link.ReadRam(FpgaTalise.FpgaChannel.Tx1, 16, data.Length));
+        }
+
+        /// <summary>A second thread's queries while a capture's ReadRam runs (DPD with tracking on): each exchange stays whole.</summary>
+        [Fact]
+        public void QueriesFromAnotherThreadStayOutOfARamRead()
+        {
+            short[] data = Enumerable.Range(0, 4096).Select(i => (short)i).ToArray();
+            link.WriteRam(FpgaTalise.FpgaChannel.Tx2, 0, data);
+            Exception fault = null;
+            var capture = new Thread(() =>
+            {
+                try { for (int i = 0; i < 30; i++) Assert.Equal(data, link.ReadRam(FpgaTalise.FpgaChannel.Tx2, 0, data.Length)); }
+                catch (Exception e) { fault = e; }
+            });
+            capture.Start();
+            try
+            {
+                for (uint i = 0; capture.IsAlive; i++)
+                {
+                    link.FpgaWrite(0x4C, i);
+                    Assert.Equal(i, link.FpgaRead(0x4C));
+                }
+                Assert.Null(fault);
+            }
+            finally
+            {
+                capture.Join(60000);
+                board.Connect(); // in step again, should the exchanges have mixed
+            }
         }
 
         [Fact]

@@ -3791,6 +3791,7 @@ namespace DorreRex
         {
             // The MMCM readback below runs before the mode check, so it is sent even in
             // GenerateOnly mode; logging happens only for rw 1.
+            lock (hw.ExchangeLock)
             if (hw.Connected == true)
             {
                 // Device Clocks and Timers setup

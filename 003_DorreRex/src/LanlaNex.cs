@@ -673,6 +673,7 @@ namespace DorreRex
                 // length.
                 if (dllScriptAction == DllScriptActions.LogOnly) return new Int16[1] { 0x0000 };
             }
+            lock (hw.ExchangeLock)
             if (hw.Connected)
             {
 
@@ -740,6 +741,7 @@ namespace DorreRex
                 Logging.LogApi("Link.ReadRam", "FpgaTalise.FpgaChannel." + channel, byteOffset, nPrime, dataBytes);
                 if (dllScriptAction == DllScriptActions.LogOnly) return;
             }
+            lock (hw.ExchangeLock)
             if (hw.Connected)
             {
                 int numBytedsToRead = dataBytes.Length;
@@ -839,6 +841,7 @@ namespace DorreRex
                 Logging.LogApi("Link.WriteRam", "FpgaTalise.FpgaChannel." + channel, byteOffset, writeData);
                 if (dllScriptAction == DllScriptActions.LogOnly) return;
             }
+            lock (hw.ExchangeLock)
             if (hw.Connected)
             {
                 string cmdStr = "";

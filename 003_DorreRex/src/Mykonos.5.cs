@@ -371,6 +371,7 @@ namespace DorreRex
                 f.Close();
                 f.Dispose();
             }
+            lock (hw.ExchangeLock)
             if (hw.Connected)
             {
                 string cmd = "";
@@ -440,6 +441,7 @@ namespace DorreRex
                 f.Close();
                 f.Dispose();
             }
+            lock (hw.ExchangeLock)
             if (hw.Connected)
             {
                 string cmd = "";
@@ -641,6 +643,7 @@ namespace DorreRex
         public void writeArmMem(uint address, uint numBytes, byte[] dataBytes)
         {
 
+            lock (hw.ExchangeLock)
             if (hw.Connected)
             {
                 // numBytes decides how much is sent. An array shorter than numBytes is rejected
@@ -690,6 +693,7 @@ namespace DorreRex
         public void writeArmConfig(byte objectId, ushort byteOffset, byte[] data, byte byteCount)
         {
 
+            lock (hw.ExchangeLock)
             if (hw.Connected)
             {
                 // Same contract as writeArmMem: too few bytes is an error, and extra bytes are
@@ -748,6 +752,7 @@ namespace DorreRex
         public void readArmMem(uint address, int numBytes, byte autoIncrement, ref byte[] data)
         {
 
+            lock (hw.ExchangeLock)
             if (hw.Connected)
             {
                 // Field order is address, count, auto-increment flag, all in decimal, e.g.
@@ -787,6 +792,7 @@ namespace DorreRex
         public void readArmConfig(byte objectId, ushort byteOffset, ref byte[] data, byte byteCount)
         {
 
+            lock (hw.ExchangeLock)
             if (hw.Connected)
             {
                 // Field order is object id, byte offset, byte count, e.g. "3,16,4".

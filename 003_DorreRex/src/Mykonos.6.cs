@@ -942,6 +942,7 @@ namespace DorreRex
       BR.Close();
       fs.Close();
 
+      lock (hw.ExchangeLock)
       if (hw.Connected)
       {
         /*
@@ -989,6 +990,7 @@ namespace DorreRex
       int i = 0;
       string RESP = null;
 
+      lock (hw.ExchangeLock)
       if (hw.Connected)
       {
         string strCmd = "";

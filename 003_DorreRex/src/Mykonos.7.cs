@@ -487,6 +487,7 @@ namespace DorreRex
         */
         public void setFloatPointFrmt(MykFloatPntFrmt floatFrmt)
         {
+            lock (hw.ExchangeLock)
             if (hw.Connected)
             {
                 {
@@ -519,6 +520,7 @@ namespace DorreRex
         */
         public void getFloatPointFrmt(MykFloatPntFrmt floatFrmt)
         {
+            lock (hw.ExchangeLock)
             if (hw.Connected)
             {
                 int size;
@@ -650,6 +652,7 @@ namespace DorreRex
          */
         public void setRxGainCompensation(MykGainComp gainComp)
         {
+            lock (hw.ExchangeLock)
             if (hw.Connected)
             {
                 {
@@ -680,6 +683,7 @@ namespace DorreRex
        */
         public void getRxGainCompensation(MykGainComp gainComp)
         {
+            lock (hw.ExchangeLock)
             if (hw.Connected)
             {
                 int size;
@@ -717,6 +721,7 @@ namespace DorreRex
          */
         public void setObsRxGainCompensation(MykObsRxGainComp gainComp)
         {
+            lock (hw.ExchangeLock)
             if (hw.Connected)
             {
                 {
@@ -749,6 +754,7 @@ namespace DorreRex
         public void getObsRxGainCompensation(MykObsRxGainComp gainComp)
         {
 
+            lock (hw.ExchangeLock)
             if (hw.Connected)
             {
                 int size;

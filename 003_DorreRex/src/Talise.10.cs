@@ -121,6 +121,7 @@ namespace DorreRex
                     return;
                 }
             }
+            lock (hw.ExchangeLock)
             if (hw.Connected)
             {
                 resp = hw.Query(msg);
@@ -179,6 +180,7 @@ namespace DorreRex
                     return;
                 }
             }
+            lock (hw.ExchangeLock)
             if (hw.Connected)
             {
                 // Count, bytes per index and channel must describe the payload that Serialize
@@ -581,6 +583,7 @@ namespace DorreRex
         /// </summary>
         public void ProgramDualBandLnaGainTable(TaliseDualBandLnaGainTable gainTable, RxChannel rxGainTableName)
         {
+            lock (hw.ExchangeLock)
             if (hw.Connected)
             {
                 string cmd = $"runapifunction TALISE_programDualBandLnaGainTable,{gainTable.Count},{gainTable.NumBytesPerIndex},{(uint)rxGainTableName}";

@@ -495,6 +495,7 @@ namespace DorreRex
                     return;
             }
        
+            lock (hw.ExchangeLock)
             if(hw.Connected)
             {
                 string vals = string.Empty;
@@ -542,6 +543,7 @@ namespace DorreRex
                     return;
             }
             
+            lock (hw.ExchangeLock)
             if(hw.Connected)
             {
                 string vals = string.Empty;
@@ -588,6 +590,7 @@ namespace DorreRex
                     return;
             }
            
+            lock (hw.ExchangeLock)
             if(hw.Connected)
             {
                 string vals = string.Empty;
@@ -708,6 +711,7 @@ namespace DorreRex
                         return;
                 }     
 
+                lock (hw.ExchangeLock)
                 if (hw.Connected)
                 {
                     // The byte count is announced before any binary data is sent, so the server
@@ -768,6 +772,7 @@ namespace DorreRex
                     return;
             } 
 
+            lock (hw.ExchangeLock)
             if(hw.Connected)
             {
                 // A non-zero autoIncrement is rejected before anything is sent to the server.
@@ -829,6 +834,7 @@ namespace DorreRex
                     return;
             } 
 
+            lock (hw.ExchangeLock)
             if(hw.Connected)
             {
                 // A shorter array is rejected, and a longer one is trimmed to numBytes. The trim
@@ -893,6 +899,7 @@ namespace DorreRex
                     return;
             }
 
+            lock (hw.ExchangeLock)
             if (hw.Connected)
             {
                 if (data.Length < byteCount)
@@ -955,6 +962,7 @@ namespace DorreRex
                     return;
             }
 
+            lock (hw.ExchangeLock)
             if (hw.Connected)
             {
                 int originalTimeout = hw.ReceiveTimeout;

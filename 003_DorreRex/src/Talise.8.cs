@@ -1048,6 +1048,7 @@ namespace DorreRex
                     return;
             }
 
+            lock (hw.ExchangeLock)
                      if (hw.Connected)
                 {
                     // The size is announced before any binary is sent. The device must echo it

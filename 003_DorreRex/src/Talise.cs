@@ -828,6 +828,7 @@ namespace DorreRex
                 return;
             }
             // check to make sure hardware is connected
+            lock (hw.ExchangeLock)
             if( hw.Connected == true)
             {
                 string callString = string.Empty;
@@ -898,6 +899,7 @@ namespace DorreRex
                 return;
             }
             // check to make sure hardware is connected
+            lock (hw.ExchangeLock)
             if( hw.Connected == true)
             {
                 string callString = string.Empty;
@@ -964,6 +966,7 @@ namespace DorreRex
                 return;
             }
             // check to make sure hardware is connected
+            lock (hw.ExchangeLock)
             if( hw.Connected == true)
             {
                 string callString = string.Empty;

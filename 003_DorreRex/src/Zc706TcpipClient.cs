@@ -18,6 +18,12 @@ namespace DorreRex
         private readonly object queryLock = new object();
 
         /// <summary>
+        /// The query lock, held by a caller across one whole exchange (the query, its binary block
+        /// and the closing reply), so that no other thread's query comes in between.
+        /// </summary>
+        public object ExchangeLock { get { return queryLock; } }
+
+        /// <summary>
         /// Single shared instance; the private constructor keeps callers on Instance, so all code
         /// uses one socket.
         /// </summary>

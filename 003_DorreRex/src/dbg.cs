@@ -663,6 +663,7 @@ namespace DorreRex
         /// </summary>
         public void framerGetPatternGen(MykPatternGenerator getPatternGenerator)
         {
+            lock (hw.ExchangeLock)
             if (hw.Connected)
             {
                 resp = hw.Query("runapifunction MYKONOS_framerGetPatternGen," + getPatternGenerator.JesdCore);
