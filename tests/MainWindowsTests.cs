@@ -67,6 +67,8 @@ namespace Tests
             Assert.True(win.Initialized);
             Assert.Equal(new[] { "Config", "Iron Python Script" }, Tabs);
             Assert.False(Item("programToolStripMenuItem1").Enabled);
+            // back to Config before connecting: the data views have no controls yet
+            OnUi(() => { var tabs = Field<TabControl>(win, "tabMain"); tabs.SelectedIndex = 1; tabs.SelectedIndex = 0; });
         }
 
         /// <summary>Iron Python Script › File › New: no error box (the DLL is found), the template filled from the Config view.</summary>

@@ -82,10 +82,6 @@ namespace Telritix.Views
         public void UpdateFrequencyInfo_AllViews()
         {
             taliseVariables.RxloFreq = taliseVariables.TxloFreq = (double)RfLo_MHz;
-            // The data views take up the rates and LO (Tone Parameters' Fs), not while a script is recorded.
-            if (mViews != null && replaceText.ProgramDevice == PlaceHolder.UserInstruction.UserProgramDevice)
-                foreach (string view in new[] { "Receive Data", "Transmit Data", "ObsRx Data" })
-                    mViews.GetViewFromTransceiverViews(view)?.UpdateFrequencyInfo_AllViews();
         }
 
         public void LockDisplay(bool screenEnabled)
@@ -109,10 +105,13 @@ namespace Telritix.Views
         {
             bool pass = RunSequence(PlaceHolder.UserInstruction.UserProgramDevice);
             taliseVariables.DeviceProgrammed = pass;
-            // The data views take up what was programmed: rates, RF LO, channels.
+            // The data views take up what was programmed: rates (Tone Parameters' Fs), RF LO, channels.
             if (pass && mViews != null)
                 foreach (string view in new[] { "Receive Data", "Transmit Data", "ObsRx Data" })
+                {
                     mViews.GetViewFromTransceiverViews(view)?.Update(this);
+                    mViews.GetViewFromTransceiverViews(view)?.UpdateFrequencyInfo_AllViews();
+                }
             return pass;
         }
 
