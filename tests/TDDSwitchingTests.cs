@@ -106,6 +106,16 @@ namespace Tests
         }
 
         [Fact]
+        public void SaveTimesToLogPutsEachStatementOnItsOwnLine()
+        {
+            if (Enable.Text != "Disable TDD") Enable.PerformClick();
+            Field<Button>(view, "btnSaveTimings").PerformClick();
+            var lines = File.ReadAllLines(Path.Combine(link.GetLogPath(), "script.log")).SkipWhile(l => l != "# tddParam_us Timings Start").ToList();
+            int made = lines.IndexOf("tddParam_us = DorreRex.TddFsmParams_us()");
+            Assert.StartsWith("tddParam_us.EnableSecondRegion = ", lines[made + 1]);
+        }
+
+        [Fact]
         public void DisableTurnsTddOff()
         {
             if (Enable.Text != "Disable TDD") Enable.PerformClick();

@@ -3176,7 +3176,7 @@ namespace TaliseApiCommands
             System.Reflection.PropertyInfo[] parentPropertyInfos = null;
 
             parentPropertyInfos = (System.Reflection.PropertyInfo[])pObject.GetType().GetProperties();
-            link.AddString("tddParam_us = DorreRex.TddFsmParams_us()");
+            link.AddString("tddParam_us = DorreRex.TddFsmParams_us()\n");
             foreach (System.Reflection.PropertyInfo pInfo in parentPropertyInfos)
             {
                 // Property values that are null are printed as "(null)", so the recorded listing
