@@ -225,6 +225,23 @@ namespace Tests
         }
 
         [Fact]
+        public void FftSlidingWindowBoxesShowWholeBesideTheirLabels()
+        {
+            OnUi(() =>
+            {
+                foreach (string name in new[] { "Receive Data", "ObsRx Data" })
+                {
+                    Select(name);
+                    Application.DoEvents();
+                    Control[] parts = new[] { "lbMarker1", "nudMk1", "lbMarker2", "nudMk2" }.Select(p => Field<Control>(View(name), p)).ToArray();
+                    for (int i = 0; i < 3; i++)
+                        Assert.True(parts[i].Right <= parts[i + 1].Left, name + ": " + string.Join(" ", parts.Select(p => p.Name + p.Bounds)));
+                    Assert.All(parts.OfType<Label>(), l => Assert.True(l.Width >= l.PreferredWidth, l.Name + " " + l.Width + " < " + l.PreferredWidth));
+                }
+            });
+        }
+
+        [Fact]
         public void RfLoOfTheReceiveGridReachesTheOtherGrids()
         {
             OnUi(() =>

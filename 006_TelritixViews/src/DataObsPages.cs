@@ -1534,7 +1534,7 @@ namespace Telritix.Views
             // 
             this.lbMarker1.AutoSize = true;
             this.lbMarker1.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
-            this.lbMarker1.Location = new System.Drawing.Point(11, 10);
+            this.lbMarker1.Location = new System.Drawing.Point(4, 10);
             this.lbMarker1.Name = "lbMarker1";
             this.lbMarker1.Size = new System.Drawing.Size(207, 13);
             this.lbMarker1.TabIndex = 21;
@@ -1545,7 +1545,7 @@ namespace Telritix.Views
             this.lbMarker2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.lbMarker2.AutoSize = true;
             this.lbMarker2.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
-            this.lbMarker2.Location = new System.Drawing.Point(294, 10);
+            this.lbMarker2.Location = new System.Drawing.Point(277, 10);
             this.lbMarker2.Name = "lbMarker2";
             this.lbMarker2.Size = new System.Drawing.Size(202, 13);
             this.lbMarker2.TabIndex = 20;
@@ -1568,7 +1568,7 @@ namespace Telritix.Views
             // nudMk1
             // 
             this.nudMk1.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
-            this.nudMk1.Location = new System.Drawing.Point(225, 8);
+            this.nudMk1.Location = new System.Drawing.Point(234, 8);
             this.nudMk1.Maximum = new decimal(new int[] {
             20000,
             0,

@@ -1748,7 +1748,7 @@ namespace Telritix.Views
             this.lbMarker2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.lbMarker2.AutoSize = true;
             this.lbMarker2.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
-            this.lbMarker2.Location = new System.Drawing.Point(301, 12);
+            this.lbMarker2.Location = new System.Drawing.Point(280, 12);
             this.lbMarker2.Name = "lbMarker2";
             this.lbMarker2.Size = new System.Drawing.Size(202, 13);
             this.lbMarker2.TabIndex = 23;
@@ -1758,7 +1758,7 @@ namespace Telritix.Views
             // 
             this.lbMarker1.AutoSize = true;
             this.lbMarker1.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
-            this.lbMarker1.Location = new System.Drawing.Point(20, 12);
+            this.lbMarker1.Location = new System.Drawing.Point(8, 12);
             this.lbMarker1.Name = "lbMarker1";
             this.lbMarker1.Size = new System.Drawing.Size(207, 13);
             this.lbMarker1.TabIndex = 22;
