@@ -109,8 +109,9 @@ namespace Telritix.Views
             if (pass && mViews != null)
                 foreach (string view in new[] { "Receive Data", "Transmit Data", "ObsRx Data" })
                 {
-                    mViews.GetViewFromTransceiverViews(view)?.Update(this);
-                    mViews.GetViewFromTransceiverViews(view)?.UpdateFrequencyInfo_AllViews();
+                    ITransceiverInterface data = mViews.GetViewFromTransceiverViews(view);
+                    data?.Update(this);
+                    data?.UpdateFrequencyInfo_AllViews();
                 }
             return pass;
         }
