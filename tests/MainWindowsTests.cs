@@ -68,7 +68,7 @@ namespace Tests
             Assert.Equal(new[] { "Config", "Iron Python Script" }, Tabs);
             Assert.False(Item("programToolStripMenuItem1").Enabled);
             // back to Config before connecting: the data views have no controls yet
-            OnUi(() => { var tabs = Field<TabControl>(win, "tabMain"); tabs.SelectedIndex = 1; tabs.SelectedIndex = 0; });
+            OnUi(() => { Select("Iron Python Script"); Select("Config"); });
         }
 
         /// <summary>Iron Python Script › File › New: no error box (the DLL is found), the template filled from the Config view.</summary>
