@@ -415,6 +415,7 @@ namespace CIFR_Tool
             catch
             {
                 MessageBox.Show("Connection was Terminated by remote host", "Info");
+                Connected = false;
                 this.Cursor = Cursors.Default;
                 connectToolStripMenuItem.Text = "Connect";
                 connectToolStripMenuItem.Click -= new EventHandler(disconnectToolStripMenuItem_Click);
@@ -799,8 +800,10 @@ namespace CIFR_Tool
 
                     if (closeWindow.cancel)
                     {
-                        e.Cancel = true; //retain GUI
+                        if (e != null)
+                            e.Cancel = true; //retain GUI
                         closeWindow.Close();
+                        return;
                     }
                     else if (closeWindow.switchOff)
                     {
@@ -1045,10 +1048,14 @@ namespace CIFR_Tool
             {
                 // For any non-data tab, the receive view is saved under "OtherView" before the
                 // data views are paused.
-                ViewsMEFHandler.Instance.GetViewFromLoadedViews(RECIEVE_DATA).Save("OtherView");
-                ViewsMEFHandler.Instance.GetViewFromLoadedViews(RECIEVE_DATA).PausePlotting();
-                ViewsMEFHandler.Instance.GetViewFromLoadedViews(OBSRX_SNIFFER_DATA).PausePlotting();
-                ViewsMEFHandler.Instance.GetViewFromLoadedViews(TRANSMIT_DATA).PausePlotting();
+                try
+                {
+                    ViewsMEFHandler.Instance.GetViewFromLoadedViews(RECIEVE_DATA).Save("OtherView");
+                    ViewsMEFHandler.Instance.GetViewFromLoadedViews(RECIEVE_DATA).PausePlotting();
+                    ViewsMEFHandler.Instance.GetViewFromLoadedViews(OBSRX_SNIFFER_DATA).PausePlotting();
+                    ViewsMEFHandler.Instance.GetViewFromLoadedViews(TRANSMIT_DATA).PausePlotting();
+                }
+                catch { }
             }
             if (tabMain.SelectedTab.Text == IRON_PYTHON_SCRIPT)
             {
@@ -1372,7 +1379,7 @@ namespace CIFR_Tool
                 }
                 catch (Exception error)
                 {
-                    MessageBox.Show(error.Message + "\n" + error.InnerException.Message, "Error Reading the Custom File", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(error.Message + "\n" + (error.InnerException != null ? error.InnerException.Message : ""), "Error Reading the Custom File", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }
