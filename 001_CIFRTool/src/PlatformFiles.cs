@@ -61,6 +61,38 @@ namespace CIFR_Tool
                 // so existing files are overwritten without asking.
                 newFolder.CopyHere(item, 20);
             }
+            // The shell copy can return before the files are written, so wait for each one.
+            foreach (FolderItem item in srcFile.Items())
+            {
+                WaitForCopy(item, Path.Combine(folderPath, Path.GetFileName(item.Path)));
+            }
+        }
+
+        /// <summary>
+        /// Waits until the copy of a zip entry exists and is no longer held open by the shell
+        /// </summary>
+        /// <param name="item">entry in the zip file</param>
+        /// <param name="target">path of its copy</param>
+        private static void WaitForCopy(FolderItem item, string target)
+        {
+            if (item.IsFolder)
+            {
+                foreach (FolderItem child in ((Folder)item.GetFolder).Items())
+                {
+                    WaitForCopy(child, Path.Combine(target, Path.GetFileName(child.Path)));
+                }
+                return;
+            }
+            while (true)
+            {
+                try
+                {
+                    using (File.Open(target, FileMode.Open, FileAccess.Read, FileShare.None)) { }
+                    return;
+                }
+                catch (IOException) { }
+                System.Threading.Thread.Sleep(100);
+            }
         }
 
 
