@@ -60,10 +60,18 @@ namespace RALDAREN.Scripting.Python.Python2p7
 		public static extern int PyObject_SetAttr(IntPtr o, IntPtr attr_name, IntPtr v);
 		[DllImport("python27.dll")]
 		public static extern int PyObject_SetAttrString(IntPtr o, IntPtr attr_name, IntPtr v);
-		[DllImport("python27.dll")]
-		public static extern IntPtr PyObject_DelAttr(IntPtr o, IntPtr attr_name);
-		[DllImport("python27.dll")]
-		public static extern int PyObject_DelAttrString(IntPtr o, IntPtr attr_name);
+		[DllImport("python27.dll", EntryPoint = "PyObject_SetAttr")]
+		static extern int _PyObject_DelAttr(IntPtr o, IntPtr attr_name, IntPtr v);
+		public static IntPtr PyObject_DelAttr(IntPtr o, IntPtr attr_name)
+		{
+			return new IntPtr(_PyObject_DelAttr(o, attr_name, IntPtr.Zero));
+		}
+		[DllImport("python27.dll", EntryPoint = "PyObject_SetAttrString")]
+		static extern int _PyObject_DelAttrString(IntPtr o, IntPtr attr_name, IntPtr v);
+		public static int PyObject_DelAttrString(IntPtr o, IntPtr attr_name)
+		{
+			return _PyObject_DelAttrString(o, attr_name, IntPtr.Zero);
+		}
 		[DllImport("python27.dll")]
 		public static extern IntPtr PyObject_Str(IntPtr o);
 		
