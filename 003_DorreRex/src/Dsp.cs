@@ -342,6 +342,10 @@ namespace DorreRex
                 Array.Copy(inputData, 0, output, shiftElements, (inputData.Length - shiftElements));
                 Array.Copy(inputData, inputData.Length - shiftElements, output, 0, shiftElements);
             }
+            else
+            {
+                Array.Copy(inputData, output, inputData.Length);
+            }
 
 
 
@@ -373,6 +377,10 @@ namespace DorreRex
                 shiftElements = -1 * shiftElements;
                 Array.Copy(inputData, 0, output, shiftElements, (inputData.Length - shiftElements));
                 Array.Copy(inputData, inputData.Length - shiftElements, output, 0, shiftElements);
+            }
+            else
+            {
+                Array.Copy(inputData, output, inputData.Length);
             }
 
             return output;
