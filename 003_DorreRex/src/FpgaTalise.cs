@@ -1838,9 +1838,14 @@ namespace DorreRex
         /// <param name="lanesPolarity">deserializer lane polarity</param>
         public void SetupJesd204bDeserializer(byte rw, ref uint lanesPolarity)
         {
-            // Unlike the other wrappers, this call is logged and then always executed, even in
-            // GenerateOnly mode.
-            Logging.LogApi("Link.FpgaTalise.SetupJesd204bDeserializer", rw, lanesPolarity);
+            // Like the other wrappers, this call is logged and is not executed in GenerateOnly
+            // mode.
+            if (dllScriptAction != LanlaNex.DllScriptActions.ExecuteOnly)
+            {
+                Logging.LogApi("Link.FpgaTalise.SetupJesd204bDeserializer", rw, lanesPolarity);
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)  //Generate Mode, no transmit
+                    return;
+            }
 
             if (hw.Connected == true)
             {
@@ -3809,7 +3814,17 @@ namespace DorreRex
                 // Get clock divider values
                 byte r_w = 0;
                 // Reads back the current MMCM settings to derive the TDD clock.
-                SetupFpgaMmcm(r_w, ref M, ref clk0, ref clk1, ref clk2, ref clk3, ref clk4, ref clk5, ref clk6, ref D);
+                LanlaNex.DllScriptActions prevDllScriptAction = dllScriptAction;
+                if (dllScriptAction == LanlaNex.DllScriptActions.LogOnly)
+                    dllScriptAction = LanlaNex.DllScriptActions.ExecuteOnly;
+                try
+                {
+                    SetupFpgaMmcm(r_w, ref M, ref clk0, ref clk1, ref clk2, ref clk3, ref clk4, ref clk5, ref clk6, ref D);
+                }
+                finally
+                {
+                    dllScriptAction = prevDllScriptAction;
+                }
 
                 // Fpga internal TDD FSM clock derived from the MMCM tx sample clock
                 uint tddClocks_Hz = (uint)(deviceClock_kHz * M / (D * clk5) * 1000d);
