@@ -160,26 +160,25 @@ namespace DorreRex
             // ("Tx", 1, 2) gives "Tx(1, 2)". Array parameters are followed by "," with no space.
             for (; i < param.Length - 1; i++)
             {
-                // A null parameter throws NullReferenceException here, since GetType is called on
-                // it.
-                if (param[i].GetType().IsArray)
+                // A null parameter is written as an empty value.
+                if (param[i] != null && param[i].GetType().IsArray)
                 {
                     strBuild.Append(ObjArrToString(param[i])).Append(",");
                 }
                 else
                 {
-                    strBuild.Append(param[i].ToString()).Append(", ");
+                    strBuild.Append(Convert.ToString(param[i])).Append(", ");
                 }
             }
 
             // don't suffix ',' or ' '
-            if (param[i].GetType().IsArray)
+            if (param[i] != null && param[i].GetType().IsArray)
             {
                 strBuild.Append(ObjArrToString(param[i])).Append(")");
             }
             else
             {
-                strBuild.Append(param[i].ToString()).Append(")");
+                strBuild.Append(Convert.ToString(param[i])).Append(")");
             }
 
             return strBuild.ToString();
