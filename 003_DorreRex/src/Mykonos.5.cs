@@ -1102,7 +1102,7 @@ namespace DorreRex
                 // Each line becomes one 4-byte gain table row. The file is split only on '\n', and
                 // every comma field must parse as a decimal byte from 0 to 255, or byte.Parse
                 // throws.
-                string[] lines = System.IO.File.ReadAllText(gainTableCsvFileName).Split('\n');
+                string[] lines = System.IO.File.ReadAllText(gainTableCsvFileName).Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
                 count = lines.Length;
 
                 // The buffer is sized from the line count, so 3 lines give 12 bytes, whether or
