@@ -234,9 +234,9 @@ namespace DorreRex
 
                 if (rw == (byte)DIRECTION.WRITE)
                 {
-                    // txDACDiv is an enum joined into a string. String concatenation uses the
-                    // enum's ToString, which is its name text, not its number.
-                    arg = rw.ToString() + ",0," + txDACDiv + ","
+                    // txDACDiv is an enum joined into a string. It is cast to int so its number,
+                    // not its name text, is sent.
+                    arg = rw.ToString() + ",0," + (int)txDACDiv + ","
                           + txFirInterpolation.ToString() + "," + thb1Interpolation.ToString() + "," + thb2Interpolation.ToString() + ","
                           + txInputHbInterpolation.ToString() + "," + iqRate_kHz.ToString() + "," + primarySigBw_Hz.ToString() + ","
                           + rfBandwidth_Hz.ToString() + "," + txDac3dBCorner_kHz.ToString() + "," + txBbf3dBCorner_kHz.ToString();
@@ -283,7 +283,7 @@ namespace DorreRex
 
                 if (rw == (byte)DIRECTION.WRITE)
                 {
-                    arg = rw.ToString() + ",0," + txDACDiv + ","
+                    arg = rw.ToString() + ",0," + (int)txDACDiv + ","
                           + txFirInterpolation.ToString() + "," + thb1Interpolation.ToString() + "," + thb2Interpolation.ToString() + ","
                           + txInputHbInterpolation.ToString() + "," + iqRate_kHz.ToString() + "," + primarySigBw_Hz.ToString() + ","
                           + rfBandwidth_Hz.ToString() + "," + txDac3dBCorner_kHz.ToString() + "," + txBbf3dBCorner_kHz.ToString();
