@@ -361,12 +361,12 @@ namespace DorreRex
            public void FromString(string stringToParse)
            {
               string[] words = stringToParse.Split(',');
-              if (words.Length != 11) // 11 = 8 data bytes + Framer + Deframer + DeframerInputsMask
+              if (words.Length != 12) // 12 = 9 data bytes + Framer + Deframer + DeframerInputsMask
               {
                  throw new ArgumentException("Incorrect number of comma separated values");
               }
               BytePtr = 0;
-              while (BytePtr < 8)
+              while (BytePtr < 9)
               {
                   Data = byte.Parse(words[BytePtr]);
                   BytePtr++;
