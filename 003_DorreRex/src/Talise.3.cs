@@ -70,12 +70,13 @@ namespace DorreRex
                         throw new InvalidRespException("Error loading SysRef settings to cmd_server: " + resp);
                     }
                 }
-                // On read, the server reply is parsed with byte.Parse, so a reply that is not a
-                // number from 0 to 255 throws FormatException or OverflowException.
+                // On read, each comma-separated field of the server reply is parsed with byte.Parse,
+                // so a field that is not a number from 0 to 255 throws FormatException or OverflowException.
                 if(rw==0)
                 {
-                    sysrefLvdsMode = byte.Parse(resp);   
-                    sysrefLvdsPnInvert = byte.Parse(resp);    
+                    string[] vals1 = resp.Split(',');
+                    sysrefLvdsMode = byte.Parse(vals1[0]);   
+                    sysrefLvdsPnInvert = byte.Parse(vals1[1]);    
                 }
             }
             else

@@ -62,7 +62,7 @@ talise_init_txsettings       | n6  | rw/0/0/0 | 0,3,10000,10000,0,0
 talise_init_obssettings      | n3  | rw/0/0/0 | 3,0,1
 talise_init_jesd204bdeframer | n18 | rw/0/0/1 | 0,0,0,4,32,1,1,3,228,0,0,0,16,1,0,0,0,0
 TALISE_init_jesd204bframer   | n18 | rw/0/1/1 | 0,0,0,4,32,4,16,1,1,3,228,0,0,0,0,1,0,0
-TALISE_init_sysrefConfiguration | n1 | rw/0/0/0 | 1
+TALISE_init_sysrefConfiguration | n2 | rw/0/0/0 | 1,0
 TALISE_init_spiSettings      | n5  | rw/0/0/0 | 1,0,1,1,16
 TALISE_init_rfPllUseExternalLo | n1 | rw/0/0/0 | 0
 TALISE_initRfPllEnablePhaseSync | n1 | rw/0/0/0 | 0
