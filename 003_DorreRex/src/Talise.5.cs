@@ -1007,8 +1007,16 @@ namespace DorreRex
         /// <exception cref="System.InvalidOperationException">Thrown when there is no hardware connection</exception>
         public void SetGpio3v3Oe(ushort gpio3v3OutEn, ushort gpio3v3UsedMask)
         {
-            // This method and GetGpio3v3Oe skip the mode gate entirely. They always query the
-            // board, even in LogOnly mode, never write an API log entry, and never log errors.
+            // This method and GetGpio3v3Oe follow the same mode gate as the other methods.
+            if (dllScriptAction != DllScriptActions.ExecuteOnly)
+            {
+                Logging.LogApi("Link.Talise.SetGpio3v3Oe", gpio3v3OutEn, gpio3v3UsedMask);
+                if (dllScriptAction == DllScriptActions.LogOnly)
+                {
+                    return;
+                }
+            }
+
             if (this.hw.Connected == true)
             {
                 this.resp = this.hw.Query("runapifunction TALISE_setGpio3v3Oe," + gpio3v3OutEn + "," + gpio3v3UsedMask);
@@ -1016,6 +1024,10 @@ namespace DorreRex
                 if (this.resp.Contains("ERROR") == true)
                 {
                     string error = "ERROR during TALISE_setGpio3v3Oe: " + this.resp;
+                    if (dllScriptAction != DllScriptActions.ExecuteOnly)
+                    {
+                        Logging.LogError(error);
+                    }
                     throw new InvalidRespException(error);
                 }
             }
@@ -1035,6 +1047,15 @@ namespace DorreRex
         /// <exception cref="System.InvalidOperationException">Thrown when there is no hardware connection</exception>
         public void GetGpio3v3Oe(ref ushort gpio3v3OutEn)
         {
+            if (dllScriptAction != DllScriptActions.ExecuteOnly)
+            {
+                Logging.LogApi("Link.Talise.GetGpio3v3Oe");
+                if (dllScriptAction == DllScriptActions.LogOnly)
+                {
+                    return;
+                }
+            }
+
             if (this.hw.Connected == true)
             {
                 // No SwTest argument is sent and SwTest is not reset here.
@@ -1043,6 +1064,10 @@ namespace DorreRex
                 if (this.resp.Contains("ERROR") == true)
                 {
                     string error = "Error during TALISE_getGpio3v3Oe: " + this.resp;
+                    if (dllScriptAction != DllScriptActions.ExecuteOnly)
+                    {
+                        Logging.LogError(error);
+                    }
                     throw new InvalidRespException(error);
                 }
                 // convert the response from string to int
