@@ -415,10 +415,9 @@ namespace DorreRex
                         }
                         else if (profileType == "Tx")
                         {
-                            // For Tx, a new profile is created on every non-clock line, so only
-                            // the object from the last such line survives; the loopback filter
-                            // data and the tx section must therefore be parsed on that same pass.
-                            returnProfile = new TaliseProfileData();
+                            // For Tx, one profile object is created on the first non-clock line
+                            // and reused, so the loopback filter data and the tx section are kept.
+                            if (returnProfile == null) { returnProfile = new TaliseProfileData(); }
                             returnProfile.ProfileType = TaliseProfileData.ProfileTypes.Tx;
 
                             // A line containing the closing filter tag starts the loopback
@@ -495,9 +494,8 @@ namespace DorreRex
                 if (clearProfiles)
                 {
                     InitClearProfiles();
-                    // In this overload the VCO divider is always passed as 2, not the value read
-                    // from the clocks section.
-                    InitClocks((uint)deviceClock_kHz, deviceDataRate_kHz, 2, hsDiv);
+                    // In this overload the VCO divider is the value read from the clocks section.
+                    InitClocks((uint)deviceClock_kHz, deviceDataRate_kHz, Convert.ToByte(vcoDiv), hsDiv);
                 }
 
                 switch (returnProfile.ProfileType)
