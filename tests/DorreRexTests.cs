@@ -1,6 +1,9 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
+using System.Threading.Tasks;
 using DorreRex;
 using Xunit;
 
@@ -101,6 +104,22 @@ namespace Tests
             var client = LanlaNex.Instance.hw;
             Assert.False(client.Connect("127.0.0.1", BoardFixture.FreePort()));
             Assert.False(client.Connected);
+            board.Connect();
+        }
+
+        [Fact]
+        public void ABinaryReadEndsWhenTheBoardDropsTheLink()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var client = LanlaNex.Instance.hw;
+            Assert.True(client.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
+            using (Socket dropped = listener.AcceptSocket()) dropped.Send(new byte[10]);   // 10 of 100 bytes, then the board is gone
+            listener.Stop();
+            Task<byte[]> read = Task.Run(() => client.ReadBinary(100));
+            Exception e = Record.Exception(() => read.Wait(10000));
+            Assert.True(read.IsCompleted, "ReadBinary still waits for the bytes");
+            Assert.IsType<SocketException>(e.InnerException);
             board.Connect();
         }
     }

@@ -225,8 +225,13 @@ namespace DorreRex
                 // Tcpip read can require multiple reads on slower CPUs
                 do
                 {
-                    bytesRead += Client.Receive(tempByteArray,
+                    int received = Client.Receive(tempByteArray,
                     bytesRead, totalBytes - bytesRead, SocketFlags.None);
+                    if (received == 0 && numBytes > 0)
+                    {
+                        throw new SocketException((int)SocketError.ConnectionReset);
+                    }
+                    bytesRead += received;
                 } while (bytesRead < numBytes);
             }
             else
@@ -252,8 +257,13 @@ namespace DorreRex
                 do
                 {
                     // readData must hold at least numBytes bytes; it is filled from index 0.
-                    bytesRead += Client.Receive(readData,
+                    int received = Client.Receive(readData,
                        bytesRead, totalBytes - bytesRead, SocketFlags.None);
+                    if (received == 0 && numBytes > 0)
+                    {
+                        throw new SocketException((int)SocketError.ConnectionReset);
+                    }
+                    bytesRead += received;
                 } while (bytesRead < numBytes);
             }
             else
