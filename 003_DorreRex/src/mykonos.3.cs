@@ -212,7 +212,7 @@ namespace DorreRex
                     // metacharacters, so they act as literal removals.
                     string strT = System.Text.RegularExpressions.Regex.Replace(str, "<dacDiv=", "");
                     strT = System.Text.RegularExpressions.Regex.Replace(strT, ">", "");
-                    Profile.adcDacDiv = Convert.ToDouble(strT);
+                    Profile.adcDacDiv = Convert.ToDouble(strT, System.Globalization.CultureInfo.InvariantCulture);
                     if (Profile.adcDacDiv == 2)
                     {
                         Profile.dacDiv = DACDIV.DACDIV_2;
