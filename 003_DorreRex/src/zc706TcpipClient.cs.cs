@@ -195,9 +195,14 @@ namespace DorreRex
                 do
                 {
                     // Receive can return fewer bytes than requested, so it loops until numBytes
-                    // are filled. If the peer closes the connection, Receive returns 0 and the
-                    // loop never ends.
-                    bytesReceived += client.Receive(readBytes, bytesReceived, totalBytes - bytesReceived, SocketFlags.None);
+                    // are filled. If the peer closes the connection, Receive returns 0 and an
+                    // exception is thrown.
+                    int received = client.Receive(readBytes, bytesReceived, totalBytes - bytesReceived, SocketFlags.None);
+                    if (received == 0 && numBytes > 0)
+                    {
+                        throw new InvalidOperationException("TCPIP connection closed before all data was received");
+                    }
+                    bytesReceived += received;
                 } while (bytesReceived < numBytes);
             }
             else
