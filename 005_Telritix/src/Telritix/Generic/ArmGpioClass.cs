@@ -204,9 +204,9 @@ namespace Telritix.Generic
  	        Input = armToCopy.input;
             Output = armToCopy.output;
             ConfigOk = armToCopy.ConfigOk;
-            // Only the pin configuration is taken from the source's arm_gpio_pins; the copy's own
+            // Only the pin configuration is taken from the source's current GPIO configuration; the copy's own
             // arm_gpio_pins field is left at 0.
-            gpio_config_m.set_gpio_config(armToCopy.arm_gpio_pins);
+            gpio_config_m.set_gpio_config(armToCopy.get_ARM_pins());
         }
         /// <summary>
         /// The pin fields and ack fields keep their default 0 here; only the masks and the pin
