@@ -482,8 +482,8 @@ namespace Telritix.Generic
         }
 
         /// <summary>
-        /// Every version must contain its configured release string. An exception is only logged,
-        /// and retVal stays true.
+        /// Every version must contain its configured release string. An exception is logged,
+        /// and retVal becomes false.
         /// </summary>
         public bool CheckDllVersion()
         {
@@ -509,6 +509,7 @@ namespace Telritix.Generic
             }
             catch (Exception ex)
             {
+                retVal = false;
                 LogErrors.LogErrorMessage(prod + "/n" + ex.Message, ex.StackTrace, ex.TargetSite.Name);
             }
             return retVal;
