@@ -574,7 +574,7 @@ namespace Telritix.Generic
                     Link.Mykonos.init_armGpioStructure(rw, ref useRx2EnablePin, ref useTx2EnablePin, ref txRxPinMode, ref orxPinMode, ref orxTriggerPin, ref orxMode2Pin, ref orxMode1Pin, ref orxMode0Pin, ref rx1EnableAck, ref rx2EnableAck, ref tx1EnableAck, ref tx2EnableAck, ref orx1EnableAck, ref orx2EnableAck, ref srxEnableAck, ref txObsSelect);
                 }
                 // Without a board the ref values are logged exactly as the caller supplied them.
-                LogInfoCmd("Link.FpgaMykonos.init_armGpioStructure", useRx2EnablePin, useTx2EnablePin, txRxPinMode, orxPinMode, orxTriggerPin, orxMode2Pin, orxMode1Pin, orxMode0Pin, rx1EnableAck, rx2EnableAck, tx1EnableAck, tx2EnableAck, orx1EnableAck, orx2EnableAck, srxEnableAck, txObsSelect);
+                LogInfoCmd("Link.Mykonos.init_armGpioStructure", rw, useRx2EnablePin, useTx2EnablePin, txRxPinMode, orxPinMode, orxTriggerPin, orxMode2Pin, orxMode1Pin, orxMode0Pin, rx1EnableAck, rx2EnableAck, tx1EnableAck, tx2EnableAck, orx1EnableAck, orx2EnableAck, srxEnableAck, txObsSelect);
             }
         }
         // --------------------------------
