@@ -188,9 +188,9 @@ namespace TxSweep
 
                 // Connect to the spectrum analyser
                 IAsyncResult connect = client.BeginConnect(IpAddress, (int)specAnPort, null, null);
-                // Waits at most 5000 ms for the connect. BeginConnect is never completed with
-                // EndConnect, so a refused connection can still signal the handle, and success
-                // only means the attempt finished.
+                // Waits at most 5000 ms for the connect. A refused connection can still signal the
+                // handle, so success only means the attempt finished; EndConnect below reports
+                // whether it connected.
                 bool success = connect.AsyncWaitHandle.WaitOne(5000, true);
 
                 // Check if we time out
@@ -200,6 +200,9 @@ namespace TxSweep
                     // replaces it.
                     return (false);
                 }
+
+                // Throws if the connect attempt failed
+                client.EndConnect(connect);
 
                 // Set timeout on sends and receives
                 client.ReceiveTimeout = 5000;
