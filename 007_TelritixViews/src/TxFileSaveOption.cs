@@ -67,6 +67,7 @@ namespace Telritix.Views
                 this.cbSaveTx2DataFile.Enabled = true;
                 this.cbSaveTx2DataFile.Checked = true;
                 this.cbSaveTx1DataFile.Enabled = false;
+                this.cbSaveTx1DataFile.Checked = false;
             }
             else if (TaliseVariables.Txch == 3)
             {
@@ -77,6 +78,7 @@ namespace Telritix.Views
             else if(TaliseVariables.Txch == 0)
             {
                 this.cbSaveTx1DataFile.Enabled = false;
+                this.cbSaveTx1DataFile.Checked = false;
                 this.cbSaveTx2DataFile.Enabled = false;
             }
         }
