@@ -60,8 +60,13 @@ namespace RALDAREN.Signal.Analysis
 		/// gets a pointer to contiguous data. Callers must pass element [0] of an array at least as
 		/// long as the length or index range they give, or the native code reads past the end.
 		/// </summary>
-		[DllImport("adianalysis.dll")]
-		public static extern string Version();
+		[DllImport("adianalysis.dll", EntryPoint="Version")]
+		static extern IntPtr _Version();
+
+		public static string Version()
+		{
+			return Marshal.PtrToStringAnsi(_Version());
+		}
 	
 		[DllImport("adianalysis.dll")]
 		public static extern BinGroup DCBins(ref double fft_data, int num_samples, int complex, int bin_leakage, double fs);
