@@ -646,10 +646,9 @@ namespace Telritix.Views
                 }
                 foreach (IViewsInterface miv in item.Other)
                 {
-                    // A second plugin with the same GetName throws ArgumentException here. That
-                    // exception is not a CompositionException, so it escapes the constructor and
-                    // breaks type initialization of the singleton.
-                    m_otherLoadedViews.Add(miv.GetName, miv);
+                    // A later plugin with the same GetName replaces the earlier one under that
+                    // name.
+                    m_otherLoadedViews[miv.GetName] = miv;
                     Console.WriteLine("Other View: {0}", miv.GetName);
                 }
 
