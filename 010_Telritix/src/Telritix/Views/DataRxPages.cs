@@ -1361,11 +1361,11 @@ namespace Telritix.Views
             {
                 apiCalls.API_LogGUIException(ex);
             }
-            // Ends the capture loop and closes both writers unless saves are pending on both
+            // Ends the capture loop, and closes both writers unless saves are pending on both
             // channels.
+            StopSignalPlotting();
             if (bRxTxViewInterfaceSaveOptionRx1 == false || bRxTxViewInterfaceSaveOptionRx2 == false)
             {
-                StopSignalPlotting();
                 WriteIQDataFileClose(rx1writer);
                 WriteIQDataFileClose(rx2writer);
             }
@@ -2720,6 +2720,8 @@ namespace Telritix.Views
                     timeX = timeX + window;
                     pListI.Add(timeX * ts, max * rxMaxDataValue);
                     timeX = timeX - window;
+                    min = double.MaxValue;
+                    max = double.MinValue;
 
                     for (int j = 1; j < window; j = j + 2)
                     {
@@ -2998,6 +3000,8 @@ namespace Telritix.Views
                     bufferstart = bufferstart + window;
                     pListI.Add(bufferstart * tsec, max * rxMaxDataValue);
                     bufferstart = bufferstart - window;
+                    min = double.MaxValue;
+                    max = double.MinValue;
 
                     for (int j = 1; j < window; j = j + 2)
                     {
