@@ -421,6 +421,7 @@ namespace Telritix.Views
 
             // Rx_CHL
             RxChanl_value = dataChannel1;
+            RXGain_enable = true;
 
             // Fs_MHZ
             Fs_Mhz_value = TaliseVariables.RxSamplingRate;
