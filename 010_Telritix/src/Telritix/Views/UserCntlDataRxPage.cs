@@ -346,7 +346,8 @@ namespace Telritix.Views
                     // btnSaveSetup_Click writes with each value.
                     if (type.Contains("Collection")) //Saving Collection types
                         DataRxPage.Properties.Settings.Default[name] = settings.GetStringCollection(value);
-                    DataRxPage.Properties.Settings.Default[name] = Convert.ChangeType(value, Type.GetType(type));
+                    else
+                        DataRxPage.Properties.Settings.Default[name] = Convert.ChangeType(value, Type.GetType(type));
                 }
                 // LoadParams copies the reloaded settings into the axis limit fields and the
                 // results panel.
@@ -1455,6 +1456,8 @@ namespace Telritix.Views
                     timeX = timeX + window;
                     pListI.Add(timeX * ts, max * RxMaxDataValue);
                     timeX = timeX - window;
+                    min = Double.MaxValue;
+                    max = Double.MinValue;
                     for (int j = 1; j < window; j += 2)
                     {
                         if (l + j < buffer.Length)
