@@ -186,8 +186,12 @@ namespace IronPythonWindow
                         {
                             // Save acts on the selected tab, which is still the one being closed.
                             // If Save falls through to Save As and that dialog is cancelled, the
-                            // tab is still removed below.
+                            // text still differs from InitialText and the tab is kept open.
                             saveToolStripMenuItem_Click(sender, e);
+                            if (currentTab.UserControl.pythonInput.Text != currentTab.UserControl.InitialText)
+                            {
+                                return;
+                            }
                         }
                     }
                     // RemoveTab removes tcScripts' selected tab, not this helper instance.
