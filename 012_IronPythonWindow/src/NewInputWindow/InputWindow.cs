@@ -230,6 +230,7 @@ namespace NewInputWindow
 		    Hashtable nsnHashTable = new Hashtable(); 
 
 			treeViewItems.Nodes.Clear();
+			treeViewItems.PathSeparator = ".";
 			try
 			{
 				// LoadFile requires an absolute path.
@@ -285,14 +286,27 @@ namespace NewInputWindow
 							}
 							else
 							{
-								// Part matched, so only the last segment is added, under the
+								// Part matched, so the missing segments are added, under the
 								// deepest matched node.
 								string[] pathFragments = t.Namespace.Split('.');
 								TreeNode temporaryTreeNode = null;
 								if (!nsnHashTable.ContainsKey(t.Namespace))
 								{
-									temporaryTreeNode = nameSpaceNode.Nodes.Add(pathFragments[pathFragments.Length - 1]);
-									nsnHashTable.Add(t.Namespace, temporaryTreeNode);
+									temporaryTreeNode = nameSpaceNode;
+									string pathTestStringB = string.Join(".", pathFragments, 0, nameSpaceNode.Level + 1);
+									for (int pathSegmentsCount = nameSpaceNode.Level + 1; pathSegmentsCount < pathFragments.Length; pathSegmentsCount++)
+									{
+										temporaryTreeNode = temporaryTreeNode.Nodes.Add(pathFragments[pathSegmentsCount]);
+										pathTestStringB += "." + pathFragments[pathSegmentsCount];
+										if (nsnHashTable.ContainsKey(pathTestStringB) == false)
+										{
+											nsnHashTable.Add(pathTestStringB, temporaryTreeNode);
+										}
+									}
+									if (!nsnHashTable.ContainsKey(t.Namespace))
+									{
+										nsnHashTable.Add(t.Namespace, temporaryTreeNode);
+									}
 								}
 								else
 								{
@@ -420,7 +434,7 @@ namespace NewInputWindow
 			// Each call consumes one dotted segment of path, appends it to currentPath and
 			// descends into the matching child, leaving the deepest match in nameSpaceNode.
 			// Callers must reset foundNode, nameSpaceNode and currentPath first. With
-			// continueUntilFind false, the first non-matching sibling ends the whole search.
+			// continueUntilFind false, a non-matching last sibling ends the whole search.
 			if (foundNode == true ) return;
 
 			string wordFragment = string.Empty;
@@ -450,7 +464,7 @@ namespace NewInputWindow
 			for (int i = 0; i<treeNodes.Count ; i++)
 			{
 				// FullPath is compared with dotted text, so this depends on PathSeparator being
-				// "."; only FindNode and GetFullPath set it.
+				// "."; ReadAssembly, FindNode and GetFullPath set it.
 				if ( treeNodes[i].FullPath == currentPath )
 				{
 					if (continueUntilFind)
@@ -462,7 +476,7 @@ namespace NewInputWindow
 				}
 				else
 				{
-					if (!continueUntilFind)
+					if (!continueUntilFind && i == treeNodes.Count - 1)
 					{
 						foundNode = true;
 						return ;
@@ -617,13 +631,13 @@ namespace NewInputWindow
 			{
 				treeNodes[i].TreeView.PathSeparator = ".";
 
-				// Contains is a substring test on the node's whole path, and only the direct
-				// parent's text is prefixed. The last matching node visited sets fullPath.
+				// Contains is a substring test on the node's whole path, and the parent's
+				// full path is prefixed. The last matching node visited sets fullPath.
 				if (treeNodes[i].FullPath.Contains(path))
 				{
 					if (treeNodes[i].Parent != null)
 					{
-						string parentText = treeNodes[i].Parent.Text;
+						string parentText = treeNodes[i].Parent.FullPath;
 						fullPath = parentText + "." + path;
 					}
 					else
