@@ -1310,6 +1310,8 @@ namespace Telritix.Views
                     pListI.Add(timeX * ts, minvalue * RxMaxDataValue);
                     timeX += window;
                     pListI.Add(timeX * ts, maxvalue * RxMaxDataValue); timeX -= window;
+                    minvalue = double.MaxValue;
+                    maxvalue = double.MinValue;
                     for (int j = 1; j < window; j = j + 2)
                     {
                         int inc = i + j;
@@ -1514,6 +1516,8 @@ namespace Telritix.Views
                     bufferstart += window;
                     pListI.Add(bufferstart * tsec, maxvalue * RxMaxDataValue);
                     bufferstart -= window;
+                    minvalue = double.MaxValue;
+                    maxvalue = double.MinValue;
                     for (int j = 1; j < window; j = j + 2)
                     {
                         int inc = i + j;
@@ -1775,7 +1779,7 @@ namespace Telritix.Views
         {
             TDDSwitching tdd_tabData = (TDDSwitching)(ViewsMEFHandler.Instance.GetViewFromLoadedViews("TDD/FDD Switching"));
             // The TDD timing checks only warn. The thread is started whatever they find.
-            if (tdd_tabData.IsTddEnabled)
+            if (tdd_tabData != null && tdd_tabData.IsTddEnabled)
             {
                 if (this.ucDataObsResults.IsOrxChanelSelected())
                 {
@@ -2954,7 +2958,7 @@ namespace Telritix.Views
                     // format only), then data, then close. Errors are swallowed, so a failed save
                     // shows nothing.
                     Rx1writer = new StreamWriter(Rx1SaveDataFile);
-                    WriteIQDataFileOpen(Rx1writer, rxFileSaveOpt, MykonosVariables.obsSamplingRate);
+                    WriteIQDataFileOpen(Rx1writer, rxFileSaveOpt, obsRxSamplingFreq);
                     WriteIQDataFile(Rx1writer, rxFileSaveOpt,  MykonosVariables.rxSamplingRate, obsRxData, obsRxData.Length);
                     WriteIQDataFileClose(Rx1writer);
                 }
