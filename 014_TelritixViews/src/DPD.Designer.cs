@@ -264,6 +264,8 @@ namespace Telritix.Views
             // 
             chartArea1.Name = "ChartArea1";
             this.AM_AMChart.ChartAreas.Add(chartArea1);
+            this.AM_AMChart.Legends.Add(new System.Windows.Forms.DataVisualization.Charting.Legend("Legend1"));
+            this.AM_AMChart.Legends.Add(new System.Windows.Forms.DataVisualization.Charting.Legend("Legend2"));
             this.AM_AMChart.Dock = System.Windows.Forms.DockStyle.Fill;
             this.AM_AMChart.Location = new System.Drawing.Point(0, 0);
             this.AM_AMChart.Name = "AM_AMChart";

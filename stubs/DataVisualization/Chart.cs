@@ -1,10 +1,11 @@
 // Stand-in for System.Windows.Forms.DataVisualization.Charting (framework charting), not the real
 // library. Mono's copy of that assembly throws NotImplementedException in Chart.BeginInit/EndInit,
 // DataPointCollection.AddXY and Axis.RoundAxisValues, so the DPD view (014) could not build its
-// charts. Only the members the DPD view uses: titles, one plot area whose axes span the data,
-// and every series' points drawn as dots with GDI+; and those the TDD/FDD Switching view (015)
-// uses: range bars (horizontal, one category a row) between the chart area's axis limits, with
-// custom labels on the category axis and the value axis' major grid.
+// charts. Only the members the DPD view uses: titles, legends (held, not drawn), one plot area
+// whose axes span the data, and every series' points drawn as dots with GDI+; and those the
+// TDD/FDD Switching view (015) uses: range bars (horizontal, one category a row) between the
+// chart area's axis limits, with custom labels on the category axis and the value axis' major
+// grid.
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
@@ -51,6 +52,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public Font Font { get; set; } = new Font(FontFamily.GenericSansSerif, 8F);
         public Color ForeColor { get; set; } = Color.Black;
         public bool Visible { get; set; } = true;
+    }
+
+    public class Legend : ChartNamedElement
+    {
+        public Legend() { }
+        public Legend(string name) { Name = name; }
     }
 
     public class Grid
@@ -146,6 +153,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public ChartNamedElementCollection<ChartArea> ChartAreas { get; } = new ChartNamedElementCollection<ChartArea>();
         public ChartNamedElementCollection<Series> Series { get; }
         public ChartNamedElementCollection<Title> Titles { get; } = new ChartNamedElementCollection<Title>();
+        public ChartNamedElementCollection<Legend> Legends { get; } = new ChartNamedElementCollection<Legend>();
 
         public Chart()
         {
