@@ -54,6 +54,13 @@ namespace Tests
             LanlaNex.Instance.Mykonos.getEnabledTrackingCals(ref mask);
             Assert.Equal(0x134u, mask);
             Assert.True(Find<Button>("btnGetCalStatus1").Enabled);
+
+            LanlaNex.Instance.Mykonos.writeArmMem(ArmMailbox, 2, new byte[] { 0x34, 0x05 });   // and a cal above bit 9
+            grid.Rows[1].Cells[1].Value = false;
+            Raise(grid, "OnCellContentClick", new DataGridViewCellEventArgs(1, 1));
+            ViewsMEFHandler.Instance.GetViewFromTransceiverViews("ObsRx Data")?.StopThread();
+            LanlaNex.Instance.Mykonos.getEnabledTrackingCals(ref mask);
+            Assert.Equal(0x434u, mask);   // unticking clears only Tx1's bit
         }
 
         [Fact]

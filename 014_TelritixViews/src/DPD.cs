@@ -585,9 +585,9 @@ namespace Telritix.Views
                 }
                 else
                 {
-                    // 0x03FF & ~0x0100 is 0x02FF, so clearing bit 8 also drops bits 10-15, while
-                    // the set path above keeps them. Example: reg 0x0534 becomes 0x0034.
-                    reg = (ushort)(reg & (0x03FF & (~0x0100)));
+                    // Only bit 8 is cleared; all other bits are kept, as in the set path above.
+                    // Example: reg 0x0534 becomes 0x0434.
+                    reg = (ushort)(reg & (~0x0100));
                     btnGetCalStatus1.Enabled = false;
                 }
                 RaldarenToolClient.Mykonos.enableTrackingCals((uint)reg);
@@ -622,9 +622,9 @@ namespace Telritix.Views
                 }
                 else
                 {
-                    // 0x03FF & ~0x0200 is 0x01FF, so clearing bit 9 also drops bits 10-15.
-                    // Example: reg 0x0634 becomes 0x0034.
-                    reg = (ushort)(reg & (0x03FF & (~0x0200)));
+                    // Only bit 9 is cleared; all other bits are kept.
+                    // Example: reg 0x0634 becomes 0x0434.
+                    reg = (ushort)(reg & (~0x0200));
                     btnGetCalStatus2.Enabled = false;
                 }
                 RaldarenToolClient.Mykonos.enableTrackingCals((uint)reg);
