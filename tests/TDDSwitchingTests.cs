@@ -81,6 +81,9 @@ namespace Tests
             Assert.Equal(4900, Grid[2, (int)DgvData.dgvRows.Tx1Second].Value);
             Series tx1 = Field<Chart>(view, "TDDChart").Series["1"];
             Assert.Equal(new[] { 0.0, 1500, 4000, 4900 }, tx1.Points.SelectMany(p => p.YValues));
+            Grid[1, 0].Value = DgvData.TDD_PresetProfiles[DgvData.TDD_PresetProfiles.Length - 1];   // custom keeps the times
+            Assert.Equal(5000, Grid[1, 1].Value);
+            Assert.Equal("custom", Grid[1, 0].Value);
         }
 
         [Fact]

@@ -974,6 +974,8 @@ namespace Telritix.Views
             // Every write below would raise this event again, so the handler detaches itself and
             // reattaches at the end. Only edits in the start and stop columns are processed.
             dgvTDDSettings.CellValueChanged -= new DataGridViewCellEventHandler(DgvTDDSettings_CellValueChanged);
+            try
+            {
 
             bool frameControlCellsChnaged = false;
 
@@ -997,13 +999,15 @@ namespace Telritix.Views
                 if (e.RowIndex == 0) //Preset
                 {
                     int SelectedPreset = Array.IndexOf(DgvData.TDD_PresetProfiles, chOffValue);
-                    if (SelectedPreset != DgvData.TDD_PresetProfiles.Length) // Custom index
+                    if (SelectedPreset >= 0 && SelectedPreset != DgvData.TDD_PresetProfiles.Length - 1) // Custom index
                     {
                         FillDGVValues(SelectedPreset);
                         // 10000 matches the designer's AxisY.Maximum, so loading a preset undoes
                         // any frame-based axis limit set earlier.
                         TDDChart.ChartAreas[0].AxisY.Maximum = 10000; //resets the ChartArea Size
                     }
+                    else
+                        dgvTDDSettings[e.ColumnIndex, e.RowIndex].Value = chOffValue;
                 }
 
                 else if (e.RowIndex == 31)
@@ -1103,8 +1107,11 @@ namespace Telritix.Views
                updateGraph();
             }
             #endregion
-
+            }
+            finally
+            {
                 dgvTDDSettings.CellValueChanged += new DataGridViewCellEventHandler(DgvTDDSettings_CellValueChanged);
+            }
         }
 
         public bool chkIntCalTimingVals()
