@@ -104,6 +104,9 @@ namespace Tests
             vm.LoadTonesOkCommand.Execute(null);
             // peak to -12 dBFS: floor(32767 * 10^(-12/20) / 4) * 4
             Assert.Equal(8228, ToneGeneratorVM.IQPoint[0].QArray.Max(v => Math.Abs(v)));
+            vm.LoadTones[0].ScaleValue = 6;
+            vm.LoadTonesOkCommand.Execute(null);
+            Assert.Equal(32764, ToneGeneratorVM.IQPoint[0].IArray[Array.IndexOf(saved, saved.Max())]);   // +6 dB clips the peak, not wraps it
             File.Delete(path + ".txt");
         }
 

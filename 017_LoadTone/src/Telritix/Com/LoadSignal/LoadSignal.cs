@@ -252,6 +252,7 @@ namespace Telritix.Com.LoadSignal
                 // Flooring maxScale / bitWidthScale first keeps the result within maxScale for
                 // data within ±1: 32767 / 4 floors to 8191, so 1.0 becomes 32764.
                 tmp = Math.Round(data[i] * Math.Floor(maxScale / bitWidthScale));
+                tmp = Math.Max(Math.Min(tmp, Math.Floor(short.MaxValue / bitWidthScale)), Math.Ceiling(short.MinValue / bitWidthScale));
                 tmp *= bitWidthScale;
                 tmpData[i] = (short)tmp;
             }
