@@ -34,6 +34,7 @@ namespace com.telritix.ToneGenerator
               _tonesCancel;
         private string _loadTonesVisible, _genTonesVisible;
         private bool _canExecute;
+        private bool _genTonesFailed;
         /// <summary>
         /// Four slots to match maxNumTransitters. The constructor reads four entries from each
         /// input array, so both arrays need at least four.
@@ -211,7 +212,8 @@ namespace com.telritix.ToneGenerator
         {
             // Saves and then closes. CloseAction must be assigned before any close command runs.
             GenTonesSaveClicked();
-            _closeAction();
+            if (!_genTonesFailed)
+                _closeAction();
         }        
         
         public void GenTonesSaveClicked()
@@ -224,6 +226,7 @@ namespace com.telritix.ToneGenerator
             List<IQDataPoint> iqData = new List<IQDataPoint>();
             IQPoint = new List<IQDataPoint>();
             bool tonesFileCreated = false;
+            _genTonesFailed = false;
             int txChannel = 0;
 
 
@@ -298,8 +301,10 @@ namespace com.telritix.ToneGenerator
                     SaveFile(IQPoint);
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                _genTonesFailed = true;
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
 
            
@@ -340,10 +345,13 @@ namespace com.telritix.ToneGenerator
                 }
             }
 
-            catch (Exception)
+            catch (Exception ex)
             {
+                IQPoint.Clear();
+                System.Windows.Forms.MessageBox.Show(ex.Message);
+                return;
             }
-            // Closes whether or not loading succeeded.
+            // Closes only after loading succeeded.
             _closeAction();
            
         }
