@@ -394,9 +394,13 @@ namespace Tests
                 Answer(d => { asked = d; d.Controls.OfType<Button>().Single(b => b.Text == choice).PerformClick(); });
                 Item("toolStripMenuItem12").PerformClick();
             });
+            var rx = (DataRxPages)View("Receive Data");
+            OnUi(() => { Item("programToolStripMenuItem1").PerformClick(); Select("Receive Data"); RxPlay(rx); });
             Exit("Cancel");
             Assert.IsType<SolroVel.Shutdown>(asked);
             Assert.False(win.IsDisposed);
+            Assert.True(Field<ToolStripButton>(rx, "toolStripStop").Enabled);   // a cancelled exit keeps the capture
+            OnUi(() => RxStop(rx));
             Exit("Shutdown Zynq");
             for (int i = 0; i < 100 && !win.IsDisposed; i++) Thread.Sleep(50);
             Assert.True(win.IsDisposed);

@@ -430,7 +430,7 @@ namespace CIFR_Tool
             catch (Exception)
             {
                 MessageBox.Show("Connection was Terminated by remote host", "Info");
-
+                Connected = false;
 
                 this.Cursor = System.Windows.Forms.Cursors.Default;
             }
@@ -515,6 +515,7 @@ namespace CIFR_Tool
                 {
                     apiCalls.API_LogGUIException(ex);
                 }
+                return;
             }
             else if (switchOff == 0)
             {
@@ -537,7 +538,7 @@ namespace CIFR_Tool
                     apiCalls.API_LogGUIException(ex);
                 }
             }
-            // CleanUp runs on every path, including a cancelled close.
+            // CleanUp runs on every path but a cancelled close.
             CleanUp();
         }
 
@@ -1273,7 +1274,7 @@ namespace CIFR_Tool
             {
                 apiCalls.API_LogGUIException(ex);
                 MessageBox.Show("Connection was Terminated by remote host", "Info");
-                
+                Connected = false;
                 
                 this.Cursor = System.Windows.Forms.Cursors.Default;
             }
