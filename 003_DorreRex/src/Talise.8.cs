@@ -57,7 +57,7 @@ namespace DorreRex
                     double val = 0;
                     string sub = System.Text.RegularExpressions.Regex.Replace(myStr, ">", "").Trim();
                     Console.WriteLine(sub.ToString());
-                    val = Convert.ToDouble(sub);
+                    val = Convert.ToDouble(sub, System.Globalization.CultureInfo.InvariantCulture);
 
                     // Divider values are matched within plus or minus 0.01 of each supported
                     // ratio, so "2.5" and "2.500" both map to HsDiv2p5. Any other value throws
