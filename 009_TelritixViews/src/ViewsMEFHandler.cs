@@ -658,7 +658,7 @@ namespace Telritix.Views
                 }
                 foreach (IConfigInterface configInterface in item.Config)
                 {
-                    m_configLoadedViews.Add(configInterface.GetName, configInterface);
+                    m_configLoadedViews[configInterface.GetName] = configInterface;
                     Console.WriteLine("Config View: {0}", configInterface.GetName);
                 }
 
@@ -668,7 +668,7 @@ namespace Telritix.Views
                 }
                 foreach (ITransceiverInterface transceiverInterface in item.Transceiver)
                 {
-                    m_transceiverLoadedViews.Add(transceiverInterface.GetName, transceiverInterface);
+                    m_transceiverLoadedViews[transceiverInterface.GetName] = transceiverInterface;
                     Console.WriteLine("Transceiver View: {0}", transceiverInterface.GetName);
                 }
 
