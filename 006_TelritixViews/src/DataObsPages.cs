@@ -2525,6 +2525,8 @@ namespace Telritix.Views
                     timeX += window;
                     pListI.Add(timeX * ts, max * rxMaxDataValue);
                     timeX -= window;
+                    min = Double.MaxValue;
+                    max = Double.MinValue;
                     for (int i = 1; i < window; i += 2)
                     {
                         int index = count + i;
@@ -2818,6 +2820,8 @@ namespace Telritix.Views
                     bufferstart += window;
                     pListI.Add(bufferstart * tsec, max * rxMaxDataValue);
                     bufferstart -= window;
+                    min = Double.MaxValue;
+                    max = Double.MinValue;
                     for (int i = 1; i < window; i += 2)
                     {
                         int index = count + i;

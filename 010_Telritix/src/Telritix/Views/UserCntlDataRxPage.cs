@@ -1808,6 +1808,8 @@ namespace Telritix.Views
                     // Steps back so Q uses the same window start as I. After the Q pair it stays
                     // advanced for the next window.
                     bufferstart = bufferstart - window;
+                    min = Double.MaxValue;
+                    max = Double.MinValue;
                     for (int j = 1; j < window; j += 2)
                     {
                         if (l + j < bufferend)
