@@ -507,7 +507,7 @@ namespace Telritix.Views
                     int SelectedTime = 2 * SelectedPreset;
                     int SelectedTimeStop = SelectedTime - 1;
 
-                    if (SelectedPreset != DgvData.TDD_PresetProfiles.Length) // Custom index
+                    if (SelectedPreset != DgvData.TDD_PresetProfiles.Length - 1) // Custom index
                     {
                         FillDGVValues(SelectedPreset);
                         updateGraph();
