@@ -1,6 +1,6 @@
 // Stand-in for the evaluation board's command server (a device), not the real board.
 // This file is the reply table for "runapifunction <name>[,args]": which reply form the client
-// code in 003_DorreRex/src (Talise*.cs, FpgaTalise.cs, Ad9528.cs, AD9528.2.cs, Mykonos*.cs,
+// code in DorreRex/src (Talise*.cs, FpgaTalise.cs, Ad9528.cs, AD9528.2.cs, Mykonos*.cs,
 // mykonos.*.cs, dbg.cs) parses for each function that reads values back.
 //
 // A function that is not listed (and has no handler in Api.cs) answers exactly "OK\n", which is

@@ -1,7 +1,7 @@
 // Stand-in for the evaluation board's command server (a device), not the real board.
 // A small TCP server on 127.0.0.1 that speaks the board's line protocol ("verb args\n", arguments
 // comma-separated, SPI/FPGA addresses and data in hex without 0x) in the reply forms that the
-// client in 003_DorreRex/src (Zc706TcpipClient, LanlaNex and the API classes) parses. It keeps
+// client in DorreRex/src (Zc706TcpipClient, LanlaNex and the API classes) parses. It keeps
 // register and RAM state so reads give back what was written; no radio is simulated. On "shutdown" it
 // goes down, as the board powers off.
 //
