@@ -12,7 +12,7 @@ using ZedGraph;
 
 namespace Tests
 {
-    /// <summary>The ObsRx Data view (006), driven through its tool buttons, on the board stand-in.</summary>
+    /// <summary>The ObsRx Data view, driven through its tool buttons, on the board stand-in.</summary>
     [Collection("board")]
     public class DataObsPagesTests : IDisposable
     {

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The DPD view (014) driven through its own grid and buttons against the board stand-in.</summary>
+    /// <summary>The DPD view driven through its own grid and buttons against the board stand-in.</summary>
     [Collection("board")]
     public class DpdTests
     {

@@ -99,7 +99,7 @@ namespace Tests
             OnUi(() => ConnectTo(board.Port));
             Assert.Equal("Disconnect", Item("connectToolStripMenuItem").Text);
             Assert.Equal(LanlaNex.DllScriptActions.LogExecute, LanlaNex.Instance.DllScriptAction);
-            Assert.Equal(new[] { "Config", "DPD", "Iron Python Script", "ObsRx Data", "Receive Data", "TDD/FDD Switching", "Transmit Data" }, Tabs.OrderBy(t => t));
+            Assert.Equal(new[] { "Config", "DPD", "Iron Python Script", "Transmit Data", "TDD/FDD Switching", "Receive Data", "ObsRx Data" }, Tabs);
             Assert.True(Item("programToolStripMenuItem1").Enabled && Item("memoryDumpToolStripMenuItem").Enabled);
         }
 

@@ -14,7 +14,7 @@ using static Tests.Ui;
 
 namespace Tests
 {
-    /// <summary>Update › Platform Files (011): Resources\SystemFiles.zip beside the program is unzipped,
+    /// <summary>Update › Platform Files: Resources\SystemFiles.zip beside the program is unzipped,
     /// checked and copied over SSH to the Config view's IP (OpenSSH on 127.0.0.1:22 stands in for the board's).</summary>
     [Collection("board")]
     public class PlatformFilesTests : IDisposable

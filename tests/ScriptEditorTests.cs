@@ -9,7 +9,7 @@ using static Tests.Ui;
 
 namespace Tests
 {
-    /// <summary>The Iron Python Script view (016 + 012), driven through its menu items.</summary>
+    /// <summary>The Iron Python Script view (ScriptEditor with IronPythonControlWindow), driven through its menu items.</summary>
     [Collection("board")]
     public class ScriptEditorTests
     {

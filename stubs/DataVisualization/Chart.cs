@@ -1,9 +1,9 @@
 // Stand-in for System.Windows.Forms.DataVisualization.Charting (framework charting), not the real
 // library. Mono's copy of that assembly throws NotImplementedException in Chart.BeginInit/EndInit,
-// DataPointCollection.AddXY and Axis.RoundAxisValues, so the DPD view (014) could not build its
+// DataPointCollection.AddXY and Axis.RoundAxisValues, so the DPD view could not build its
 // charts. Only the members the DPD view uses: titles, legends (held, not drawn), one plot area
 // whose axes span the data, and every series' points drawn as dots with GDI+; and those the
-// TDD/FDD Switching view (015) uses: range bars (horizontal, one category a row) between the
+// TDD/FDD Switching view uses: range bars (horizontal, one category a row) between the
 // chart area's axis limits, with custom labels on the category axis and the value axis' major
 // grid.
 using System.Collections.ObjectModel;

@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 namespace RALDAREN.Scripting.Expression
 {
 	/// <summary>
-	/// Expression helpers for the signal library (part 008).
+	/// Expression helpers for the signal library (RALDAREN.Signal).
 	/// </summary>
 	public static class ExpressionEvaluator
 	{
