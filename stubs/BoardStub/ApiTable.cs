@@ -1,7 +1,7 @@
 // Stand-in for the evaluation board's command server (a device), not the real board.
 // This file is the reply table for "runapifunction <name>[,args]": which reply form the client
-// code in DorreRex/src (Talise*.cs, FpgaTalise.cs, Ad9528.cs, AD9528.2.cs, Mykonos*.cs,
-// mykonos.*.cs, dbg.cs) parses for each function that reads values back.
+// code in DorreRex/src (Talise*.cs, FpgaTalise.cs, Ad9528.cs, AD9528Settings.cs, Mykonos*.cs,
+// dbg.cs) parses for each function that reads values back.
 //
 // A function that is not listed (and has no handler in Api.cs) answers exactly "OK\n", which is
 // what every setter in the client checks for (either "== OK\n" or "does not contain ERROR").
@@ -49,7 +49,7 @@ ReadRefClockFrequency        | n1  |          | 245760000
 FPGA_i2cRead                 | n1  | FPGA_i2cWrite/1/1 | 0
 ReadDrp                      | x8  | WriteDrp/2/2 | 0
 
-# ---- AD9528 clock chip (Ad9528.cs, AD9528.2.cs) --------------------------------------------
+# ---- AD9528 clock chip (Ad9528.cs, AD9528Settings.cs) ------------------------------------------
 ad9528_readPllStatus         | h1  |          | 7
 ad9528_loadDeviceDataStructure | n115 | rw/0/0/0 | 0*115
 
@@ -266,7 +266,7 @@ mykonos_getRfPllFrequency    | n1  | mykonos_setRfPllFrequency/1/1 | 2500000000
 mykonos_getRfPllLoopFilter   | n2  | mykonos_setRfPllLoopFilter/1/1 | 50,6
 mykonos_checkPllsLockStatus  | n1  |          | 15
 
-# ---- Mykonos JESD204 (mykonos.4.cs, Mykonos.5.cs, dbg.cs) -------------------------------------------
+# ---- Mykonos JESD204 (Mykonos.JesdInitAndPlls.cs, Mykonos.PrbsArmFiltersAndCals.cs, dbg.cs) ---
 mykonos_readRxFramerStatus   | n1  |          | 62
 mykonos_readORxFramerStatus  | n1  |          | 62
 mykonos_readDeframerStatus   | n1  |          | 104
