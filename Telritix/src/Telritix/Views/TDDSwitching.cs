@@ -988,10 +988,9 @@ namespace Telritix.Views
                 string chOffValue = dgvTDDSettings[e.ColumnIndex, e.RowIndex].Value.ToString();
 
                 int pValue;
-                // Text that does not parse is replaced by 0 in the cell and pValue is 0.
-                // chOffValue still holds the original text, and the preset lookup below depends on
-                // that, because by then the cell itself already holds 0.
-                if (!Int32.TryParse(chOffValue, out pValue))
+                // Text that does not parse is replaced by 0 in the cell and pValue is 0, except in
+                // the preset row, whose cell keeps its name for the preset lookup below.
+                if (!Int32.TryParse(chOffValue, out pValue) && e.RowIndex != 0)
                 {
                     dgvTDDSettings[e.ColumnIndex, e.RowIndex].Value = 0;
                 }
@@ -1006,8 +1005,6 @@ namespace Telritix.Views
                         // any frame-based axis limit set earlier.
                         TDDChart.ChartAreas[0].AxisY.Maximum = 10000; //resets the ChartArea Size
                     }
-                    else
-                        dgvTDDSettings[e.ColumnIndex, e.RowIndex].Value = chOffValue;
                 }
 
                 else if (e.RowIndex == 31)
