@@ -34,7 +34,6 @@ namespace com.telritix.ToneGenerator
               _tonesCancel;
         private string _loadTonesVisible, _genTonesVisible;
         private bool _canExecute;
-        private bool _genTonesFailed;
         /// <summary>
         /// Four slots to match maxNumTransitters. The constructor reads four entries from each
         /// input array, so both arrays need at least four.
@@ -210,13 +209,14 @@ namespace com.telritix.ToneGenerator
         #region Public Methods
         public void GenTonesOkClicked()
         {
-            // Saves and then closes. CloseAction must be assigned before any close command runs.
-            GenTonesSaveClicked();
-            if (!_genTonesFailed)
+            // Saves, then closes unless that failed. CloseAction must be assigned before any close
+            // command runs.
+            if (GenTonesSaveClicked())
                 _closeAction();
         }        
         
-        public void GenTonesSaveClicked()
+        /// <returns>false when generating or saving the tones failed</returns>
+        public bool GenTonesSaveClicked()
         {
             // Arrays are sized by NumTransmitters and GenTones is indexed up to it, so the value
             // must not exceed four.
@@ -226,7 +226,6 @@ namespace com.telritix.ToneGenerator
             List<IQDataPoint> iqData = new List<IQDataPoint>();
             IQPoint = new List<IQDataPoint>();
             bool tonesFileCreated = false;
-            _genTonesFailed = false;
             int txChannel = 0;
 
 
@@ -303,11 +302,10 @@ namespace com.telritix.ToneGenerator
             }
             catch (Exception ex)
             {
-                _genTonesFailed = true;
                 System.Windows.Forms.MessageBox.Show(ex.Message);
+                return false;
             }
-
-           
+            return true;
         }
 
         void TonesCancelClicked()
