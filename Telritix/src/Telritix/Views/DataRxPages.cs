@@ -635,8 +635,8 @@ namespace Telritix.Views
             rxThread.WorkerReportsProgress = false;
             rxThread.WorkerSupportsCancellation = true;
             rxThread.DoWork += new System.ComponentModel.DoWorkEventHandler(this.RxThread_DoWork);
-            rxThread.RunWorkerAsync();
             gainValue = 255;
+            rxThread.RunWorkerAsync();
         }
 
         //-----------------------------------------------------------------
