@@ -60,6 +60,26 @@ namespace Tests
         }
 
         [Fact]
+        public void RamCallsThatFailRestoreTheScriptActionAndTimeout()
+        {
+            Assert.Empty(Api.Instance.API_ReadRAM(FpgaTalise.FpgaChannel.Tx1, 0x4000001));   // past the 128 MiB buffer
+            Assert.Equal(LanlaNex.DllScriptActions.LogExecute, link.DllScriptAction);
+            Api.Instance.API_WriteRAM((FpgaTalise.FpgaChannel)9, new short[4]);   // the board refuses the channel
+            Assert.Equal(LanlaNex.DllScriptActions.LogExecute, link.DllScriptAction);
+            Assert.Equal(3000, link.hw.ReceiveTimeout);
+        }
+
+        [Fact]
+        public void InterruptHandlerReturnsItsFailureAsTheStatus()
+        {
+            uint status = 0;
+            var diag = new Talise.GpIntInformation();
+            link.hw.Disconnect();
+            try { Assert.Equal("No Hardware Connection", Api.Instance.API_GpIntHandler(ref status, ref diag)); }
+            finally { board.Connect(); }
+        }
+
+        [Fact]
         public void ProgramWithoutABoardFails()
         {
             link.hw.Disconnect();

@@ -44,6 +44,30 @@ namespace Tests
             WaitFor(() => Button("toolStripStop").Enabled);
         }
 
+        // Load Tx1: the Open dialog comes up with the code's own name "signal.txt": give it the file and accept
+        static void LoadTx1(string file)
+        {
+            var accept = new System.Windows.Forms.Timer { Interval = 200 };
+            accept.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.AcceptButton != null);
+                if (dialog == null) return;
+                accept.Stop();
+                All(dialog).OfType<ComboBox>().First(c => c.Text == "signal.txt").Text = file;
+                dialog.AcceptButton.PerformClick();
+            };
+            accept.Start();
+            Button("toolStripBtnLoadSignalSettingsTx1").PerformClick();
+            accept.Dispose();
+        }
+
+        static string TempFile()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "txview" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return Path.Combine(dir, "signal.txt");
+        }
+
         Talise.TxChannel TxEnabled()
         {
             var rx = Talise.RxOrxChannel.RxOff;
@@ -144,10 +168,11 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData("\t", false)]
-        [InlineData(",", false)]
-        [InlineData("\t", true)]
-        public void LoadTx1SendsTheFileAndUndoReturnsToTones(string separator, bool vsaHeader)
+        [InlineData("\t", false, false)]
+        [InlineData(",", false, false)]
+        [InlineData("\t", true, false)]
+        [InlineData("\t", true, true)]   // as this view saves it: within ±1, without the normalise box
+        public void LoadTx1SendsTheFileAndUndoReturnsToTones(string separator, bool vsaHeader, bool normalised)
         {
             // 64 samples of a tone at 8 cycles a frame (30.72 MHz), in DAC codes
             short[] iq = new short[128];
@@ -156,10 +181,9 @@ namespace Tests
                 iq[2 * n] = (short)(4 * Math.Round(2000 * Math.Cos(2 * Math.PI * 8 * n / 64)));
                 iq[2 * n + 1] = (short)(4 * Math.Round(2000 * Math.Sin(2 * Math.PI * 8 * n / 64)));
             }
-            string dir = Path.Combine(Path.GetTempPath(), "txview" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            string file = Path.Combine(dir, "signal.txt");
-            var lines = Enumerable.Range(0, 64).Select(n => iq[2 * n] + separator + iq[2 * n + 1]);
+            string file = TempFile();
+            Func<short, string> value = v => normalised ? (v / 32767.0).ToString("R", System.Globalization.CultureInfo.InvariantCulture) : v.ToString();
+            var lines = Enumerable.Range(0, 64).Select(n => value(iq[2 * n]) + separator + value(iq[2 * n + 1]));
             if (vsaHeader)
             {
                 var writer = new StreamWriter(file);
@@ -168,19 +192,7 @@ namespace Tests
             }
             File.AppendAllLines(file, lines);
 
-            // the Open dialog comes up with the code's own name "signal.txt": give it the folder and accept
-            var accept = new System.Windows.Forms.Timer { Interval = 200 };
-            accept.Tick += (s, e) =>
-            {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.AcceptButton != null);
-                if (dialog == null) return;
-                accept.Stop();
-                All(dialog).OfType<ComboBox>().First(c => c.Text == "signal.txt").Text = file;
-                dialog.AcceptButton.PerformClick();
-            };
-            accept.Start();
-            Button("toolStripBtnLoadSignalSettingsTx1").PerformClick();
-            accept.Dispose();
+            LoadTx1(file);
             Play();
             Assert.Equal(iq, link.ReadRam(FpgaTalise.FpgaChannel.Tx1, 0, 128));
 
@@ -188,7 +200,47 @@ namespace Tests
             Button("toolStripButtonUndo").PerformClick();
             Play();
             Assert.Equal(32764 * Math.Pow(10, -6 / 20.0), ToneAmplitude(link.ReadRam(FpgaTalise.FpgaChannel.Tx1, 0, 2 * 24576), 10), 2.0);
-            Directory.Delete(dir, true);
+            Directory.Delete(Path.GetDirectoryName(file), true);
+        }
+
+        [Fact]
+        public void PlayStopsWhenTheLoadedTx1FileHasGone()
+        {
+            string file = TempFile();
+            File.WriteAllLines(file, new[] { "400\t0" });
+            LoadTx1(file);
+            Directory.Delete(Path.GetDirectoryName(file), true);
+            Button("toolStripPlay").PerformClick();
+            WaitFor(() => Button("toolStripPlay").Enabled);
+            Assert.False(Button("toolStripStop").Enabled);
+            Button("toolStripButtonUndo").PerformClick();
+        }
+
+        [Fact]
+        public void AToneBelowTheLoPlays()
+        {
+            var tones = Field<DataGridView>(Field<ToneParameters>(view, "toneParameters1"), "dataGridTones");
+            // 10 × 245.76 × -3.33334 starts the spectrum's sample count at -8192, a power of two
+            tones.Rows[0].SetValues("Tone 1", true, -3.33334, -6.0, 0.0);
+            try { Play(); }
+            finally { tones.Rows[0].SetValues("Tone 1", true, 10.0, -6.0, 0.0); }
+            // -333 whole cycles a frame: -3.33 MHz
+            Assert.Equal(32764 * Math.Pow(10, -6 / 20.0), ToneAmplitude(link.ReadRam(FpgaTalise.FpgaChannel.Tx1, 0, 2 * 24576), -3.33), 2.0);
+        }
+
+        [Fact]
+        public void ATimeSpanUnder10UsLeavesTheToneData()
+        {
+            Play();
+            var data = Field<double[]>(view, "txComplexData");
+            var before = (double[])data.Clone();
+            typeof(DataTxPages).GetField("logTx1", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(view, 0.5);   // as a file played at -6 dB leaves it
+            var time = view.zedGraphTime.GraphPane.XAxis.Scale;
+            double min = time.Min, max = time.Max;
+            time.Min = 0; time.Max = 5;   // µs
+            try { typeof(DataTxPages).GetMethod("TxUpdateGraphTimeView", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(view, null); }
+            finally { time.Min = min; time.Max = max; }
+            Assert.Equal(before, data);
         }
 
         [Fact]

@@ -80,6 +80,17 @@ namespace Tests
         }
 
         [Fact]
+        public void DotListsTheMembersOfTheTypedClass()
+        {
+            Click("New");
+            Tab.pythonInput.Text = "x = Ad9528";   // the field LanlaNex.Ad9528 has the same name
+            Tab.pythonInput.CurrentPosition = Tab.pythonInput.Text.Length;
+            typeof(NewInputWindow.InputWindow).GetMethod("pythonInput_KeyPress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(Tab, new object[] { Tab.pythonInput, new KeyPressEventArgs('.') });
+            Assert.Contains("EnableClockOutputs", Field<ListBox>(Tab, "classItems").Items.Cast<string>());
+        }
+
+        [Fact]
         public void CloseClosesTheTab()
         {
             Click("New");

@@ -66,6 +66,16 @@ namespace Tests
             Assert.InRange(Level(iq[1].IArray, iq[1].QArray, 2000) / full, 0.313, 0.319);
             Assert.InRange(Level(iq[1].IArray, iq[1].QArray, 46152) / full, 0.098, 0.102);
             Assert.True(Level(iq[1].IArray, iq[1].QArray, 1000) < 5);
+
+            // two full-scale tones on one bin sum past the 16-bit range: clipped, not wrapped
+            var vm = Vm(1);
+            var g = vm.GenTones[0];
+            g.NumTones = 1; g.Freq1 = 10; g.Amp1 = 0;
+            vm.GenTonesSaveClicked();
+            short[] one = (short[])ToneGeneratorVM.IQPoint[0].IArray.Clone();
+            g.NumTones = 2; g.Freq2 = 10; g.Amp2 = 0;
+            vm.GenTonesSaveClicked();
+            Assert.Equal(one.Select(v => (short)Math.Max(Math.Min(2 * v, 32764), -32768)), ToneGeneratorVM.IQPoint[0].IArray);
         }
 
         [Fact]

@@ -631,9 +631,9 @@ namespace NewInputWindow
 			{
 				treeNodes[i].TreeView.PathSeparator = ".";
 
-				// Contains is a substring test on the node's whole path, and the parent's
-				// full path is prefixed. The last matching node visited sets fullPath.
-				if (treeNodes[i].FullPath.Contains(path))
+				// The node's own name must equal the word, and the parent's full path is
+				// prefixed. The last matching node visited sets fullPath.
+				if (treeNodes[i].Text == path)
 				{
 					if (treeNodes[i].Parent != null)
 					{

@@ -208,6 +208,10 @@ namespace TaliseApiCommands
                 API_InitAd9528();
                 API_Sleep(500);
                 Boolean pllLockSuccess = API_Ad9528WaitPllLock();
+                if (!pllLockSuccess)
+                {
+                    throw new InvalidOperationException("AD9528 PLL did not lock");
+                }
                 API_EnableAd9528ClockOutputs();
             }
             catch (Exception exception)
@@ -667,9 +671,7 @@ namespace TaliseApiCommands
                 }
                 else
                 {
-                    // Outside MATLAB mode the result is forced to true whatever the checksum
-                    // returned.
-                    talPass = true;
+                    // Outside MATLAB mode the checksum result is returned as it is.
                 }
                 API_SetLogLevel(0x3f);
                 API_ReceiveTimeOut(3000);
@@ -1520,8 +1522,10 @@ namespace TaliseApiCommands
             try
             {
                 API_RadioOff();
+                API_ReceiveTimeOut(0);
                 API_RunInitCals(calMask);
                 API_WaitInitCals();
+                API_ReceiveTimeOut(3000);
                 API_RadioOn();
             }
             catch (Exception e)
@@ -1542,7 +1546,7 @@ namespace TaliseApiCommands
             {
                 link.AddError(e.ToString());
                 errMsg = e.Message.Split(new char[] { ',' });
-                gpIntStatus = errMsg[14];
+                gpIntStatus = errMsg.Length > 14 ? errMsg[14] : e.Message;
             }
             return gpIntStatus;
         }
@@ -1710,8 +1714,14 @@ namespace TaliseApiCommands
                         cache = LanlaNex.DllScriptActions.LogOnly;
                     }
                     link.DllScriptAction = LanlaNex.DllScriptActions.ExecuteOnly;
-                    performRxCapture = link.PerformRxCapture((UInt16)captureChMask, fpgaTrigger, captureTime_ms, (uint)maxSamples);
-                    link.DllScriptAction = cache;
+                    try
+                    {
+                        performRxCapture = link.PerformRxCapture((UInt16)captureChMask, fpgaTrigger, captureTime_ms, (uint)maxSamples);
+                    }
+                    finally
+                    {
+                        link.DllScriptAction = cache;
+                    }
                 }
             }
             catch (Exception e)
@@ -1761,8 +1771,14 @@ namespace TaliseApiCommands
                         cache = LanlaNex.DllScriptActions.LogOnly;
                     }
                     link.DllScriptAction = LanlaNex.DllScriptActions.ExecuteOnly;
-                    readDataBlock0 = link.ReadRam(rxChannel, 0x00, numSamples);
-                    link.DllScriptAction = cache;
+                    try
+                    {
+                        readDataBlock0 = link.ReadRam(rxChannel, 0x00, numSamples);
+                    }
+                    finally
+                    {
+                        link.DllScriptAction = cache;
+                    }
                 }
             }
             catch (Exception e)
@@ -1863,9 +1879,15 @@ namespace TaliseApiCommands
                     }
                     link.DllScriptAction = LanlaNex.DllScriptActions.ExecuteOnly;
                     API_ReceiveTimeOut(0);
-                    link.WriteRam(txChannel, 0x00, txTempData);
-                    API_ReceiveTimeOut(3000);
-                    link.DllScriptAction = cache;
+                    try
+                    {
+                        link.WriteRam(txChannel, 0x00, txTempData);
+                    }
+                    finally
+                    {
+                        API_ReceiveTimeOut(3000);
+                        link.DllScriptAction = cache;
+                    }
                 }
             }
             catch (Exception e)
@@ -1962,8 +1984,10 @@ namespace TaliseApiCommands
             {
                 
                 API_RadioOff();
+                API_ReceiveTimeOut(0);
                 API_RunInitCals(calMask);
                 API_WaitInitCals();
+                API_ReceiveTimeOut(3000);
                 API_RadioOn();
 
 
@@ -2544,7 +2568,7 @@ namespace TaliseApiCommands
             }
             catch (Exception e)
             {
-
+                link.AddError(e.ToString());
             }
             return profileInfo;
         }
@@ -3947,7 +3971,7 @@ namespace TaliseApiCommands
                 lock (apiLock)
                 {
                     link.AddString("arePllsLocked = ");
-                    link.Ad9528.WaitForPllLock();
+                    success = link.Ad9528.WaitForPllLock();
                     link.AddString("print('Ad9528 arePllsLocked =', hex(arePllsLocked))\n\n");
                 }
             }

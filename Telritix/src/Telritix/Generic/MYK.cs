@@ -920,7 +920,7 @@ namespace Telritix.Generic
                 "/* obsRxLoSource */ /* The Obs Rx mixer can use the Tx Synth(TX_PLL) or Sniffer Synth (SNIFFER_PLL) */",
                 snifferPllLoFrequency_Hz,"/* SnRx PLL LO frequency in Hz */",realIfData, 
                 "/* Flag to choose if complex baseband or real IF data are selected for Rx and ObsRx paths. Where if > 0 = real IF data, '0' = complex data */",
-                realIfData, "NULL", "/* Custom Loopback ADC profile to set the bandwidth of the ADC response */", 
+                "NULL", "/* Custom Loopback ADC profile to set the bandwidth of the ADC response */", 
                 ObsRxDefaultChannel, "/* Default ObsRx channel to enter when radioOn called */"});        
             }
         }
@@ -1366,9 +1366,7 @@ namespace Telritix.Generic
                 // Call API method
                 if (MykonosAPI.Instance.IsBoardConnected)
                 {
-                    // The device call always receives 0 for rw here. The rw parameter only appears
-                    // in the log.
-                    Link.Mykonos.init_ObsGain(0, ref obsGainMode, ref Orx1GainIndex,
+                    Link.Mykonos.init_ObsGain(rw, ref obsGainMode, ref Orx1GainIndex,
                 ref Orx2GainIndex, ref OrxMaxGainIndex, ref OrxMinGainIndex);
                 }
 
@@ -2291,16 +2289,16 @@ namespace Telritix.Generic
         {
             lock (MykonosAPI.apiLock)
             {
+                // Checked before the radio is turned on, so a refused change leaves the radio as
+                // it was.
+                if (IsInPinMode)
+                { 
+                    throw new ApiException("Obs channel cannot be set in pin Mode");
+                }
                 bool radioState = IsRadioOn;
                 if (!radioState)
                 {
                     TurnRadioOn();
-                }
-                // Checked after the radio has been turned on. When this throws, the final
-                // TurnRadioOff does not run.
-                if (IsInPinMode)
-                { 
-                    throw new ApiException("Obs channel cannot be set in pin Mode");
                 }
                 if (MykonosAPI.Instance.IsBoardConnected)
                 {

@@ -85,16 +85,21 @@ namespace Telritix.Generic
         }
 
         /// <summary>
-        /// Waits 5 s, fills the bar, then makes the opacity step negative so the timer fades the
-        /// form out. After this, SetStatus does nothing because m_splashScreen is null.
+        /// Waits 5 s, then on the splash's own thread fills the bar and makes the opacity step
+        /// negative so the timer fades the form out. After this, SetStatus does nothing because
+        /// m_splashScreen is null.
         /// </summary>
         public static void CloseForm()
         {
             Thread.Sleep(5000);
             if (m_splashScreen != null && !m_splashScreen.IsDisposed)
             {
-                m_splashScreen.updateProgressBar(1.0);
-                m_splashScreen.m_OpacityIncrement = -m_splashScreen.m_OpacityDecrement;
+                m_splashScreen.Invoke((MethodInvoker)delegate
+                {
+                    m_splashScreen.updateProgressBar(1.0);
+                    m_splashScreen.m_OpacityIncrement = -m_splashScreen.m_OpacityDecrement;
+                    m_splashScreen = null;
+                });
             }
             m_splashScreen = null;
         }

@@ -627,8 +627,9 @@ namespace Telritix.Views
 
                 // maxDigitalScaling is the multiplier later applied by
                 // TxDataConvertToOriginalData. The file peak restores the file's own amplitude;
-                // 32767, chosen by the normalise box, puts the peak at full scale.
-                if (!txScaling)
+                // 32767, chosen by the normalise box or for a file already within ±1, puts the
+                // peak at full scale.
+                if (!txScaling && maxScale > 1)
                 {
                     maxDigitalScaling = (int)(maxScale);
                 }
@@ -1773,6 +1774,13 @@ namespace Telritix.Views
                             apiCalls.API_LogGUIException(ex);
                             MessageBox.Show("Files loaded are too large to graph. Both graphs will remain blank", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         }
+                        catch (Exception ex)
+                        {
+                            // A loaded file that is gone or unreadable, or a channel with no file.
+                            apiCalls.API_LogGUIException(ex);
+                            CorruptTextFile();
+                            return;
+                        }
                     }
                 }
 
@@ -1780,16 +1788,20 @@ namespace Telritix.Views
 
             //signaling to the thread that the thread is starting to run
             ResumePlotting();
-            // Set shutdown event as reset
-            plotShutdownEvent.Reset();
+            // Set shutdown event as reset, unless DestroyView has stopped the view while the
+            // buffers loaded
+            if (!mStopThread)
+            {
+                plotShutdownEvent.Reset();
+            }
 
             //Wait until the shutdown event is set
             while (true)
             {
                 // ResumePlotting above sets plotPauseEvent, and the shutdown event is reset only
-                // after it. A StopSignalPlotting made before that point therefore does not end
-                // this loop; one made later does. Each pass blocks here until ResumePlotting or
-                // StopSignalPlotting sets the pause event.
+                // after it, and only when no stop was made since Start. The StopSignalPlotting
+                // of such a stop therefore ends this loop. Each pass blocks here until
+                // ResumePlotting or StopSignalPlotting sets the pause event.
                 plotPauseEvent.WaitOne(-1);
 
                 // StopSignalPlotting sets shutdown before it sets pause. A thread woken by it
@@ -1918,6 +1930,8 @@ namespace Telritix.Views
             // 12288. Halving is integer division, so odd values lose their remainder. If
             // maxFrameSize is 0, the halving runs down to 0 and 0 is returned.
             double roundOff = maxFrameSize;
+            // A tone below the LO gives a negative count; its period is that of the positive one.
+            tempNumSamples = Math.Abs(tempNumSamples);
             if (tempNumSamples == 0)
             {
                 tempNumSamples = 8192;
@@ -2595,8 +2609,8 @@ namespace Telritix.Views
             {
 
                 // LO sweep: the Tx LO starts at FrequencyStart (MHz × 1e6 gives Hz), and
-                // currentFreq is the fixed tone frequency minus the start frequency.
-                currentFreq = txSweepDialogBox1.FrequencyStatic - Convert.ToDouble(txSweepDialogBox1.FrequencyStart);//currentFreq is just the existing frequency - initial start frequency
+                // currentFreq is the fixed tone frequency minus the start frequency, in Hz.
+                currentFreq = (txSweepDialogBox1.FrequencyStatic - Convert.ToDouble(txSweepDialogBox1.FrequencyStart)) * 1e6;//currentFreq is just the existing frequency - initial start frequency
                 loFreq = Convert.ToInt64(txSweepDialogBox1.FrequencyStart) * 1000000;//convert to Hz
                 apiCalls.API_SetRFPLLFrequencyHelper(PllName.RfPll, (ulong)loFreq, true, false);
 
@@ -2744,7 +2758,7 @@ namespace Telritix.Views
                             // pass.
                             loFreq += (txSweepDialogBox1.Increment * 1000000);
                             apiCalls.API_SetRFPLLFrequencyHelper(PllName.RfPll, (ulong)loFreq, true, false);
-                            currentFreq -= txSweepDialogBox1.Increment * 100;
+                            currentFreq -= txSweepDialogBox1.Increment * 1000000;
                             // The sweep ends when the LO reaches the stop frequency.
                             if (loFreq == (txSweepDialogBox1.FrequencyStop * 1e6))
                             {
@@ -3988,7 +4002,7 @@ namespace Telritix.Views
                         pListTimeI.Clear();
                         pListTimeQ.Clear();
                     }
-                    expandedData = txComplexData;
+                    expandedData = (double[])txComplexData.Clone();
                     for (int k = 0; k < expandedData.Length; k++)
                     {
                         expandedData[k] *= logTx1;
@@ -4014,7 +4028,7 @@ namespace Telritix.Views
                         pListTimeTx2I.Clear();
                         pListTimeTx2Q.Clear();
                     }
-                    expandedData = tx2ComplexData;
+                    expandedData = (double[])tx2ComplexData.Clone();
                     for (int k = 0; k < expandedData.Length; k++)
                     {
                         expandedData[k] *= logTx2;

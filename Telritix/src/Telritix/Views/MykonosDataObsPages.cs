@@ -298,7 +298,7 @@ namespace Telritix.Views
                     this.ucDataObsResults.ObsChnl_value = DorreRex.Mykonos.OBSRXCHANNEL.OBS_RX1_TX_LO;
                     break;
                 case ((int)Telritix.Mykonos.Mykonos.m_obsRx.OBS2):
-                    this.ucDataObsResults.ObsChnl_value = DorreRex.Mykonos.OBSRXCHANNEL.OBS_RX1_TX_LO;
+                    this.ucDataObsResults.ObsChnl_value = DorreRex.Mykonos.OBSRXCHANNEL.OBS_RX2_TX_LO;
                     break;
             }
             toolStripPlay_Click(null, null);

@@ -145,8 +145,8 @@ namespace Telritix.Com.GenerateSignal
             double ph = 0;
             double sinValue = 0;
             double cosValue = 0;
-            short roundSinValue = 0;
-            short roundCosValue = 0;
+            double roundSinValue = 0;
+            double roundCosValue = 0;
             int toneCounter = 0;
 
             if (SigFreqHz[txChannelNum].Count == 0)
@@ -210,12 +210,12 @@ namespace Telritix.Com.GenerateSignal
                                 cosValue = Math.Cos(ph + Math.PI) * fullScale;
                                 // Dividing by 4, rounding and multiplying by 4 snaps each sample
                                 // to a multiple of 4, e.g. 1234.7 becomes 1236.
-                                roundSinValue = (short)(Math.Round(sinValue / 4.0, 0) * 4);
-                                roundCosValue = (short)(Math.Round(cosValue / 4.0, 0) * 4);
+                                roundSinValue = Math.Round(sinValue / 4.0, 0) * 4;
+                                roundCosValue = Math.Round(cosValue / 4.0, 0) * 4;
                                 // Tones are summed in place into short arrays; the sum of up to
-                                // three tones is not limited to the short range.
-                                IQPoint[txChannelNum].IArray[i] += roundSinValue;
-                                IQPoint[txChannelNum].QArray[i] += roundCosValue;
+                                // three tones is clipped to the multiples of 4 a short holds.
+                                IQPoint[txChannelNum].IArray[i] = (short)Math.Max(Math.Min(IQPoint[txChannelNum].IArray[i] + roundSinValue, 32764), -32768);
+                                IQPoint[txChannelNum].QArray[i] = (short)Math.Max(Math.Min(IQPoint[txChannelNum].QArray[i] + roundCosValue, 32764), -32768);
                             }                            
                             toneCounter++;
                         }
