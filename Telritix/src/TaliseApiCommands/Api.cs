@@ -669,10 +669,6 @@ namespace TaliseApiCommands
                     replaceText.Block0DataToWrite += "fprintf('ARM File not loaded correctly');\n";
                     replaceText.Block0DataToWrite += "end\n";
                 }
-                else
-                {
-                    // Outside MATLAB mode the checksum result is returned as it is.
-                }
                 API_SetLogLevel(0x3f);
                 API_ReceiveTimeOut(3000);
                 // A fresh ARM load invalidates any transmit data programmed earlier.

@@ -98,7 +98,6 @@ namespace Telritix.Generic
                 {
                     m_splashScreen.updateProgressBar(1.0);
                     m_splashScreen.m_OpacityIncrement = -m_splashScreen.m_OpacityDecrement;
-                    m_splashScreen = null;
                 });
             }
             m_splashScreen = null;
